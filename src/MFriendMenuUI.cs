@@ -1,0 +1,86 @@
+using Logic.i18N;
+using UnityEngine;
+using Logic.Command;
+using System;
+
+/// <summary>
+/// Friends menu panel; its search button leads to the friend-search screen.
+/// </summary>
+public class MFriendMenuUI : MBaseUI
+{
+    private UIGrid mGrid;
+    private UIDraggablePanel mDragPanel;
+    private UIPanel mPanel;
+    private bool mDragTrigger = false;
+    private Vector3 mSetUpCheckPoint;
+    private GameObject mFriendInvitation;
+    private UILocalize _mLanguageConvert;
+
+    private TextMesh mMySelfInfo;
+
+    public void Init()
+    {
+        UIButtonMessage aSearchFriendBtn;
+
+        mPanel = Extension.GetComponent<UIPanel>(this, "Frame");
+
+        aSearchFriendBtn = Extension.AddComponent<UIButtonMessage>(this, "Frame/SearchBtn");
+        aSearchFriendBtn.target = gameObject;
+        aSearchFriendBtn.functionName = "FriendMenuToFriendSearch";
+
+        // Dragging of the frame is turned off so the menu stays where it is placed.
+        Extension.GetComponent<UIDragObject>(this, "Frame").enabled = false;
+        _mLanguageConvert = Extension.GetComponent<UILocalize>(this, "Frame/SearchBtn/Brush");
+        mMySelfInfo = Extension.GetComponent<TextMesh>(this, "Frame/Scroll View/Label");
+        mDragPanel = Extension.GetComponent<UIDraggablePanel>(this, "Frame/Scroll View");
+    }
+    public void Free()
+    {
+        UnityEngine.Object.Destroy(gameObject);
+    }
+    public void ToFriendMenu()
+    {
+        TMainUIManger.Self.mUI.mNowUI = this;
+        Show();
+        TMainUIManger.Self.BackBtn("FriendMenuToGameMenu", gameObject, TUITextManager.Self.GetUIText(200008));
+    }
+
+    public void ShowYourselfATop(uint aMaxNum)
+    {
+        // aOwnRank is computed but never stored or returned, and aMaxNum is not read.
+        uint aOwnRank = 100;
+        uint aowndRate = 100;
+        // This scans for the highest friend win rate, starting from 100, so rates below 100 never
+        // change aowndRate.
+        for (int i = 0; i < GManData.mPlayer.mFriendData.Length; ++i)
+            if (GManData.mPlayer.mFriendData[i].WinRate >= aowndRate)
+                aowndRate = GManData.mPlayer.mFriendData[i].WinRate;
+
+        if (aowndRate > GManData.mPlayer.WinRate)
+            aOwnRank = aowndRate + 1;
+    }
+
+    public void FriendMenuToGameMenu()
+    {
+        // This destroys the menu object but leaves TFriendMenuManager.Self and its mUI reference
+        // set.
+        UnityEngine.Object.Destroy(TFriendMenuManager.Self.mUI.gameObject);
+
+        TMainUIManger.Self.mUI.mGameMenuGameObject.transform.localPosition += new Vector3(0, 0, 0);
+        TMainUIManger.Self.mUI.mCardMasterButton.enabled = true;
+        TMainUIManger.Self.mUI.ReBackLRMan();
+        TMainUIManger.Self.mUI.RetrunBack(TMainUIManger.Self.mUI.mGameMenuGameObject, "GameMenuToMain");
+    }
+
+    public void FriendMenuToFriendSearch()
+    {
+        UnShow();
+
+        // The result flag is cleared before the search screen opens, so a reply from an earlier
+        // search is not taken as the new one.
+        GMsgFriend.Self.mbFriendSearchResultArrive = false;
+
+        TFriendSearchManager.Self.mUI.ToFriendSearch();
+    }
+
+}

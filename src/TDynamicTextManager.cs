@@ -1,0 +1,97 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Single shared dynamic font; TextMesh objects tagged "TextMesh" have their glyphs requested again
+/// whenever the font texture is rebuilt.
+/// </summary>
+public class TDynamicTextManager
+{
+	public static TDynamicTextManager Self;
+	
+	Font mFont;
+	string mStr;
+	
+	public static IEnumerator Init()
+	{
+		if(Self != null) yield break;
+		Self = new TDynamicTextManager();
+		Self.LoadFontData();
+	}
+	
+	void LoadFontData()
+	{
+		Self.mFont=Resources.Load("Font/MSJH",typeof(Font))as Font;
+		Self.mFont.textureRebuildCallback=DoOnRebuild;
+		Self.mStr=string.Empty;
+		// Pre-requests capital letters at size 512 so they are in the texture from the start.
+		Self.mFont.RequestCharactersInTexture("ABCDEFGHIJKLMNOPQRSTUVWXYZ"
+		,512);
+	}
+	
+	IEnumerator FontFinishData(UnityEngine.Object[] iBundle)
+	{		
+		yield return true; 
+		
+		Self.mFont=iBundle.Load("MSJH",typeof(Font))as Font;
+		Self.mFont.textureRebuildCallback=DoOnRebuild;
+		Self.mStr=string.Empty;
+		
+		Self.mFont.RequestCharactersInTexture("ABCDEFGHIJKLMNOPQRSTUVWXYZ"
+		,512);
+	}
+	
+	public static IEnumerator Free()
+	{
+		if(Self == null) yield break;
+
+		yield return true;
+	}
+	
+	public void AddFont(TextMesh iObj)
+	{
+		iObj.fontStyle=FontStyle.Normal;
+		iObj.tag = "TextMesh";
+		iObj.font = mFont;
+		iObj.renderer.material = mFont.material;
+		
+		// Large or high-dpi screens use a 24 pt glyph size and others use 16. characterSize is
+		// scaled so the shown size stays the same, e.g. 32 to 24 multiplies it by 1.33.
+		if(GSystem.ViewSize > 7.0f || Screen.dpi > 200)
+		{		
+			iObj.characterSize *= iObj.fontSize/24.0f;
+			iObj.fontSize = 24;
+		}
+		else
+		{
+			iObj.characterSize *= iObj.fontSize/16.0f;
+			iObj.fontSize = 16;			
+		}
+	}
+	
+	public void DoOnRebuild()
+	{
+		// mStr only grows, so every character ever seen is requested again on each rebuild.
+		GameObject[] aObjAy = GameObject.FindGameObjectsWithTag("TextMesh") ;
+		
+		for(int i = 0; i < aObjAy.Length; i++)
+		{
+			TextMesh aObj = aObjAy[i].GetComponent<TextMesh>();
+			
+			for(int j = 0 ; j < aObj.text.Length; j++)
+			{
+				if(mStr.Contains(aObj.text[j].ToString()) == false)
+					mStr += aObj.text[j].ToString();
+			}
+		}
+		
+		if(GSystem.ViewSize > 7.0f || Screen.dpi > 200)
+		{
+			mFont.RequestCharactersInTexture(mStr, 24, FontStyle.Normal);	
+		}
+		else
+		{
+			mFont.RequestCharactersInTexture(mStr, 16, FontStyle.Normal);
+		}
+	}
+}
