@@ -1,0 +1,187 @@
+// Stand-in for the Unity engine's built-in components and assets: Camera, colliders, renderers,
+// materials, shaders, textures, TextMesh and fonts, audio, Animation and Avatar. They hold the
+// values the scripts set and read; nothing is drawn or played.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public float aspect = 1f;
+		public float depth;
+		public float orthographicSize = 1f;
+		public bool orthographic = true;
+		public float fieldOfView = 60f;
+		public Color backgroundColor = Color.black;
+		public int cullingMask = -1;
+		public static Camera main
+		{
+			get
+			{
+				foreach (Component aComp in Engine.AllComponents()) if (aComp is Camera && aComp.tag == "MainCamera") return (Camera)aComp;
+				return null;
+			}
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+	}
+
+	public struct Bounds
+	{
+		public Vector3 center, size;
+		public Bounds(Vector3 iCenter, Vector3 iSize) { center = iCenter; size = iSize; }
+		public Vector3 extents { get { return size * 0.5f; } }
+		public Vector3 min { get { return center - extents; } }
+		public Vector3 max { get { return center + extents; } }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material[] mMaterials = new Material[] { new Material((Shader)null) };
+		public Material material
+		{
+			get { return mMaterials.Length > 0 ? mMaterials[0] : null; }
+			set { if (mMaterials.Length == 0) mMaterials = new Material[1]; mMaterials[0] = value; }
+		}
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material[] materials { get { return mMaterials; } set { mMaterials = value; } }
+		public Material[] sharedMaterials { get { return mMaterials; } set { mMaterials = value; } }
+		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class SkinnedMeshRenderer : Renderer { }
+
+	public class Shader : Object
+	{
+		public static Shader Find(string iName) { return new Shader { name = iName }; }
+	}
+
+	public class Material : Object
+	{
+		public Shader shader;
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Material(Shader iShader) { shader = iShader; }
+		public Material(Material iOther) { shader = iOther.shader; color = iOther.color; mainTexture = iOther.mainTexture; name = iOther.name; }
+	}
+
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int iWidth, int iHeight) { width = iWidth; height = iHeight; }
+	}
+
+	public class TextAsset : Object
+	{
+		public string text;
+		public byte[] bytes;
+	}
+
+	public class Font : Object
+	{
+		public Material material = new Material((Shader)null);
+	}
+
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAlignment { Left, Center, Right }
+
+	/// <summary>A 3D text; the host's screen print shows its text.</summary>
+	public class TextMesh : Component
+	{
+		public string text = string.Empty;
+		public Font font;
+		public int fontSize;
+		public FontStyle fontStyle;
+		public float characterSize = 1f;
+		public float lineSpacing = 1f;
+		public float offsetZ;
+		public float tabSize = 4f;
+		public bool richText = true;
+		public Color color = Color.white;
+		public TextAnchor anchor;
+		public TextAlignment alignment;
+	}
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool loop;
+		public bool mute;
+		public float pitch = 1f;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = clip != null; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip iClip) { }
+		public void PlayOneShot(AudioClip iClip, float iVolume) { }
+	}
+
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+
+	public class AnimationState
+	{
+		public string name;
+		public float speed = 1f;
+		public float time;
+		public float length = 1f;
+		public WrapMode wrapMode;
+		public bool enabled;
+		public float weight;
+	}
+
+	/// <summary>Holds clip states by name; Play marks one as the playing clip.</summary>
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
+		public WrapMode wrapMode;
+		public string playing;
+		public AnimationState this[string iName]
+		{
+			get
+			{
+				AnimationState aState;
+				if (!mStates.TryGetValue(iName, out aState)) mStates[iName] = aState = new AnimationState { name = iName };
+				return aState;
+			}
+		}
+		public bool isPlaying { get { return playing != null; } }
+		public bool IsPlaying(string iName) { return playing == iName; }
+		public bool Play() { return playing != null; }
+		public bool Play(string iName) { playing = iName; this[iName].enabled = true; return true; }
+		public void CrossFade(string iName) { Play(iName); }
+		public void CrossFade(string iName, float iFade) { Play(iName); }
+		public void Stop() { playing = null; }
+		public void Stop(string iName) { if (playing == iName) playing = null; }
+		public void Sample() { }
+		public IEnumerator GetEnumerator() { return mStates.Values.GetEnumerator(); }
+	}
+
+	public class Avatar : Object { }
+}
