@@ -59,6 +59,11 @@ public static class Extension
 		iComp.transform.parent = null;
 	}
 
+	public static void RemoveParent(this GameObject iObj)
+	{
+		iObj.transform.parent = null;
+	}
+
 	public static void LocalPostion(this GameObject iObj, Vector3 iPos)
 	{
 		iObj.transform.localPosition = iPos;
@@ -100,6 +105,17 @@ public static class Extension
 			}
 		}
 		Debug.LogError("Bundle holds no " + iPrefabName);
+		return null;
+	}
+
+	/// <summary>
+	/// The bundle's asset named iName of the type, or null.
+	/// </summary>
+	public static Object Load(this Object[] iBundle, string iName, System.Type iType)
+	{
+		foreach (Object aAsset in iBundle)
+			if (aAsset != null && aAsset.name == iName && iType.IsInstanceOfType(aAsset))
+				return aAsset;
 		return null;
 	}
 

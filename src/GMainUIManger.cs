@@ -4,6 +4,18 @@ public enum eLobby
     ePlayer = 0,
     eBattle,
     eCharacter,
+    None = ePlayer,
+    War = eBattle,
+    Soldier = eCharacter,
+    Friend,
+    Other,
+    Kacha,
+    KachaRoom,
+    Gift,
+    Chat,
+    Store,
+    Trophy,
+    Welcome,
 }
 /// <summary>
 /// Singleton owner of the main menu UI; Self is set by Init and cleared by Free.

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using UnityEngine;
-using P31RestKit.Common;
-using FirePanda;
 
 //  Server端處理關卡
 public class GMsgWar

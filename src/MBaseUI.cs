@@ -74,7 +74,7 @@ public class MBaseUI:MonoBehaviour
 		get { return mHidePos; }
 		// Setting HidePos also moves the panel there at once.
 		set { mHidePos = value; 
-			LocalPostion(mHidePos);}
+			this.LocalPostion(mHidePos);}
 	}
 	
 	public void RePos()
@@ -87,5 +87,30 @@ public class MBaseUI:MonoBehaviour
 	public virtual void  ShowFinish()
 	{
 
+	}
+
+	/// <summary>
+	/// Finds the panel's parts once it is built; TPanelManager calls it.
+	/// </summary>
+	public virtual void Init()
+	{
+	}
+
+	public virtual void Free()
+	{
+		Destroy(gameObject);
+	}
+
+	/// <summary>
+	/// The component T on the child of iComp at iPath.
+	/// </summary>
+	public static T GetComponent<T>(Component iComp, string iPath) where T : Component
+	{
+		return iComp.GetComponent<T>(iPath);
+	}
+
+	public static T GetComponent<T>(GameObject iObj, string iPath) where T : Component
+	{
+		return iObj.GetComponent<T>(iPath);
 	}
 }

@@ -1,10 +1,7 @@
-using Logic.i18N;
 using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Logic.Command;
-using Core;
 
 /// <summary>
 /// Card-pack shop: builds one entry per pack on sale, and pressing one opens the draw screen for

@@ -142,7 +142,7 @@ public class MChatUI : MonoBehaviour
         Destroy(mGroupDragPanel.FindChild("SystemTalk").gameObject);
 
         // 系統頻道視窗
-        mSystemDragPanel = GBuild.BuildGameObject(FindChild("Frame").gameObject).GetComponent<UIDraggablePanel>();
+        mSystemDragPanel = GBuild.BuildGameObject(this.FindChild("Frame").gameObject).GetComponent<UIDraggablePanel>();
         mSystemDragPanel.transform.parent = transform;
         mSystemDragPanel.LocalPostion(new Vector3(-1.985701f, 257f, -42.33794f));
         mSystemDragPanel.LocalScale(Vector3.one);
@@ -153,7 +153,7 @@ public class MChatUI : MonoBehaviour
         Destroy(mSystemDragPanel.FindChild("SystemTalk").gameObject);
         // 私人頻道視窗
         // 複製一份世界頻達拉動框
-        mPrivateDragPanel = GBuild.BuildGameObject(FindChild("Frame").gameObject).GetComponent<UIDraggablePanel>();
+        mPrivateDragPanel = GBuild.BuildGameObject(this.FindChild("Frame").gameObject).GetComponent<UIDraggablePanel>();
         mPrivateDragPanel.transform.parent = transform;
         mPrivateDragPanel.LocalPostion(new Vector3(-1.985701f, 257f, -42.33794f));
         mPrivateDragPanel.LocalScale(Vector3.one);
@@ -165,7 +165,7 @@ public class MChatUI : MonoBehaviour
 
         mWorldMsgAy = new ChatObjData[mMaxWorldChatCount];
         // 先把原始世界聊天泡泡抓出來
-        mWorldMsgAy[0].ChatObj = FindChild("Frame/FriendTalk").gameObject;
+        mWorldMsgAy[0].ChatObj = this.FindChild("Frame/FriendTalk").gameObject;
         mWorldMsgAy[0].ChatObj.SetActive(false);
         mWorldMsgAy[0].ChatObj.name = 0.ToString();
         // 設定泡泡的大小
@@ -239,9 +239,9 @@ public class MChatUI : MonoBehaviour
             mSystemMsgAy[i].ChatObj.name = i.ToString();
             mSystemMsgAy[i].ChatObj.LocalScale(Vector3.one);
             // 設定泡泡的大小
-            BoxCollider tWorldBackGroup = mSystemMsgAy[i].ChatObj.GetComponent<BoxCollider>();
-            tWorldBackGroup.center = new Vector3(0.0f, -50.0f, 0.0f);
-            tWorldBackGroup.size = new Vector3(632f, 140f, 1.0f);
+            BoxCollider tSystemBackGroup = mSystemMsgAy[i].ChatObj.GetComponent<BoxCollider>();
+            tSystemBackGroup.center = new Vector3(0.0f, -50.0f, 0.0f);
+            tSystemBackGroup.size = new Vector3(632f, 140f, 1.0f);
             // 說話的人的名稱
             mSystemMsgAy[i].Speaker = mSystemMsgAy[i].ChatObj.GetComponent<TextMesh>("Word_Name");
             TDynamicTextManager.Self.AddFont(mSystemMsgAy[i].Speaker);
@@ -271,9 +271,9 @@ public class MChatUI : MonoBehaviour
             mPrivateMsgAy[i].ChatObj.name = i.ToString();
             mPrivateMsgAy[i].ChatObj.LocalScale(Vector3.one);
             // 設定泡泡的大小
-            BoxCollider tWorldBackGroup = mPrivateMsgAy[i].ChatObj.GetComponent<BoxCollider>();
-            tWorldBackGroup.center = new Vector3(0.0f, -50.0f, 0.0f);
-            tWorldBackGroup.size = new Vector3(632f, 140f, 1.0f);
+            BoxCollider tPrivateBackGroup = mPrivateMsgAy[i].ChatObj.GetComponent<BoxCollider>();
+            tPrivateBackGroup.center = new Vector3(0.0f, -50.0f, 0.0f);
+            tPrivateBackGroup.size = new Vector3(632f, 140f, 1.0f);
             // 說話的人的名稱
             mPrivateMsgAy[i].Speaker = mPrivateMsgAy[i].ChatObj.GetComponent<TextMesh>("Word_Name");
             TDynamicTextManager.Self.AddFont(mPrivateMsgAy[i].Speaker);
@@ -302,9 +302,9 @@ public class MChatUI : MonoBehaviour
             mGroupMsgAy[i].ChatObj.name = i.ToString();
             mGroupMsgAy[i].ChatObj.LocalScale(Vector3.one);
             // 設定泡泡的大小
-            BoxCollider tWorldBackGroup = mGroupMsgAy[i].ChatObj.GetComponent<BoxCollider>();
-            tWorldBackGroup.center = new Vector3(-110f, -65f, 0.0f);
-            tWorldBackGroup.size = new Vector3(632f, 70f, 1.0f);
+            BoxCollider tGroupBackGroup = mGroupMsgAy[i].ChatObj.GetComponent<BoxCollider>();
+            tGroupBackGroup.center = new Vector3(-110f, -65f, 0.0f);
+            tGroupBackGroup.size = new Vector3(632f, 70f, 1.0f);
             // 說話的人的名稱
             mGroupMsgAy[i].Speaker = mGroupMsgAy[i].ChatObj.GetComponent<TextMesh>("Word_Name");
             Destroy(mGroupMsgAy[i].Speaker.gameObject);
@@ -343,7 +343,7 @@ public class MChatUI : MonoBehaviour
         Destroy(this.FindChild("Frame/SystemTalk").gameObject);
 
 
-        mSecretTalkObj = FindChild("SecretChat").gameObject;
+        mSecretTalkObj = this.FindChild("SecretChat").gameObject;
         mSecretTalkObj.SetActive(false);
 
         UISlicedSprite mBackGround = this.GetComponent<UISlicedSprite>("SecretChat/FriendBtn/Background");

@@ -1,6 +1,4 @@
-using Logic.i18N;
 using UnityEngine;
-using Logic.Command;
 using System;
 
 /// <summary>

@@ -1,7 +1,5 @@
-using Logic.i18N;
 using UnityEngine;
 using System.Collections;
-using Logic.Command;
 
 /// <summary>
 /// Search result panel: it shows the found player and sends a friend request on OK.

@@ -1,6 +1,4 @@
-using Logic.i18N;
 using UnityEngine;
-using Logic.Command;
 
 /// <summary>
 // 搜尋玩家暱稱介面

@@ -224,7 +224,7 @@ public class MInfoBox : MonoBehaviour {
         }
     }
 
-    public void ShowMessage(string iContent, string iTitle, TOnEvent iOkEvent) {
+    public void ShowMessage(string iContent, string iTitle, TOnEvent iOkEvent = null) {
         // Both button labels are fetched, but OnlyBtn hides the cancel button, so only the OK
         // label is shown.
         TInfoBoxData Ldata = new TInfoBoxData(eBoxType.OnlyBtn, TUITextManager.Self.GetUIText(100001), TUITextManager.Self.GetUIText(100002), iTitle, iContent, iOkEvent, null, true, true, true, string.Empty, null);

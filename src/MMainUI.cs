@@ -277,6 +277,43 @@ public class MMainUI : MonoBehaviour
 
 	private string mDownloadSettingUIXmlPath = "DownloadSettingUI.xml";
 
+	/// <summary>
+	/// The lobby's menu that screens go back to: this object.
+	/// </summary>
+	public GameObject mGameMenuGameObject
+	{
+		get { return base.gameObject; }
+	}
+
+	/// <summary>
+	/// The friend (name card) button.
+	/// </summary>
+	public UIButtonMessage mCardMasterButton
+	{
+		get { return mFriendBtnEvnet; }
+	}
+
+	/// <summary>
+	/// Brings back what the lobby shows beside the menu: its NPCs and the right-hand buttons.
+	/// </summary>
+	public void ReBackLRMan()
+	{
+		if (MNpcManager.Self != null)
+		{
+			MNpcManager.Self.Visible(true);
+		}
+		RightTopThreeBtn(true);
+	}
+
+	/// <summary>
+	/// The green bar's callback when a screen goes back to the lobby's menu.
+	/// </summary>
+	private void GameMenuToMain()
+	{
+		mNowUI = null;
+		TMainUIManger.sLobbyState = eLobby.None;
+	}
+
 	private void Awake()
 	{
 		mIsSTABtn = true;

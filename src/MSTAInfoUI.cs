@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CObject;
 
 /// <summary>
 /// Stamina panel with three item frames; the second and third are clones of the first, so they
@@ -16,12 +15,12 @@ public class MSTAInfoUI : MBaseUI
 
     public void Init()
     {
-        aFrame = FindChild( "Frame" ).gameObject;
+        aFrame = this.FindChild( "Frame" ).gameObject;
         GetComponent<TextMesh>( aFrame , "Word_STAPlus" ).text = TUITextManager.Self.GetUIText(10256).ToHtmlColor("#66ff00");
         GetComponent<TextMesh>( aFrame , "Word_Total" ).text = TUITextManager.Self.GetUIText(10245).ToHtmlColor("#000000");
         GetComponent<TextMesh>( aFrame , "UseBtn/Word" ).text = TUITextManager.Self.GetUIText(10246);
         UIButtonMessage uMsg=null;
-        uMsg = AddComponent<UIButtonMessage>( "Frame/UseBtn" );
+        uMsg = this.AddComponent<UIButtonMessage>( "Frame/UseBtn" );
         uMsg.trigger = UIButtonMessage.Trigger.OnClick;
         uMsg.target = this.gameObject;
         uMsg.functionName = "STABtnEvent_1" ;
@@ -53,13 +52,13 @@ public class MSTAInfoUI : MBaseUI
         uMsg3.functionName = "STABtnEvent_3" ;
 
         UIButtonMessage uMsgStore=null;
-        uMsgStore = AddComponent<UIButtonMessage>( "StoreBtn" );
+        uMsgStore = this.AddComponent<UIButtonMessage>( "StoreBtn" );
         uMsgStore.trigger = UIButtonMessage.Trigger.OnClick;
         uMsgStore.target = this.gameObject;
         uMsgStore.functionName = "StoreBtnEvent" ;
 
         UIButtonMessage uMsgBack=null;
-        uMsgBack = AddComponent<UIButtonMessage>( "CancelBtn" );
+        uMsgBack = this.AddComponent<UIButtonMessage>( "CancelBtn" );
         uMsgBack.trigger = UIButtonMessage.Trigger.OnClick;
         uMsgBack.target = this.gameObject;
         uMsgBack.functionName = "CancelBtnEvent" ;

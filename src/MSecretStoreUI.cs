@@ -53,7 +53,7 @@ public class MSecretStoreUI : MBaseUI
         // UIButtonMessage instead.
         GetComponent<BoxCollider>(this, "Frame/Frame/BuyBtn").enabled = false;
         GetComponent<UIDraggablePanel>(this, "Frame").enabled = false;
-        FindChild("Frame/Frame_Banner").gameObject.SetActive(false);
+        this.FindChild("Frame/Frame_Banner").gameObject.SetActive(false);
 
         mBuyGoodsEventAy = new UIButtonMessage[mMaxCount];
         mGoodsCountAy = new TextMesh[mMaxCount];
@@ -65,7 +65,7 @@ public class MSecretStoreUI : MBaseUI
 
         // Row 0 is wired fully before BuildContent clones it, so the copies inherit the handler,
         // MItem and collider size.
-        mBuyGoodsEventAy[0] = AddComponent<UIButtonMessage>("Frame/Frame");
+        mBuyGoodsEventAy[0] = this.AddComponent<UIButtonMessage>("Frame/Frame");
         mBuyGoodsEventAy[0].trigger = UIButtonMessage.Trigger.OnClick;
         mBuyGoodsEventAy[0].target = this.gameObject;
         mBuyGoodsEventAy[0].functionName = "BuyGoodsEvent";
@@ -95,7 +95,7 @@ public class MSecretStoreUI : MBaseUI
         for (int i = 1; i < mMaxCount; i++)
         {
             mBuyGoodsEventAy[i] = GBuild.BuildGameObject(mBuyGoodsEventAy[0].gameObject).GetComponent<UIButtonMessage>();
-            mBuyGoodsEventAy[i].gameObject.transform.parent = FindChild("Frame");
+            mBuyGoodsEventAy[i].gameObject.transform.parent = this.FindChild("Frame");
             mBuyGoodsEventAy[i].LocalScale(Vector3.one);
             mBuyGoodsEventAy[i].LocalPostion(new Vector3(0, -319.7029f - 130 * i, 0));
             mMItemAy[i] = mBuyGoodsEventAy[i].GetComponent<MItem>();

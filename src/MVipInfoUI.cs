@@ -13,7 +13,7 @@ public class MVipInfoUI : MBaseUI {
         // Inclusive loop bound, so eleven rows, VIP0 to VIP10, are filled.
         int aShowCount = 10;
 
-        BoxCollider aBoxCollider = FindChild("Frame/Frame").GetComponent<BoxCollider>();
+        BoxCollider aBoxCollider = this.FindChild("Frame/Frame").GetComponent<BoxCollider>();
         // Collider stretched to the full list height so the drag area covers every row.
         aBoxCollider.center = new Vector3(0, -1230f, 0);
         aBoxCollider.size = new Vector3(600, 3612.57f, 1);
@@ -24,7 +24,7 @@ public class MVipInfoUI : MBaseUI {
 
             if (i == 0)
             {
-                aVipObj = GBuild.BuildGameObject(FindChild("Frame/Frame/VIP_1").gameObject);
+                aVipObj = GBuild.BuildGameObject(this.FindChild("Frame/Frame/VIP_1").gameObject);
                 aVipObj.transform.parent = aBoxCollider.transform;
                 aVipObj.name = "VIP_0";
                 aVipObj.LocalScale(Vector3.one);
@@ -36,7 +36,7 @@ public class MVipInfoUI : MBaseUI {
             }
             else
             {
-                aVipObj = FindChild("Frame/Frame/VIP_" + i).gameObject;
+                aVipObj = this.FindChild("Frame/Frame/VIP_" + i).gameObject;
             }
 
 
@@ -47,9 +47,9 @@ public class MVipInfoUI : MBaseUI {
             aVipObj.GetComponent<UILabel>("Word_List").text = TUITextManager.Self.GetUIText(10282+i);
         }
 
-        FindChild("Frame").gameObject.LocalPostion(new Vector3(-2.7624f, -402.1836f, 100.2931f));
+        this.FindChild("Frame").gameObject.LocalPostion(new Vector3(-2.7624f, -402.1836f, 100.2931f));
         // Clip rectangle limits the visible part of the scrolling list.
-        FindChild("Frame").gameObject.GetComponent<UIPanel>().clipRange = new Vector4(0,345,600,450);
+        this.FindChild("Frame").gameObject.GetComponent<UIPanel>().clipRange = new Vector4(0,345,600,450);
     }
 
     public void Free()

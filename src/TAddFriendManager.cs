@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SoldierRecall;
 
 /// <summary>
 /// Singleton that loads the helper friend card bundle once and frees it in the reverse order.

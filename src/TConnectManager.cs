@@ -63,7 +63,7 @@ public class TConnectManager {
 	/// Forwards to the overlay and needs Init to have finished, since mUI is assigned only after
 	/// loading.
 	/// </summary>
-	public void Open(bool iVisible, int iKind)
+	public void Open(bool iVisible, int iKind = 0)
 	{
 		mUI.Open(iVisible , iKind);
 	}

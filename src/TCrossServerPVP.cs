@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using SoldierRecall;
 
 /// <summary>
 /// Singleton that loads the cross-server battle panel bundle once and frees it; Self stays set from

@@ -1,8 +1,5 @@
-using Logic.i18N;
 using UnityEngine;
 using System.Collections;
-using Logic.Command;
-using Core;
 
 /// <summary>
 /// Singleton that loads the friends-menu bundle, builds its panel and keeps the MFriendMenuUI on

@@ -1,9 +1,6 @@
-using Logic.i18N;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Logic.Command;
-using Core;
 
 /// <summary>
 /// Singleton for the search result panel.

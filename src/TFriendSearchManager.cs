@@ -1,8 +1,5 @@
-using Logic.i18N;
 using UnityEngine;
 using System.Collections;
-using Logic.Command;
-using Core;
 
 /// <summary>
 /// Singleton for the search screen panel.

@@ -1,5 +1,4 @@
 using System.Collections;
-using CObject;
 using UnityEngine;
 
 /// <summary>

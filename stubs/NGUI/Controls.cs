@@ -64,6 +64,14 @@ public class UIButton : UIButtonColor
 {
 	public Color disabledColor = Color.grey;
 
+	/// <summary>Colours the tween target's widget as enabled (defaultColor) or disabled.</summary>
+	public void UpdateColor(bool iShouldBeEnabled, bool iImmediate)
+	{
+		GameObject aTarget = tweenTarget != null ? tweenTarget : gameObject;
+		UIWidget aWidget = aTarget.GetComponent<UIWidget>();
+		if (aWidget != null) aWidget.color = iShouldBeEnabled ? defaultColor : disabledColor;
+	}
+
 	/// <summary>A disabled button's collider is off, so clicks no longer reach it.</summary>
 	public bool isEnabled
 	{
@@ -124,6 +132,10 @@ public class UIEventListener : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
+	/// <summary>Checks each typed character; returning 0 refuses it.</summary>
+	public delegate char Validator(string iCurrentText, char iNextChar);
+
+	public Validator validator;
 	public UILabel label;
 	public int maxChars;
 	public string defaultText = string.Empty;
@@ -145,10 +157,19 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
-	/// <summary>The host types a line and presses return: the text is set and the submit message sent.</summary>
-	public void Submit(string iText)
+	/// <summary>The host types: each character passes the validator and the length limit, as typing does.</summary>
+	public void Type(string iText)
 	{
-		text = iText;
+		foreach (char aChar in iText)
+		{
+			char aNext = validator != null ? validator(mText, aChar) : aChar;
+			if (aNext != 0 && (maxChars <= 0 || mText.Length < maxChars)) text = mText + aNext;
+		}
+	}
+
+	/// <summary>The host presses return: the submit message is sent with the text.</summary>
+	public void Submit()
+	{
 		current = this;
 		GameObject aReceiver = eventReceiver != null ? eventReceiver : gameObject;
 		if (!string.IsNullOrEmpty(functionName)) aReceiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);

@@ -93,14 +93,24 @@ public class UIPanel : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
+	public delegate void OnValueChange(float iValue);
+
 	public Transform foreground;
 	public int numberOfSteps;
+	public OnValueChange onValueChange;
 	float mValue = 1f;
 
+	/// <summary>Clamped to 0..1; a change is told to onValueChange.</summary>
 	public float sliderValue
 	{
 		get { return mValue; }
-		set { mValue = Mathf.Clamp01(value); }
+		set
+		{
+			float aValue = Mathf.Clamp01(value);
+			if (aValue == mValue) return;
+			mValue = aValue;
+			if (onValueChange != null) onValueChange(mValue);
+		}
 	}
 }
 

@@ -99,7 +99,18 @@ namespace UnityEngine
 
 	public class Font : Object
 	{
+		public delegate void FontTextureRebuildCallback();
 		public Material material = new Material((Shader)null);
+		public FontTextureRebuildCallback textureRebuildCallback;
+		/// <summary>Every character asked for so far; nothing is rasterised.</summary>
+		public string RequestedCharacters = string.Empty;
+		public void RequestCharactersInTexture(string iCharacters) { RequestCharactersInTexture(iCharacters, 0, FontStyle.Normal); }
+		public void RequestCharactersInTexture(string iCharacters, int iSize) { RequestCharactersInTexture(iCharacters, iSize, FontStyle.Normal); }
+		public void RequestCharactersInTexture(string iCharacters, int iSize, FontStyle iStyle)
+		{
+			foreach (char aChar in iCharacters)
+				if (RequestedCharacters.IndexOf(aChar) < 0) RequestedCharacters += aChar;
+		}
 	}
 
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }

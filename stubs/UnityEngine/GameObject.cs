@@ -215,6 +215,15 @@ namespace UnityEngine
 			return null;
 		}
 
+		public static GameObject[] FindGameObjectsWithTag(string iTag)
+		{
+			List<GameObject> aList = new List<GameObject>();
+			foreach (Transform aRoot in Engine.sRoots.ToArray())
+				foreach (Transform aTrans in aRoot.gameObject.GetComponentsInChildren<Transform>())
+					if (aTrans.gameObject.tag == iTag) aList.Add(aTrans.gameObject);
+			return aList.ToArray();
+		}
+
 		static GameObject FindByName(Transform iTrans, string iName)
 		{
 			if (!iTrans.gameObject.activeInHierarchy) return null;

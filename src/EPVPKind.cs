@@ -1,0 +1,12 @@
+/// <summary>
+/// Where a PVP fight was started from.
+/// </summary>
+public enum EPVPKind
+{
+	MsgTitle = 0,
+	SList,
+	FindEnemy,
+	FriendList,
+	BattleRecord,
+	MyBattleRecord,
+}

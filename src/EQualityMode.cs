@@ -1,0 +1,7 @@
+/// <summary>
+/// A quality tier.
+/// </summary>
+public enum EQualityMode
+{
+	Normal = 0,
+}

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Hands each arriving message to the Rec_ handler registered for its module and message bytes.
+/// </summary>
+public static class GSocketMsg
+{
+	public delegate void TOnNetMsg(ref TNetMsg iMsg);
+
+	/// <summary>
+	/// True while the socket is connected.
+	/// </summary>
+	public static bool sIsConnect;
+
+	static readonly Dictionary<int, TOnNetMsg> sHandlerDic = new Dictionary<int, TOnNetMsg>();
+
+	public static void Init()
+	{
+		sHandlerDic.Clear();
+		Add(EClient2Act.Login, GMsgLogin.cLogin, GMsgLogin.Rec_Login_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.SendMod, GMsgWar.Rec_IntoNormalWar_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.GetBonus, GMsgWar.Rec_GetWarBonus_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.SendSiege, GMsgWar.Rec_IntoSiegeWar_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.Reset, GMsgWar.Rec_ResetWar_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.SendModHE, GMsgWar.Rec_IntoYYWar_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP, GMsgWar.Rec_IntoSiegePVP_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.Boss, GMsgWar.Rec_IntoBoss_Msg);
+		Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, GMsgCommon.Rec_GetPlayerData_Msg);
+		Add(EClient2Act.Store, GMsgStore.cAddSTA, GMsgStore.Rec_AddSTA_Msg);
+		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);
+	}
+
+	public static void Add(EClient2Act iAct, byte iMsg, TOnNetMsg iHandler)
+	{
+		sHandlerDic[((int)iAct << 8) | iMsg] = iHandler;
+	}
+
+	public static void Dispatch(ref TNetMsg iMsg)
+	{
+		TOnNetMsg aHandler;
+		if (!sHandlerDic.TryGetValue((iMsg.Act << 8) | iMsg.Msg, out aHandler))
+		{
+			Debug.Log("GSocketMsg: no handler for " + iMsg.Act + "/" + iMsg.Msg);
+			return;
+		}
+		try
+		{
+			aHandler(ref iMsg);
+		}
+		catch (System.Exception aEx)
+		{
+			Debug.LogException(aEx);
+		}
+	}
+}

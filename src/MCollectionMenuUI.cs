@@ -1,0 +1,62 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The lobby's Other screen: it leads to the settings, the account reset and the download settings.
+/// </summary>
+public class MCollectionMenuUI : MBaseUI
+{
+	GameObject mDataDownload;
+
+	public override void Init()
+	{
+		SetBtn("SettingBtn", "CollectionMenuToSetting");
+		SetBtn("ResetBtn", "CollectionMenuToReset");
+		mDataDownload = this.FindChild("DataDownload").gameObject;
+		mDataDownload.SetActive(false);
+	}
+
+	void SetBtn(string iPath, string iFunName)
+	{
+		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>("Frame/" + iPath);
+		aBtn.target = gameObject;
+		aBtn.functionName = iFunName;
+	}
+
+	/// <summary>
+	/// Shows the Other screen with the back button to the lobby.
+	/// </summary>
+	public void ToCollectionMenu()
+	{
+		mDataDownload.SetActive(false);
+		TMainUIManger.Self.mUI.mNowUI = this;
+		Show();
+		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, string.Empty);
+	}
+
+	public void CollectionMenuToSetting()
+	{
+		MGameSys.DoStartCoroutine(OpenSetting());
+	}
+
+	IEnumerator OpenSetting()
+	{
+		yield return MGameSys.DoStartCoroutine(TSettingManager.InitUI());
+		UnShow();
+		TSettingManager.Self.mUI.ToSetting();
+	}
+
+	public void CollectionMenuToReset()
+	{
+		TResetManager.Self.mUI.ToReset();
+	}
+
+	/// <summary>
+	/// Shows the Other screen opened on its download settings part.
+	/// </summary>
+	public void CollectionMenuToDataDownload()
+	{
+		ToCollectionMenu();
+		mDataDownload.SetActive(true);
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// The cross-server PVP screen: its rule, and the cooldown to the next challenge.
+/// </summary>
+public class MCrossServerPVPUI : MBaseUI
+{
+	/// <summary>
+	/// The sign-up rule: 0 joins at once, any other value shows the rule instead.
+	/// </summary>
+	public static int mRule;
+
+	UILabel mCDTime;
+
+	public static string GetRuleContent()
+	{
+		return TUITextManager.Self.GetUIText(200731);
+	}
+
+	public override void Init()
+	{
+		mCDTime = this.GetComponent<UILabel>("CDTime");
+	}
+
+	/// <summary>
+	/// The seconds to the next challenge.
+	/// </summary>
+	public void SetCDTime(int iSecond)
+	{
+		mCDTime.text = (iSecond / 60).ToString("00") + ":" + (iSecond % 60).ToString("00");
+	}
+
+	/// <summary>
+	/// Shows the cross-server PVP screen with the back button to the lobby.
+	/// </summary>
+	public void ToCrossServerPVP()
+	{
+		TMainUIManger.Self.mUI.mNowUI = this;
+		Show();
+		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, string.Empty);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The dragon card payment page.
+/// </summary>
+public class MDragonCardUI : MBaseUI
+{
+}

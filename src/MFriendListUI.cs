@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The friend list.
+/// </summary>
+public class MFriendListUI : MBaseUI
+{
+}

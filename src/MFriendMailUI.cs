@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The friend requests received.
+/// </summary>
+public class MFriendMailUI : MBaseUI
+{
+}

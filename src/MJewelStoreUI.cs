@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The diamond store.
+/// </summary>
+public class MJewelStoreUI : MBaseUI
+{
+}

@@ -1,0 +1,53 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Moves the game between its scenes: the login, the lobby and the battle.
+/// </summary>
+public class MMapChanSys : MonoBehaviour
+{
+	public static MMapChanSys Self;
+
+	public EScene mScene = EScene.Login;
+	public ePuzzleMode mMode = ePuzzleMode.PvE;
+
+	void Awake()
+	{
+		Self = this;
+		name = GetType().Name;
+	}
+
+	/// <summary>
+	/// Connects to the server; the login follows the link, and its answer goes to the lobby.
+	/// </summary>
+	public IEnumerator ToLogin()
+	{
+		mScene = EScene.Login;
+		MGameSys.Self.LoadingIsOpen(true, eLoadAnimState.Normal);
+		yield return MGameSys.DoStartCoroutine(TConnectManager.Init());
+		TConnectManager.Self.Open(true, 0);
+		GSocket.Link();
+	}
+
+	/// <summary>
+	/// Builds the lobby: its map, its NPCs and the main menu.
+	/// </summary>
+	public IEnumerator ToLobby()
+	{
+		MGameSys.Self.LoadingIsOpen(true, eLoadAnimState.Normal);
+		yield return MGameSys.DoStartCoroutine(MLobbyMap.Init());
+		yield return MGameSys.DoStartCoroutine(MNpcManager.Init());
+		yield return MGameSys.DoStartCoroutine(TMainUIManger.Init());
+		mScene = EScene.Lobby;
+		MGameSys.Self.LoadingIsOpen(false, eLoadAnimState.Normal);
+	}
+
+	/// <summary>
+	/// Leaves the lobby for the battle of mMode.
+	/// </summary>
+	public IEnumerator ToGame()
+	{
+		mScene = EScene.Game;
+		yield return true;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The MyCard payment page.
+/// </summary>
+public class MMyCardUI : MBaseUI
+{
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// The new player's guide: the step reached and the teaching hint it shows.
+/// </summary>
+public class MNewUserGuide : MonoBehaviour
+{
+	public enum NewUserGuideStep
+	{
+		None = 0,
+		Lobby_WaitToBattleStep_3,
+	}
+
+	public static MNewUserGuide Self;
+
+	public NewUserGuideStep mStep;
+
+	void Awake()
+	{
+		Self = this;
+	}
+
+	void OnDestroy()
+	{
+		if (Self == this)
+			Self = null;
+	}
+
+	public void HideTeachUI()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The novice award screen: its text tells the time left to the next award.
+/// </summary>
+public class MNoviceTeachUI : MBaseUI
+{
+	public TextMesh mTeachText;
+
+	public override void Init()
+	{
+		mTeachText = this.GetComponent<TextMesh>("Word_Teach");
+		TDynamicTextManager.Self.AddFont(mTeachText);
+	}
+
+	public IEnumerator ShowNoviceTeach()
+	{
+		gameObject.SetActive(true);
+		TMainUIManger.Self.mUI.mNowUI = this;
+		Show();
+		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, string.Empty);
+		yield return true;
+	}
+
+	/// <summary>
+	/// The time left to the next award, as minutes and seconds.
+	/// </summary>
+	public void SetAwardText(byte iMinute, byte iSecond)
+	{
+		mTeachText.text = iMinute.ToString("00") + ":" + iSecond.ToString("00");
+	}
+}

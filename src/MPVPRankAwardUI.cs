@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The PVP rank award list.
+/// </summary>
+public class MPVPRankAwardUI : MBaseUI
+{
+}

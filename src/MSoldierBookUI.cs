@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The soldier book.
+/// </summary>
+public class MSoldierBookUI : MBaseUI
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The war prize received.
+/// </summary>
+public class MWarPrizeEndUI : MBaseUI
+{
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// A soldier kind of the monster table.
+/// </summary>
+public class TFileMonsterDataC
+{
+	public int ID;
+	public int NameID;
+	public int STAR;
+	public int GVR;
+	public int MCN;
+}

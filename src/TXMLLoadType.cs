@@ -1,0 +1,5 @@
+public enum TXMLLoadType
+{
+	XLT_File = 0,
+	XLT_Bundle,
+}

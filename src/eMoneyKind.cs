@@ -1,0 +1,8 @@
+/// <summary>
+/// A currency.
+/// </summary>
+public enum eMoneyKind
+{
+	Money = 0,
+	Energy,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The kind of battle being fought.
+/// </summary>
+public enum ePuzzleMode
+{
+	PvE = 0,
+	PvP,
+	SiegePvE,
+	Boss,
+}
