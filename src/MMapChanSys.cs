@@ -30,16 +30,22 @@ public class MMapChanSys : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the lobby: its map, its NPCs and the main menu.
+	/// Builds the lobby (its map, its NPCs and the main menu) and opens it; a player still in the
+	/// tutorial gets the new user's guide.
 	/// </summary>
 	public IEnumerator ToLobby()
 	{
 		MGameSys.Self.LoadingIsOpen(true, eLoadAnimState.Normal);
+		if (TSoldierPicManager.Self == null)
+			TSoldierPicManager.Self = new TSoldierPicManager();
+		if (!GMark.Is(GManData.mPlayer.GameMark, 1) && MNewUserGuide.Self == null)
+			new GameObject("NewUserGuide").AddComponent<MNewUserGuide>();
 		yield return MGameSys.DoStartCoroutine(MLobbyMap.Init());
 		yield return MGameSys.DoStartCoroutine(MNpcManager.Init());
 		yield return MGameSys.DoStartCoroutine(TMainUIManger.Init());
 		mScene = EScene.Lobby;
 		MGameSys.Self.LoadingIsOpen(false, eLoadAnimState.Normal);
+		TMainUIManger.Self.mUI.ToLobby();
 	}
 
 	/// <summary>

@@ -13,6 +13,7 @@ public class TDataManger
 		yield return MGameSys.DoStartCoroutine(TFileMBonusTime.Init());
 		yield return MGameSys.DoStartCoroutine(TFilePushWar.Init());
 		yield return MGameSys.DoStartCoroutine(TFileWeb.Init());
+		yield return MGameSys.DoStartCoroutine(TFileBonus.Init());
 		yield return MGameSys.DoStartCoroutine(TPlayerStateAddData.Init());
 	}
 

@@ -28,8 +28,14 @@ public class TFileWeb
 		return IsOpen(iID) && mData.FindData(iID).IsInline;
 	}
 
+	/// <summary>
+	/// The page's address; one given relative is on the game's web server (CSystem.WebRoot).
+	/// </summary>
 	public string GetWebUrl(int iID)
 	{
-		return mData.IsHave(iID) ? mData.FindData(iID).Url : string.Empty;
+		if (!mData.IsHave(iID))
+			return string.Empty;
+		string aUrl = mData.FindData(iID).Url;
+		return aUrl.Contains("://") ? aUrl : CSystem.WebRoot + aUrl;
 	}
 }

@@ -31,6 +31,12 @@ namespace UnityEngine
 		/// <summary>Seconds of game time that one frame takes.</summary>
 		public static float FrameTime = 1f / 30f;
 
+		/// <summary>When set, each frame lasts FrameTime of real time too, as on a device.</summary>
+		public static bool RealTime;
+
+		static readonly System.Diagnostics.Stopwatch sClock = System.Diagnostics.Stopwatch.StartNew();
+		static double sNextFrameAt;
+
 		/// <summary>Called after each frame; the host uses it for work of its own.</summary>
 		public static event Action AfterFrame;
 
@@ -53,6 +59,12 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			if (RealTime)
+			{
+				double aWait = sNextFrameAt - sClock.Elapsed.TotalSeconds;
+				if (aWait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(aWait));
+				sNextFrameAt = Math.Max(sNextFrameAt, sClock.Elapsed.TotalSeconds - FrameTime) + FrameTime;
+			}
 			FrameCount++;
 			Time.Advance(FrameTime);
 			foreach (MonoBehaviour aMono in sBehaviours.ToArray())

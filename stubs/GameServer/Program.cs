@@ -1,0 +1,20 @@
+// The game server stand-in's program: serves on CSystem's address until it is stopped.
+// "--port N" and "--web-port N" move it to other ports on this machine.
+using System;
+using System.Threading;
+
+public static class Program
+{
+	public static void Main(string[] iArgs)
+	{
+		for (int i = 0; i + 1 < iArgs.Length; i++)
+		{
+			if (iArgs[i] == "--port") CSystem.sServerPort = int.Parse(iArgs[i + 1]);
+			if (iArgs[i] == "--web-port") CSystem.sWebPort = int.Parse(iArgs[i + 1]);
+		}
+		GameServer aServer = new GameServer();
+		aServer.Start();
+		Console.WriteLine("Game server stand-in on " + CSystem.sServerIP + ":" + CSystem.sServerPort + ", web " + CSystem.WebRoot);
+		Thread.Sleep(Timeout.Infinite);
+	}
+}

@@ -1,0 +1,44 @@
+// Part of the game server stand-in: the common module. A player data request is answered with
+// the player's whole data; the status icon is kept; the tutorial's end sets its game mark.
+public partial class GameServer
+{
+	void AddCommon()
+	{
+		Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, Rec_GetPlayerData);
+		Add(EClient2Act.Common, GMsgCommon.cPlayerAction, Rec_PlayerAction);
+		Add(EClient2Act.Common, GMsgCommon.cNewPlayerTeachFin, Rec_NewPlayerTeachFin);
+	}
+
+	/// <summary>
+	/// Sends the player's whole data back under the asked kind.
+	/// </summary>
+	public void SendPlayerData(TServerClient iClient, int iKind)
+	{
+		TPacket.Clear();
+		TPacket.PushInt(iKind);
+		TPacket.PushJson(iClient.mPlayer.mData);
+		iClient.Send(EClient2Act.Common, GMsgCommon.cGetPlayerData);
+	}
+
+	void Rec_GetPlayerData(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		if (iClient.mPlayer == null)
+			return;
+		SendPlayerData(iClient, iMsg.GetMsgToInt());
+	}
+
+	/// <summary>The status icon each player shows, by id.</summary>
+	public readonly System.Collections.Generic.Dictionary<uint, StatusIcon> mStatusDic = new System.Collections.Generic.Dictionary<uint, StatusIcon>();
+
+	void Rec_PlayerAction(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		if (iClient.mPlayer != null)
+			mStatusDic[iClient.mPlayer.mData.ManID] = (StatusIcon)iMsg.GetMsgToByte();
+	}
+
+	void Rec_NewPlayerTeachFin(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		if (iClient.mPlayer != null)
+			GMark.Is(ref iClient.mPlayer.mData.GameMark, 1, true);
+	}
+}

@@ -1,0 +1,42 @@
+// Part of the game server stand-in: the login. A known account with another password is
+// refused; an account still in play elsewhere gets result 3; a new account gets a new player.
+using System;
+
+public partial class GameServer
+{
+	void AddLogin()
+	{
+		Add(EClient2Act.Login, GMsgLogin.cLogin, Rec_Login);
+	}
+
+	void Rec_Login(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		string aAccount = iMsg.GetMsgToString();
+		string aPassword = iMsg.GetMsgToString();
+		TServerPlayer aPlayer;
+		if (!mWorld.mAccountDic.TryGetValue(aAccount, out aPlayer))
+		{
+			aPlayer = mWorld.AddPlayer(aAccount, null, 20);
+			aPlayer.mPassword = aPassword;
+		}
+		TPacket.Clear();
+		if (aPlayer.mPassword != aPassword)
+		{
+			TPacket.PushByte(2);
+		}
+		else if (aPlayer.mClient != null && aPlayer.mClient != iClient && aPlayer.mClient.mSocket.Connected)
+		{
+			TPacket.PushByte(3);
+		}
+		else
+		{
+			aPlayer.mClient = iClient;
+			iClient.mPlayer = aPlayer;
+			TPacket.PushByte(1);
+			TPacket.PushJson(aPlayer.mData);
+			TPacket.PushDWord(aPlayer.mData.ManID);
+			TPacket.PushInt((int)DateTimeOffset.Now.ToUnixTimeSeconds());
+		}
+		iClient.Send(EClient2Act.Login, GMsgLogin.cLogin);
+	}
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Base of the tests that run the whole game: every static of the game and its stand-ins is put
+/// back as it was before any test ran, saves go to a fresh folder, and the game and its server
+/// stand-in run on free ports of this machine.
+/// </summary>
+public abstract class GameTest : Scene
+{
+	static List<KeyValuePair<FieldInfo, object>> sStatics;
+
+	protected GameServer mServer;
+	protected readonly string mSaveDir;
+
+	protected GameTest()
+	{
+		RestoreStatics();
+		Engine.Reset();
+		Debug.Lines.Clear();
+		CSystem.sServerPort = FreePort();
+		CSystem.sWebPort = FreePort();
+		mSaveDir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+		CSystem.SaveLoadPath = XmlSaveLoadSet.mPath = mSaveDir;
+	}
+
+	public override void Dispose()
+	{
+		Engine.Quit();
+		if (mServer != null) mServer.Stop();
+		if (Directory.Exists(mSaveDir)) Directory.Delete(mSaveDir, true);
+		base.Dispose();
+	}
+
+	static void RestoreStatics()
+	{
+		string[] aNames = { "Game", "NGUI", "Plugins", "Example", "UnityEngine" };
+		if (sStatics == null)
+		{
+			sStatics = new List<KeyValuePair<FieldInfo, object>>();
+			foreach (Assembly aAsm in aNames.Select(Assembly.Load))
+				foreach (Type aType in aAsm.GetTypes())
+				{
+					if (aType.ContainsGenericParameters) continue;
+					System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(aType.TypeHandle);
+					foreach (FieldInfo aField in aType.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+						if (!aField.IsInitOnly && !aField.IsLiteral)
+							sStatics.Add(new KeyValuePair<FieldInfo, object>(aField, aField.GetValue(null)));
+				}
+		}
+		foreach (KeyValuePair<FieldInfo, object> aPair in sStatics)
+			aPair.Key.SetValue(null, aPair.Value);
+	}
+
+	static int FreePort()
+	{
+		TcpListener aListener = new TcpListener(IPAddress.Loopback, 0);
+		aListener.Start();
+		int aPort = ((IPEndPoint)aListener.LocalEndpoint).Port;
+		aListener.Stop();
+		return aPort;
+	}
+
+	protected void StartServer()
+	{
+		mServer = new GameServer();
+		mServer.Start();
+	}
+
+	/// <summary>
+	/// Runs frames until the condition holds, giving the sockets real time between frames.
+	/// </summary>
+	protected static void RunUntil(Func<bool> iDone, int iMaxFrames = 3000)
+	{
+		for (int i = 0; i < iMaxFrames && !iDone(); i++)
+		{
+			Engine.Frame();
+			System.Threading.Thread.Sleep(1);
+		}
+		if (!iDone()) throw new TimeoutException("the game did not get there: " + Host.Show() + string.Join("\n", Debug.Errors));
+	}
+
+	/// <summary>
+	/// Starts the server stand-in and the game, and waits for the lobby.
+	/// </summary>
+	protected void StartToLobby()
+	{
+		StartServer();
+		Host.Start();
+		RunUntil(() => TMainUIManger.Self != null && TMainUIManger.Self.mUI != null && MMapChanSys.Self.mScene == EScene.Lobby);
+		Engine.RunFrames(30);
+	}
+
+	/// <summary>
+	/// The text shown at the path, without its colour tags.
+	/// </summary>
+	protected static string Text(string iPath)
+	{
+		GameObject aObj = Host.Find(iPath);
+		if (aObj == null) return null;
+		UILabel aLabel = aObj.GetComponents<UILabel>().FirstOrDefault();
+		TextMesh aMesh = aObj.GetComponents<TextMesh>().FirstOrDefault();
+		string aText = aLabel != null ? aLabel.text : aMesh != null ? aMesh.text : null;
+		return aText == null ? null : System.Text.RegularExpressions.Regex.Replace(aText, "<[^>]*>", string.Empty);
+	}
+}
