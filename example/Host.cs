@@ -35,16 +35,20 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The active object at a path from a root, or else the first whose path ends with it.
+	/// The active object at a path from a root, or else the first whose path ends with it; "#N"
+	/// after the path picks the Nth (from 0) of the objects that share it.
 	/// </summary>
 	public static GameObject Find(string iPath)
 	{
-		GameObject aObj = GameObject.Find(iPath);
-		if (aObj != null)
-			return aObj;
+		int aIndex = 0;
+		int aMark = iPath.LastIndexOf('#');
+		if (aMark > 0 && int.TryParse(iPath.Substring(aMark + 1), out aIndex))
+			iPath = iPath.Substring(0, aMark);
+		else if (GameObject.Find(iPath) != null)
+			return GameObject.Find(iPath);
 		foreach (GameObject aRoot in Engine.Roots)
 			foreach (Transform aTrans in aRoot.GetComponentsInChildren<Transform>())
-				if (PathOf(aTrans).EndsWith("/" + iPath))
+				if ((PathOf(aTrans) == iPath || PathOf(aTrans).EndsWith("/" + iPath)) && aIndex-- == 0)
 					return aTrans.gameObject;
 		return null;
 	}
@@ -78,8 +82,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The screen as text: each active object under the UI roots that shows a text or takes a
-	/// click ("*"), indented under its parents; then the debug GUI's controls.
+	/// The screen as text: each active object under the UI roots that is a screen, shows a text
+	/// or takes a click ("*"), indented under its parents; then the debug GUI's controls.
 	/// </summary>
 	public static string Show(string iPath = null)
 	{
@@ -112,7 +116,8 @@ public static class Host
 			aAny |= Print(aChild, iDepth + 1, aChildren);
 		string aShown = TextOf(iTrans.gameObject);
 		bool aClick = iTrans.gameObject.GetComponents<UIButtonMessage>().Length > 0 || iTrans.gameObject.GetComponents<UIEventListener>().Length > 0;
-		if (!aAny && aShown == null && !aClick && iDepth > 0)
+		bool aScreen = iTrans.gameObject.GetComponents<MBaseUI>().Length > 0;
+		if (!aAny && aShown == null && !aClick && !aScreen && iDepth > 0)
 			return false;
 		oText.Append(new string(' ', iDepth * 2)).Append(iTrans.name);
 		if (aClick)

@@ -35,6 +35,10 @@ public class MCrossServerPVPUI : MBaseUI
 	/// </summary>
 	public void ToCrossServerPVP()
 	{
+		// Opened by its own button, not through the lobby's OpenUI, so it brings out the green
+		// bar and puts the right-hand buttons away itself.
+		TMainUIManger.Self.mUI.mGreenBar.gameObject.SetActive(true);
+		TMainUIManger.Self.mUI.RightTopThreeBtn(false);
 		TMainUIManger.Self.mUI.mNowUI = this;
 		Show();
 		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, string.Empty);

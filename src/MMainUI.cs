@@ -619,6 +619,12 @@ public class MMainUI : MonoBehaviour
 		MItem tMItem = mMoneyBtnEvent.AddComponent<MItem>();
 		tMItem.mFuntionName = "WarPrizeBtnEvent";
 		tMItem.mLobbyState = eLobby.Trophy;
+		mDiamondBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpFrame/Jewel");
+		mDiamondBtnEvent.target = base.gameObject;
+		mDiamondBtnEvent.functionName = "OpenUI";
+		tMItem = mDiamondBtnEvent.AddComponent<MItem>();
+		tMItem.mFuntionName = "DiamondBtnEvent";
+		tMItem.mLobbyState = eLobby.Store;
 		BoxCollider JewelBC = this.AddComponent<BoxCollider>("MainUi_Up/UpFrame/Coin");
 		JewelBC.center = new Vector3(0f, 0f, 0f);
 		JewelBC.size = new Vector3(240f, 50f, 1f);

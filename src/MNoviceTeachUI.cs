@@ -17,6 +17,10 @@ public class MNoviceTeachUI : MBaseUI
 	public IEnumerator ShowNoviceTeach()
 	{
 		gameObject.SetActive(true);
+		// Opened by its own button, not through the lobby's OpenUI, so it brings out the green
+		// bar and puts the right-hand buttons away itself.
+		TMainUIManger.Self.mUI.mGreenBar.gameObject.SetActive(true);
+		TMainUIManger.Self.mUI.RightTopThreeBtn(false);
 		TMainUIManger.Self.mUI.mNowUI = this;
 		Show();
 		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, string.Empty);

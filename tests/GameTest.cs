@@ -44,8 +44,12 @@ public abstract class GameTest : Scene
 		if (sStatics == null)
 		{
 			sStatics = new List<KeyValuePair<FieldInfo, object>>();
+			HashSet<Type> aTypes = new HashSet<Type>();
 			foreach (Assembly aAsm in aNames.Select(Assembly.Load))
 				foreach (Type aType in aAsm.GetTypes())
+					for (Type aBase = aType; aBase != null && aBase != typeof(object); aBase = aBase.BaseType)
+						aTypes.Add(aBase);
+			foreach (Type aType in aTypes)
 				{
 					if (aType.ContainsGenericParameters) continue;
 					System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(aType.TypeHandle);
@@ -92,9 +96,17 @@ public abstract class GameTest : Scene
 	protected void StartToLobby()
 	{
 		StartServer();
+		StartGame();
+	}
+
+	/// <summary>
+	/// Starts the game and waits until the lobby stands idle, its buttons out.
+	/// </summary>
+	protected static void StartGame()
+	{
 		Host.Start();
-		RunUntil(() => TMainUIManger.Self != null && TMainUIManger.Self.mUI != null && MMapChanSys.Self.mScene == EScene.Lobby);
-		Engine.RunFrames(30);
+		RunUntil(() => TMainUIManger.Self != null && TMainUIManger.Self.mUI != null && MMapChanSys.Self.mScene == EScene.Lobby
+			&& !TMainUIManger.Self.mUI.mGreenBar.gameObject.activeSelf);
 	}
 
 	/// <summary>

@@ -21,7 +21,7 @@ public abstract class Scene : IDisposable
 	{
 		string[] aErrors = Debug.Errors.ToArray();
 		Engine.Reset();
-		Assert.Empty(aErrors);
+		Assert.True(aErrors.Length == 0, string.Join("\n", aErrors));
 	}
 
 	/// <summary>Runs frames until the time has passed.</summary>

@@ -42,6 +42,8 @@ public class TServerWorld
 			FShip = 200,
 			Reputation = 100,
 			Edicts = 5,
+			ADay = 3,
+			CDay = 1,
 			LeadPower = 100,
 			GameMark = 2,
 			GreetFlag = new byte[16],

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's built-in components and assets: Camera, colliders, renderers,
 // materials, shaders, textures, TextMesh and fonts, audio, Animation and Avatar. They hold the
 // values the scripts set and read; nothing is drawn or played.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -117,7 +118,8 @@ namespace UnityEngine
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
 
-	/// <summary>A 3D text; the host's screen print shows its text.</summary>
+	/// <summary>A 3D text; the host's screen print shows its text. It brings its renderer.</summary>
+	[RequireComponent(typeof(MeshRenderer))]
 	public class TextMesh : Component
 	{
 		public string text = string.Empty;
@@ -195,4 +197,12 @@ namespace UnityEngine
 	}
 
 	public class Avatar : Object { }
+
+	/// <summary>Adding the component adds the named ones first, when the object lacks them.</summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public readonly Type mType;
+		public RequireComponent(Type iType) { mType = iType; }
+	}
 }

@@ -101,6 +101,8 @@ namespace UnityEngine
 
 		public Component AddComponent(Type iType)
 		{
+			foreach (RequireComponent aNeed in iType.GetCustomAttributes(typeof(RequireComponent), true))
+				if (mComponents.Find(c => aNeed.mType.IsInstanceOfType(c)) == null) AddComponent(aNeed.mType);
 			Component aComp = (Component)Activator.CreateInstance(iType, true);
 			aComp.mGameObject = this;
 			mComponents.Add(aComp);
