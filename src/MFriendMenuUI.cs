@@ -41,11 +41,11 @@ public class MFriendMenuUI : MBaseUI
         TMainUIManger.Self.mUI.mNowUI = this;
         Show();
         TMainUIManger.Self.BackBtn("FriendMenuToGameMenu", gameObject, TUITextManager.Self.GetUIText(200008));
+        ShowYourselfATop((uint)GManData.mPlayer.mFriendData.Length);
     }
 
     public void ShowYourselfATop(uint aMaxNum)
     {
-        // aOwnRank is computed but never stored or returned, and aMaxNum is not read.
         uint aOwnRank = 100;
         uint aowndRate = 100;
         // This scans for the highest friend win rate, starting from 100, so rates below 100 never
@@ -56,13 +56,12 @@ public class MFriendMenuUI : MBaseUI
 
         if (aowndRate > GManData.mPlayer.WinRate)
             aOwnRank = aowndRate + 1;
+        mMySelfInfo.text = string.Format(TUITextManager.Self.GetUIText(200080), aMaxNum, aOwnRank);
     }
 
     public void FriendMenuToGameMenu()
     {
-        // This destroys the menu object but leaves TFriendMenuManager.Self and its mUI reference
-        // set.
-        UnityEngine.Object.Destroy(TFriendMenuManager.Self.mUI.gameObject);
+        MGameSys.DoStartCoroutine(TFriendMenuManager.Free());
 
         TMainUIManger.Self.mUI.mGameMenuGameObject.transform.localPosition += new Vector3(0, 0, 0);
         TMainUIManger.Self.mUI.mCardMasterButton.enabled = true;

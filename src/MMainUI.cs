@@ -294,24 +294,19 @@ public class MMainUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Brings back what the lobby shows beside the menu: its NPCs and the right-hand buttons.
+	/// A screen that frees itself on leaving hands the lobby back: no screen is open any more.
 	/// </summary>
 	public void ReBackLRMan()
 	{
-		if (MNpcManager.Self != null)
-		{
-			MNpcManager.Self.Visible(true);
-		}
-		RightTopThreeBtn(true);
+		mNowUI = null;
 	}
 
 	/// <summary>
-	/// The green bar's callback when a screen goes back to the lobby's menu.
+	/// The green bar's callback when such a screen has gone back to the lobby's menu.
 	/// </summary>
 	private void GameMenuToMain()
 	{
-		mNowUI = null;
-		TMainUIManger.sLobbyState = eLobby.None;
+		ShowNpc();
 	}
 
 	private void Awake()

@@ -32,7 +32,7 @@ public class TSoldierPicManager
 		yield return true;
 		if (iObj == null)
 			yield break;
-		iObj.GetComponent<UISprite>("Pic").spriteName = "Monster_" + iID;
+		Pic(iObj).spriteName = "Monster_" + iID;
 		UILabel aLV = iObj.GetComponent<UILabel>("LV");
 		if (aLV != null)
 		{
@@ -54,6 +54,23 @@ public class TSoldierPicManager
 	}
 
 	/// <summary>
+	/// The icon's picture sprite: its "Pic" child, made when the icon has none.
+	/// </summary>
+	static UISprite Pic(GameObject iObj)
+	{
+		Transform aPic = iObj.transform.Find("Pic");
+		if (aPic == null)
+		{
+			aPic = new GameObject("Pic").transform;
+			aPic.parent = iObj.transform;
+			aPic.localPosition = Vector3.zero;
+			aPic.localScale = Vector3.one;
+		}
+		UISprite aSprite = aPic.GetComponent<UISprite>();
+		return aSprite != null ? aSprite : aPic.gameObject.AddComponent<UISprite>();
+	}
+
+	/// <summary>
 	/// The equipment iID's picture on iObj, with its mark.
 	/// </summary>
 	public IEnumerator SetEquipPic(GameObject iObj, int iID, bool iShowStar, bool iShowLV, int iLV, byte iMark)
@@ -61,7 +78,7 @@ public class TSoldierPicManager
 		yield return true;
 		if (iObj == null)
 			yield break;
-		iObj.GetComponent<UISprite>("Pic").spriteName = "Equip_" + iID;
+		Pic(iObj).spriteName = "Equip_" + iID;
 		Transform aMark = iObj.FindChild("Mark");
 		if (aMark != null)
 			aMark.gameObject.SetActive(iMark != 0);

@@ -1,0 +1,64 @@
+// Part of the game server stand-in: the friend module. A search by id (kind 1) or by name finds
+// a player of the world; a friend request is noted on the asked player's side.
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	/// <summary>The friend requests each player has received, by id.</summary>
+	public readonly Dictionary<uint, List<uint>> mFriendAskDic = new Dictionary<uint, List<uint>>();
+
+	void AddFriend()
+	{
+		Add(EClient2Act.Friend, GMsgFriend.cSearchManData, Rec_SearchManData);
+		Add(EClient2Act.Friend, GMsgFriend.cAddFriend, Rec_AddFriend);
+	}
+
+	void Rec_SearchManData(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		byte aKind = iMsg.GetMsgToByte();
+		int aID = iMsg.GetMsgToInt();
+		string aName = iMsg.GetMsgToString();
+		TServerPlayer aFound;
+		if (aKind == 1)
+			mWorld.mPlayerDic.TryGetValue((uint)aID, out aFound);
+		else
+			aFound = mWorld.FindByName(aName);
+		TPacket.Clear();
+		if (aFound == null)
+		{
+			TPacket.PushByte(2);
+		}
+		else
+		{
+			TSaveItem aLeader = aFound.mData.ItemAy[aFound.mData.TeamDataAy[aFound.mData.FightTeamIDX].DataAy[0] - 1];
+			TPacket.PushByte(1);
+			TPacket.PushDWord(aFound.mData.ManID);
+			TPacket.PushString(aFound.mData.Name);
+			TPacket.PushInt(aFound.mData.LV);
+			TPacket.PushJson(new TFMonsterData(aLeader.ID, aLeader.Lv, 0, aLeader.FWP, aLeader.EMK, aLeader.Mark, 0, 0, 0));
+		}
+		iClient.Send(EClient2Act.Friend, GMsgFriend.cSearchManData);
+	}
+
+	void Rec_AddFriend(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		uint aManID = iMsg.GetMsgToDWord();
+		TServerPlayer aTarget;
+		byte aResult;
+		if (!mWorld.mPlayerDic.TryGetValue(aManID, out aTarget))
+			aResult = 4;
+		else if (System.Array.Exists(iClient.mPlayer.mData.mFriendData, f => f.ManID == aManID))
+			aResult = 2;
+		else
+		{
+			if (!mFriendAskDic.ContainsKey(aManID))
+				mFriendAskDic[aManID] = new List<uint>();
+			if (!mFriendAskDic[aManID].Contains(iClient.mPlayer.mData.ManID))
+				mFriendAskDic[aManID].Add(iClient.mPlayer.mData.ManID);
+			aResult = 1;
+		}
+		TPacket.Clear();
+		TPacket.PushByte(aResult);
+		iClient.Send(EClient2Act.Friend, GMsgFriend.cAddFriend);
+	}
+}
