@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The lobby's Other screen: it leads to the settings, the account reset and the download settings.
+/// The lobby's Other screen: it leads to the settings, the battle settings, the account reset
+/// and the download settings.
 /// </summary>
 public class MCollectionMenuUI : MBaseUI
 {
@@ -11,6 +12,7 @@ public class MCollectionMenuUI : MBaseUI
 	public override void Init()
 	{
 		SetBtn("SettingBtn", "CollectionMenuToSetting");
+		SetBtn("WarSettingBtn", "CollectionMenuToWarSetting");
 		SetBtn("ResetBtn", "CollectionMenuToReset");
 		mDataDownload = this.FindChild("DataDownload").gameObject;
 		mDataDownload.SetActive(false);
@@ -44,6 +46,18 @@ public class MCollectionMenuUI : MBaseUI
 		yield return MGameSys.DoStartCoroutine(TSettingManager.InitUI());
 		UnShow();
 		TSettingManager.Self.mUI.ToSetting();
+	}
+
+	public void CollectionMenuToWarSetting()
+	{
+		MGameSys.DoStartCoroutine(OpenWarSetting());
+	}
+
+	IEnumerator OpenWarSetting()
+	{
+		yield return MGameSys.DoStartCoroutine(TWarSettingManager.InitUI());
+		UnShow();
+		TWarSettingManager.Self.mUI.ToWarSetting();
 	}
 
 	public void CollectionMenuToReset()

@@ -71,6 +71,21 @@ public abstract class GameTest : Scene
 		return aPort;
 	}
 
+	/// <summary>
+	/// Quits the game and starts it again on the same server and saves, as a player does.
+	/// </summary>
+	protected void Restart()
+	{
+		int aPort = CSystem.sServerPort, aWebPort = CSystem.sWebPort;
+		Engine.Quit();
+		RestoreStatics();
+		Debug.Lines.Clear();
+		CSystem.sServerPort = aPort;
+		CSystem.sWebPort = aWebPort;
+		CSystem.SaveLoadPath = XmlSaveLoadSet.mPath = mSaveDir;
+		StartGame();
+	}
+
 	protected void StartServer()
 	{
 		mServer = new GameServer();

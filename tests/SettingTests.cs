@@ -1,0 +1,59 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The settings and the battle settings: changed on their screens, saved, applied.</summary>
+public class SettingTests : GameTest
+{
+	void OpenFromOther(string iButton, string iScreen)
+	{
+		Host.Click("MainUi_Up/UpFrame/Other/OtherBtn");
+		RunUntil(() => Host.Find("CollectionMenu/Frame/" + iButton) != null);
+		Host.Click("CollectionMenu/Frame/" + iButton);
+		RunUntil(() => TMainUIManger.Self.mUI.mNowUI != null && TMainUIManger.Self.mUI.mNowUI.name == iScreen);
+	}
+
+	[Fact]
+	public void TurningMusicOffMutesItAndLowQualityHoldsAfterARestart()
+	{
+		StartToLobby();
+		Assert.True(MMusic.Self.BackSource.isPlaying);
+		OpenFromOther("SettingBtn", "Setting");
+		Host.Click("Setting/Frame/BGM/OffBtn");
+		Host.Click("Setting/Frame/Skill/OffBtn");
+		Host.Click("Setting/Frame/BackBtn");
+		Assert.False(MMusic.Self.mPlayMusic);
+		Assert.False(MMusic.Self.BackSource.isPlaying);
+		Restart();
+		Assert.False(MMusic.Self.mPlayMusic);
+		Assert.False(MMusic.Self.BackSource.isPlaying);
+		Assert.Equal(0, QualitySettings.GetQualityLevel());
+	}
+
+	[Fact]
+	public void ABattleSettingChangedOnItsScreenIsReadBackAfterARestart()
+	{
+		StartToLobby();
+		Assert.True(TWarSettingManager.Self.ThreeEliminatePlay());
+		OpenFromOther("WarSettingBtn", "WarSetting");
+		Host.Click("WarSetting/Frame/ThreeEliminate/OffBtn");
+		Host.Click("WarSetting/Frame/ComfirmBtn");
+		Assert.False(PuzzleConst.IsEleChange);
+		Restart();
+		Assert.False(TWarSettingManager.Self.ThreeEliminatePlay());
+		Assert.False(PuzzleConst.IsEleChange);
+	}
+
+	[Fact]
+	public void MissingOrDamagedSettingsFilesLoadAsTheDefaultsAndAreWrittenAgain()
+	{
+		Directory.CreateDirectory(mSaveDir);
+		File.WriteAllText(Path.Combine(mSaveDir, "Config.xml"), "<sConfig");
+		StartToLobby();
+		Assert.True(TSettingManager.Self.isMusicOn() && TSettingManager.Self.isSoundEffectOn());
+		Assert.False(TSettingManager.Self.isWeatherEffectOn());
+		Assert.True(XmlSaveLoad<sConfigSetting>.LoadXml("Config.xml").mIsConfig);
+		sWarSetting aWar = XmlSaveLoad<sWarSetting>.LoadXml("WarSet.xml");
+		Assert.True(aWar.mWarSet && aWar.mThreeEliminatePlay && aWar.mNPCSpecialEffect && !aWar.mCutePicEff);
+	}
+}
