@@ -1,6 +1,7 @@
 // The host's part of the game, as the engine's first scene holds it: the cameras and UI roots
-// that MGameSys looks up, MGameSys itself, and plain commands that run frames, click, type and
-// print the screen as text (the stand-in for rendering).
+// that MGameSys looks up, MGameSys and MPlay168Connector beside it, the Android side's stand-in,
+// and plain commands that run frames, click, type and print the screen as text (the stand-in for
+// rendering).
 using System;
 using System.IO;
 using System.Linq;
@@ -31,7 +32,10 @@ public static class Host
 			GameObject aAnchor = new GameObject("Anchor");
 			aAnchor.transform.parent = aUICamera.transform;
 		}
-		return new GameObject("GameSys").AddComponent<MGameSys>();
+		Play168Activity.Register();
+		MGameSys aSys = new GameObject("GameSys").AddComponent<MGameSys>();
+		aSys.gameObject.AddComponent<MPlay168Connector>();
+		return aSys;
 	}
 
 	/// <summary>

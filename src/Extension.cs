@@ -179,4 +179,10 @@ public static class Extension
 	{
 		return Encoding.UTF8.GetBytes(iText);
 	}
+
+	/// <summary>The MD5 of the text's UTF-8 bytes, as hex.</summary>
+	public static string ToMD5(this string iText)
+	{
+		return System.Convert.ToHexString(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(iText)));
+	}
 }

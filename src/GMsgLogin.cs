@@ -27,8 +27,9 @@ public static class GMsgLogin
 	}
 
 	/// <summary>
-	/// Result 1 carries the player (JSON), the player's database id and the server's time (unix
-	/// seconds); 2 is a refused login; 3 means the account is still in play elsewhere.
+	/// Result 1 carries the player (JSON), the player's database id, the server's time (unix
+	/// seconds, which also sets the activity clock's hour) and the seconds to the online award;
+	/// 2 is a refused login; 3 means the account is still in play elsewhere.
 	/// </summary>
 	public static void Rec_Login_Msg(ref TNetMsg iMsg)
 	{
@@ -47,6 +48,8 @@ public static class GMsgLogin
 		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
 		GManData.mDBID = iMsg.GetMsgToDWord();
 		GManData.mSeverTime = new TDateTime(GTool.ConverDateTime(iMsg.GetMsgToInt()));
+		TActivityGiftTime.mSecond = iMsg.GetMsgToInt();
+		TActivityGiftTime.mActTime = (float)GManData.mSeverTime.DotNETDateTime.TimeOfDay.TotalHours;
 		FlurryPostMsg.DPK_AccountLogin();
 		if (MMapChanSys.Self.mScene != EScene.Lobby)
 			MGameSys.DoStartCoroutine(MMapChanSys.Self.ToLobby());

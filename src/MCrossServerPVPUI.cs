@@ -17,8 +17,13 @@ public class MCrossServerPVPUI : MBaseUI
 		return TUITextManager.Self.GetUIText(200731);
 	}
 
-	public override void Init()
+	/// <summary>
+	/// Finds the cooldown label as soon as the panel is made: the cooldown is shown each frame
+	/// while the panel is active, which it is while its atlases plug back, before Init.
+	/// </summary>
+	public override void Awake()
 	{
+		base.Awake();
 		mCDTime = this.GetComponent<UILabel>("CDTime");
 	}
 

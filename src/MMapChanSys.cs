@@ -18,10 +18,12 @@ public class MMapChanSys : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Connects to the server; the login follows the link, and its answer goes to the lobby.
+	/// Asks for the newest version (a newer one offers the update), then connects to the server;
+	/// the login follows the link, and its answer goes to the lobby.
 	/// </summary>
 	public IEnumerator ToLogin()
 	{
+		yield return MGameSys.DoStartCoroutine(MGameSys.Self.GetNewVersion());
 		mScene = EScene.Login;
 		MGameSys.Self.LoadingIsOpen(true, eLoadAnimState.Normal);
 		yield return MGameSys.DoStartCoroutine(TConnectManager.Init());

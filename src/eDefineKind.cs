@@ -5,5 +5,5 @@ public enum eDefineKind
 {
 	Puzle_IOS_TW = 0,
 	Puzzle_Android_TWGooglePlay,
-	Puzzle_Android_TWPlay,
+	Puzzle_Android_TWPlay168,
 }

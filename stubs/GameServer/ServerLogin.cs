@@ -4,6 +4,9 @@ using System;
 
 public partial class GameServer
 {
+	/// <summary>The seconds to the online award that a login tells.</summary>
+	public int mOnlineAwardSec = 600;
+
 	void AddLogin()
 	{
 		Add(EClient2Act.Login, GMsgLogin.cLogin, Rec_Login);
@@ -36,6 +39,7 @@ public partial class GameServer
 			TPacket.PushJson(aPlayer.mData);
 			TPacket.PushDWord(aPlayer.mData.ManID);
 			TPacket.PushInt((int)DateTimeOffset.Now.ToUnixTimeSeconds());
+			TPacket.PushInt(mOnlineAwardSec);
 		}
 		iClient.Send(EClient2Act.Login, GMsgLogin.cLogin);
 	}
