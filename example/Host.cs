@@ -23,13 +23,13 @@ public static class Host
 		foreach (string aRootName in UIRoots)
 		{
 			GameObject aRoot = new GameObject(aRootName);
-			aRoot.transform.localScale = Vector3.one * (2f / UISizeAdj.cManualHeight);
 			GameObject aUICamera = new GameObject("Camera");
 			aUICamera.transform.parent = aRoot.transform;
 			aUICamera.AddComponent<Camera>();
 			aUICamera.AddComponent<UICamera>();
 			GameObject aAnchor = new GameObject("Anchor");
 			aAnchor.transform.parent = aUICamera.transform;
+			aRoot.transform.localScale = Vector3.one * (2f / UISizeAdj.cManualHeight);
 		}
 		return new GameObject("GameSys").AddComponent<MGameSys>();
 	}

@@ -16,7 +16,7 @@ public static class GMsgChat
 
 	/// <summary>
 	/// A line that arrived: channel, speaker, text, target, the speaker's id, picture, item and
-	/// mark.
+	/// mark. Lines of a blocked name are dropped.
 	/// </summary>
 	public static void Rec_Chat_Msg(ref TNetMsg iMsg)
 	{
@@ -28,11 +28,14 @@ public static class GMsgChat
 		int aHeadPicID = iMsg.GetMsgToInt();
 		int aItemID = iMsg.GetMsgToInt();
 		byte aMark = iMsg.GetMsgToByte();
+		if (MChatUI.ChkLockFriend(aSpeaker))
+			return;
 		Add_TChatData(new TChatData(aChannel, aSpeaker, aChatStr, aTarget, aManID, aHeadPicID, aItemID, aMark));
 	}
 
 	/// <summary>
-	/// Hands a line to its channel's list in the chat.
+	/// Hands a line to its channel's list, and to the chat's screen once it is built; a private
+	/// line also updates the new message icons.
 	/// </summary>
 	public static void Add_TChatData(TChatData iData)
 	{
@@ -51,5 +54,13 @@ public static class GMsgChat
 				MChatUI.AddWorldMsgData(iData);
 				break;
 		}
+		if (TChatMgr.Self != null && TChatMgr.Self.mChatUI != null)
+			TChatMgr.Self.mChatUI.SetChatData(iData);
+		if (iData.Channel != eChatChannel.Private)
+			return;
+		if (TMainUIManger.Self != null)
+			TMainUIManger.Self.mUI.CheckNewSecretMsg();
+		if (Puzzle.Self != null)
+			Puzzle.Self.CheckNewMsg();
 	}
 }

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The login: the account and password to send, and the server's answer, which fills GManData
-/// and goes to the lobby.
+/// The login: the account and password to send, and the server's answer, which fills GManData,
+/// loads the chat's saved lists and goes to the lobby.
 /// </summary>
 public static class GMsgLogin
 {
@@ -47,6 +47,7 @@ public static class GMsgLogin
 		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
 		GManData.mDBID = iMsg.GetMsgToDWord();
 		GManData.mSeverTime = new TDateTime(GTool.ConverDateTime(iMsg.GetMsgToInt()));
+		MChatUI.LoadDataFromXml();
 		FlurryPostMsg.DPK_AccountLogin();
 		if (MMapChanSys.Self.mScene != EScene.Lobby)
 			MGameSys.DoStartCoroutine(MMapChanSys.Self.ToLobby());

@@ -837,11 +837,14 @@ public class MChatUI : MonoBehaviour
         // Drains only the entries added since the last call: mPreWorldMsgCount marks how many
         // entries of mWorldDataList are already on bubbles. AddWorldMsgData lowers it by one each
         // time the oldest entry is dropped, so that it keeps pointing at the same first new entry
-        // after the list shifts.
-        for (int i = mPreWorldMsgCount; i < mWorldDataList.Count; i++)
+        // after the list shifts. Each entry is counted as taken, and its bubble kept in tEnd,
+        // before its picture loads, so a call that starts meanwhile goes on after it.
+        for (int i = mPreWorldMsgCount; i < mWorldDataList.Count; i = mPreWorldMsgCount)
         {
+            mPreWorldMsgCount = i + 1;
             // 確保取到正確的聊天泡泡
             mWorldMsgEnd = (mWorldMsgEnd + 1) % mMaxWorldChatCount;
+            int tEnd = mWorldMsgEnd;
             // 尾巴超過要求時頭尾自動偏移
             if (mWorldMsgEnd == mWorldMsgStart && !mWorldMsgAy[mWorldMsgStart].bNull)
             {
@@ -895,27 +898,25 @@ public class MChatUI : MonoBehaviour
 
                             // This waits for the head picture to load before the loop moves to the
                             // next message. While it waits, more data can arrive.
-                            // mPreWorldMsgCount is only updated after the whole loop finishes.
                             yield return MGameSys.DoStartCoroutine(TSoldierPicManager.Self.SetMonterPic(mWorldMsgAy[mWorldMsgEnd].HandleFriendEvent.gameObject, mWorldDataList[i].HeadPicID));
 
-                            mWorldMsgAy[mWorldMsgEnd].HandleFriendEvent.FindChild("SoldierFrame").localScale = new Vector3(0.65f, 0.65f, 0.65f);
-                            mWorldMsgAy[mWorldMsgEnd].HandleFriendEvent.FindChild("SoldierFrame").localPosition = new Vector3(0f, -8f, 75f);
+                            mWorldMsgAy[tEnd].HandleFriendEvent.FindChild("SoldierFrame").localScale = new Vector3(0.65f, 0.65f, 0.65f);
+                            mWorldMsgAy[tEnd].HandleFriendEvent.FindChild("SoldierFrame").localPosition = new Vector3(0f, -8f, 75f);
 
                             // 記錄志願兵編號
-                            mWorldMsgAy[mWorldMsgEnd].HeadPicID = mWorldDataList[i].HeadPicID;
+                            mWorldMsgAy[tEnd].HeadPicID = mWorldDataList[i].HeadPicID;
 
                             // The head picture that belongs to GMHeadPicID gets no plus icon.
                             // HandleFriendEvent and PrivateChatEvent also ignore bubbles that
                             // carry this picture.
-                            if (mWorldMsgAy[mWorldMsgEnd].HeadPicID == GMHeadPicID)
-                                mPlusIcon[mWorldMsgEnd].gameObject.SetActive(false);
+                            if (mWorldMsgAy[tEnd].HeadPicID == GMHeadPicID)
+                                mPlusIcon[tEnd].gameObject.SetActive(false);
                         }
                     }
                 }
             }
-            mWorldMsgAy[mWorldMsgEnd].HandleFriendEvent.gameObject.SetActive(true);
+            mWorldMsgAy[tEnd].HandleFriendEvent.gameObject.SetActive(true);
         }
-        // A second coroutine that starts before this one finishes begins from the same old count.
         mPreWorldMsgCount = mWorldDataList.Count;
     }
 

@@ -24,6 +24,9 @@ public class MChatUnlockUI : MonoBehaviour
 			mNameAy[i] = aBtn.GetComponent<TextMesh>("Word");
 			TDynamicTextManager.Self.AddFont(mNameAy[i]);
 		}
+		UIButtonMessage aNext = this.AddComponent<UIButtonMessage>("Frame/NextBtn");
+		aNext.target = gameObject;
+		aNext.functionName = "NextPage";
 		UIButtonMessage aClose = this.AddComponent<UIButtonMessage>("Frame/CloseBtn");
 		aClose.target = gameObject;
 		aClose.functionName = "CloseUnlockUI";
@@ -59,6 +62,15 @@ public class MChatUnlockUI : MonoBehaviour
 		SetLockName();
 		if (MChatUI.mLockFriendList.Count == 0)
 			CloseUnlockUI();
+	}
+
+	/// <summary>
+	/// The next page of names; after the last page comes the first.
+	/// </summary>
+	void NextPage()
+	{
+		mNowPage = (mNowPage + 1) * cPageCount < MChatUI.mLockFriendList.Count ? mNowPage + 1 : 0;
+		SetLockName();
 	}
 
 	void CloseUnlockUI()

@@ -98,6 +98,24 @@ public abstract class GameTest : Scene
 	}
 
 	/// <summary>
+	/// Quits the game and starts it again to the lobby, on the same server and save folder.
+	/// </summary>
+	protected void Restart()
+	{
+		int aClients = mServer.Clients.Length;
+		Engine.Quit();
+		RunUntil(() => mServer.Clients.Length < aClients);
+		int aPort = CSystem.sServerPort, aWebPort = CSystem.sWebPort;
+		RestoreStatics();
+		CSystem.sServerPort = aPort;
+		CSystem.sWebPort = aWebPort;
+		CSystem.SaveLoadPath = XmlSaveLoadSet.mPath = mSaveDir;
+		Host.Start();
+		RunUntil(() => TMainUIManger.Self != null && TMainUIManger.Self.mUI != null && MMapChanSys.Self.mScene == EScene.Lobby);
+		Engine.RunFrames(30);
+	}
+
+	/// <summary>
 	/// The text shown at the path, without its colour tags.
 	/// </summary>
 	protected static string Text(string iPath)
