@@ -77,7 +77,9 @@ public abstract class GameTest : Scene
 	protected void Restart()
 	{
 		int aPort = CSystem.sServerPort, aWebPort = CSystem.sWebPort;
+		int aClients = mServer.Clients.Length;
 		Engine.Quit();
+		RunUntil(() => mServer.Clients.Length < aClients);
 		RestoreStatics();
 		Debug.Lines.Clear();
 		CSystem.sServerPort = aPort;
