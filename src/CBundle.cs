@@ -26,6 +26,7 @@ public static class CBundle
 	public const string HowToPlay = "HowToPlay";
 	public const string JewelStore = "JewelStore";
 	public const string Kacha = "Kacha";
+	public const string KachaLobby = "KachaLobby";
 	public const string MainMenu = "MainMenu";
 	public const string MainWar = "MainWar";
 	public const string MyCard = "MyCard";

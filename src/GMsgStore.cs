@@ -54,4 +54,48 @@ public static class GMsgStore
 		TPacket.PushByte(iKind);
 		GSocket.SendMsg((byte)EClient2Act.Store, cCapsuleToy);
 	}
+
+	/// <summary>
+	/// Result 1, the goods (0 soldiers, 1 equipment), their count and each drawn one (id, weapon
+	/// or equipment id, weapon flags, mark, bonus, level): the gacha lobby reveals them, one, ten
+	/// or ten and a featured one. Otherwise the player could not pay: a notice, and the go button
+	/// comes back.
+	/// </summary>
+	public static void Rec_CapsuleToy_Msg(ref TNetMsg iMsg)
+	{
+		TConnectManager.Self.Open(false);
+		if (TKachaLobbyManager.Self == null)
+			return;
+		MKachaLobbyUI aUI = TKachaLobbyManager.Self.mUI;
+		if (iMsg.GetMsgToByte() != 1)
+		{
+			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(200053), TUITextManager.Self.GetUIText(100009), aUI.OnMsgBoxOk);
+			return;
+		}
+		bool aEquip = iMsg.GetMsgToByte() == 1;
+		int aCount = iMsg.GetMsgToByte();
+		ushort[] aID = new ushort[aCount];
+		ushort[] aWID = new ushort[aCount];
+		byte[] aWFlag = new byte[aCount];
+		byte[] aMark = new byte[aCount];
+		ushort[] aBonus = new ushort[aCount];
+		byte[] aLV = new byte[aCount];
+		for (int i = 0; i < aCount; i++)
+		{
+			aID[i] = (ushort)iMsg.GetMsgToInt();
+			aWID[i] = (ushort)iMsg.GetMsgToInt();
+			aWFlag[i] = iMsg.GetMsgToByte();
+			aMark[i] = iMsg.GetMsgToByte();
+			aBonus[i] = (ushort)iMsg.GetMsgToInt();
+			aLV[i] = iMsg.GetMsgToByte();
+		}
+		if (aEquip)
+			MGameSys.DoStartCoroutine(aCount == 1 ? aUI.PlayTurnEggWeaponAnim(aWID[0], aMark[0]) : aUI.PlayTurnEggWeapon10Anim(aWID, aMark));
+		else if (aCount == 1)
+			MGameSys.DoStartCoroutine(aUI.PlayTurnEggAnim(aID[0], aWID[0], aWFlag[0], aMark[0], aBonus[0], aLV[0]));
+		else if (aCount == 10)
+			MGameSys.DoStartCoroutine(aUI.PlayTurnEgg10Anim(aID, aWID, aWFlag, aMark, aBonus, aLV));
+		else
+			MGameSys.DoStartCoroutine(aUI.PlayTurnEgg11Anim(aID, aWID, aWFlag, aMark, aBonus, aLV));
+	}
 }

@@ -30,13 +30,18 @@ public class MLobbyMap : MonoBehaviour
 		this.AddChild(mMapObj);
 		sNowMapState = iMap;
 		yield return true;
+		// The gacha map holds the gacha lobby.
+		if (iMap == eMap.Kacha)
+			yield return MGameSys.DoStartCoroutine(TKachaLobbyManager.Init());
 	}
 
 	/// <summary>
-	/// Back from the gacha room to the lobby.
+	/// Back from the gacha room: its lobby goes, the lobby map comes back and the lobby's menu shows.
 	/// </summary>
-	public void KachaBackProcess()
+	public IEnumerator KachaBackProcess()
 	{
-		MGameSys.DoStartCoroutine(ChangeMap(eMap.Lobby));
+		yield return MGameSys.DoStartCoroutine(TKachaLobbyManager.Free());
+		yield return MGameSys.DoStartCoroutine(ChangeMap(eMap.Lobby));
+		TMainUIManger.Self.mUI.ToLobby();
 	}
 }

@@ -6,6 +6,8 @@ public class TFileMonsterDataC
 	public int ID;
 	public int NameID;
 	public int STAR;
+	/// <summary>The element.</summary>
+	public int EME;
 	public int GVR;
 	public int MCN;
 }

@@ -32,7 +32,7 @@ public class TSoldierPicManager
 		yield return true;
 		if (iObj == null)
 			yield break;
-		iObj.GetComponent<UISprite>("Pic").spriteName = "Monster_" + iID;
+		Pic(iObj).spriteName = "Monster_" + iID;
 		UILabel aLV = iObj.GetComponent<UILabel>("LV");
 		if (aLV != null)
 		{
@@ -61,10 +61,20 @@ public class TSoldierPicManager
 		yield return true;
 		if (iObj == null)
 			yield break;
-		iObj.GetComponent<UISprite>("Pic").spriteName = "Equip_" + iID;
+		Pic(iObj).spriteName = "Equip_" + iID;
 		Transform aMark = iObj.FindChild("Mark");
 		if (aMark != null)
 			aMark.gameObject.SetActive(iMark != 0);
+	}
+
+	/// <summary>
+	/// The icon's picture; an empty holder (as the gacha's icons are) gets one first.
+	/// </summary>
+	static UISprite Pic(GameObject iObj)
+	{
+		if (iObj.FindChild("Pic") == null)
+			iObj.AddChild(GBuild.BuildPrefab("Icon/Pic"));
+		return iObj.GetComponent<UISprite>("Pic");
 	}
 
 	/// <summary>

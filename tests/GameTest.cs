@@ -45,7 +45,8 @@ public abstract class GameTest : Scene
 		{
 			sStatics = new List<KeyValuePair<FieldInfo, object>>();
 			foreach (Assembly aAsm in aNames.Select(Assembly.Load))
-				foreach (Type aType in aAsm.GetTypes())
+				// The closed generic bases too: each screen manager's TPanelManager<,>.Self.
+				foreach (Type aType in aAsm.GetTypes().SelectMany(t => new[] { t, t.BaseType }).Where(t => t != null).Distinct())
 				{
 					if (aType.ContainsGenericParameters) continue;
 					System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(aType.TypeHandle);

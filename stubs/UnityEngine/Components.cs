@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's built-in components and assets: Camera, colliders, renderers,
-// materials, shaders, textures, TextMesh and fonts, audio, Animation and Avatar. They hold the
-// values the scripts set and read; nothing is drawn or played.
+// materials, shaders, textures, TextMesh and fonts, audio, Animation and its clips, and Avatar.
+// They hold the values the scripts set and read; nothing is drawn or played.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -49,16 +49,30 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
+		/// <summary>Material slots of a renderer on placeholder art, whose mesh is unknown.</summary>
+		public const int cPlaceholderSlots = 32;
 		public bool enabled = true;
-		Material[] mMaterials = new Material[] { new Material((Shader)null) };
+		Material[] mMaterials;
+		Material[] Slots
+		{
+			get
+			{
+				if (mMaterials == null)
+				{
+					mMaterials = new Material[gameObject.IsPlaceholder ? cPlaceholderSlots : 1];
+					for (int i = 0; i < mMaterials.Length; i++) mMaterials[i] = new Material((Shader)null);
+				}
+				return mMaterials;
+			}
+		}
 		public Material material
 		{
-			get { return mMaterials.Length > 0 ? mMaterials[0] : null; }
-			set { if (mMaterials.Length == 0) mMaterials = new Material[1]; mMaterials[0] = value; }
+			get { return Slots.Length > 0 ? Slots[0] : null; }
+			set { if (Slots.Length == 0) mMaterials = new Material[1]; mMaterials[0] = value; }
 		}
 		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return mMaterials; } set { mMaterials = value; } }
-		public Material[] sharedMaterials { get { return mMaterials; } set { mMaterials = value; } }
+		public Material[] materials { get { return Slots; } set { mMaterials = value; } }
+		public Material[] sharedMaterials { get { return Slots; } set { mMaterials = value; } }
 		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
@@ -156,9 +170,15 @@ namespace UnityEngine
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
 
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+	}
+
 	public class AnimationState
 	{
 		public string name;
+		public AnimationClip clip;
 		public float speed = 1f;
 		public float time;
 		public float length = 1f;
@@ -178,7 +198,7 @@ namespace UnityEngine
 			get
 			{
 				AnimationState aState;
-				if (!mStates.TryGetValue(iName, out aState)) mStates[iName] = aState = new AnimationState { name = iName };
+				if (!mStates.TryGetValue(iName, out aState)) mStates[iName] = aState = new AnimationState { name = iName, clip = new AnimationClip { name = iName } };
 				return aState;
 			}
 		}

@@ -118,8 +118,9 @@ namespace UnityEngine
 		{
 			foreach (Component aComp in mComponents)
 				if (iType.IsInstanceOfType(aComp) && !aComp.mDestroyed) return aComp;
+			// Placeholder art's colliders are boxes, as its widgets' are.
 			if (mPlaceholder && !iType.IsAbstract && !iType.IsInterface && typeof(Component).IsAssignableFrom(iType))
-				return AddComponent(iType);
+				return AddComponent(iType == typeof(Collider) ? typeof(BoxCollider) : iType);
 			return null;
 		}
 
@@ -165,6 +166,13 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public bool CompareTag(string iTag) { return tag == iTag; }
+
+		/// <summary>Poses the object as the clip at the time: its animation's state of the clip is put there.</summary>
+		public void SampleAnimation(AnimationClip iClip, float iTime)
+		{
+			Animation aAnim = GetComponents<Animation>().FirstOrDefault();
+			if (aAnim != null && iClip != null) aAnim[iClip.name].time = iTime;
+		}
 
 		public void SendMessage(string iMethod) { SendMessage(iMethod, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string iMethod, object iValue) { SendMessage(iMethod, iValue, SendMessageOptions.RequireReceiver); }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's asset loading: Resources (text assets from the Resources folder
 // beside the program; missing art loads as a blank placeholder named after the path's last part),
 // asset bundles (a placeholder file that lists, one a line, the prefabs it holds) and WWW (a real
-// HTTP request, or a file read for file:// URLs).
+// HTTP request, or a file read for file:// URLs and for the app's shipped files).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -179,6 +179,8 @@ namespace UnityEngine
 				if (url.StartsWith("file://") || url.StartsWith("jar:file://"))
 				{
 					string aPath = url.Substring(url.IndexOf("file://", StringComparison.Ordinal) + 7);
+					// An app's shipped files (jar:file://APP!/assets/...) are its StreamingAssets folder here.
+					if (url.StartsWith("jar:")) aPath = aPath.Replace("!/assets/", "/StreamingAssets/");
 					if (File.Exists(aPath)) mBytes = File.ReadAllBytes(aPath);
 					else mError = "Couldn't open file " + aPath;
 					return;
