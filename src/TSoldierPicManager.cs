@@ -54,23 +54,6 @@ public class TSoldierPicManager
 	}
 
 	/// <summary>
-	/// The icon's picture sprite: its "Pic" child, made when the icon has none.
-	/// </summary>
-	static UISprite Pic(GameObject iObj)
-	{
-		Transform aPic = iObj.transform.Find("Pic");
-		if (aPic == null)
-		{
-			aPic = new GameObject("Pic").transform;
-			aPic.parent = iObj.transform;
-			aPic.localPosition = Vector3.zero;
-			aPic.localScale = Vector3.one;
-		}
-		UISprite aSprite = aPic.GetComponent<UISprite>();
-		return aSprite != null ? aSprite : aPic.gameObject.AddComponent<UISprite>();
-	}
-
-	/// <summary>
 	/// The equipment iID's picture on iObj, with its mark.
 	/// </summary>
 	public IEnumerator SetEquipPic(GameObject iObj, int iID, bool iShowStar, bool iShowLV, int iLV, byte iMark)
@@ -82,6 +65,16 @@ public class TSoldierPicManager
 		Transform aMark = iObj.FindChild("Mark");
 		if (aMark != null)
 			aMark.gameObject.SetActive(iMark != 0);
+	}
+
+	/// <summary>
+	/// The icon's picture; an empty holder (as the gacha's icons are) gets one first.
+	/// </summary>
+	static UISprite Pic(GameObject iObj)
+	{
+		if (iObj.FindChild("Pic") == null)
+			iObj.AddChild(GBuild.BuildPrefab("Icon/Pic"));
+		return iObj.GetComponent<UISprite>("Pic");
 	}
 
 	/// <summary>

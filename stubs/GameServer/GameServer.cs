@@ -31,6 +31,7 @@ public partial class GameServer
 		AddCommon();
 		AddFriend();
 		AddChat();
+		AddStore();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)
