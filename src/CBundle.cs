@@ -49,6 +49,7 @@ public static class CBundle
 	public const string SoldierInfoList = "SoldierInfoList";
 	public const string SoldierList = "SoldierList";
 	public const string Store = "Store";
+	public const string ToolList = "ToolList";
 	public const string SystemFrame = "SystemFrame";
 	public const string TeamBuild = "TeamBuild";
 	public const string VipInfo = "VipInfo";

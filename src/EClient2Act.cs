@@ -11,4 +11,5 @@ public enum EClient2Act
 	PVP,
 	Chat,
 	GiftBouns,
+	Soldier,
 }

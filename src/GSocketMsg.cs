@@ -29,6 +29,8 @@ public static class GSocketMsg
 		Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, GMsgCommon.Rec_GetPlayerData_Msg);
 		Add(EClient2Act.Store, GMsgStore.cAddSTA, GMsgStore.Rec_AddSTA_Msg);
 		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);
+		Add(EClient2Act.Soldier, GMsgSoldier.cSellSoldier, GMsgSoldier.Rec_SellSoldier_Msg);
+		Add(EClient2Act.Soldier, GMsgSoldier.cDecomposeTool, GMsgSoldier.Rec_DecomposeTool_Msg);
 	}
 
 	public static void Add(EClient2Act iAct, byte iMsg, TOnNetMsg iHandler)

@@ -8,4 +8,10 @@ public class TFileMonsterDataC
 	public int STAR;
 	public int GVR;
 	public int MCN;
+	/// <summary>Attack, HP and recovery of the kind.</summary>
+	public int ATK;
+	public int HP;
+	public int RHP;
+	/// <summary>The kind's role, 1 to 5: attacker, tank, healer, mage, support.</summary>
+	public int KIND;
 }

@@ -4,7 +4,8 @@
 public enum eMap
 {
 	Lobby = 0,
-	Nomal,
+	/// <summary>The normal lobby map, as the chat names it.</summary>
+	Nomal = Lobby,
 	Castle,
 	Kacha,
 	Boss,

@@ -29,6 +29,7 @@ public partial class GameServer
 	{
 		AddLogin();
 		AddCommon();
+		AddSoldier();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)

@@ -24,8 +24,8 @@ public class TServerWorld
 	}
 
 	/// <summary>
-	/// A new player of the given name and level: energy 40 of 50, money, four soldiers in the
-	/// first team, energy items, and the first two other players as friends.
+	/// A new player of the given name and level: energy 40 of 50, money, six soldiers (the first
+	/// four in the first team), energy items, and the first two other players as friends.
 	/// </summary>
 	public TServerPlayer AddPlayer(string iAccount, string iName, int iLV)
 	{
@@ -52,6 +52,8 @@ public class TServerWorld
 				new TSaveItem(true) { ID = 2, Lv = 8 },
 				new TSaveItem(true) { ID = 3, Lv = 5 },
 				new TSaveItem(true) { ID = 4, Lv = 3 },
+				new TSaveItem(true) { ID = 5, Lv = 6 },
+				new TSaveItem(true) { ID = 9, Lv = 1 },
 			},
 			EItemAy = new[] { new TSaveEItem { ID = 1, Lv = 1 } },
 			TeamDataAy = new[]
