@@ -32,6 +32,8 @@ public static class GSocketMsg
 		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cSearchManData, GMsgFriend.Rec_SearchManData_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cAddFriend, GMsgFriend.Rec_AddFriend_Msg);
+		Add(EClient2Act.Soldier, GMsgSoldier.cSellSoldier, GMsgSoldier.Rec_SellSoldier_Msg);
+		Add(EClient2Act.Soldier, GMsgSoldier.cDecomposeTool, GMsgSoldier.Rec_DecomposeTool_Msg);
 	}
 
 	public static void Add(EClient2Act iAct, byte iMsg, TOnNetMsg iHandler)

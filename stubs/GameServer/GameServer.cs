@@ -32,6 +32,7 @@ public partial class GameServer
 		AddFriend();
 		AddChat();
 		AddStore();
+		AddSoldier();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)
