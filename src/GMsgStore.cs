@@ -29,7 +29,9 @@ public static class GMsgStore
 		TConnectManager.Self.Open(false);
 		byte aResult = iMsg.GetMsgToByte();
 		byte aKind = iMsg.GetMsgToByte();
-		if (aResult == 1 && TSTAInfoManager.Self != null)
+		if (aResult != 1)
+			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(200437), string.Empty, null);
+		else if (TSTAInfoManager.Self != null)
 			TSTAInfoManager.Self.mUI.AddUGECount(aKind);
 	}
 
@@ -42,6 +44,30 @@ public static class GMsgStore
 		GSocket.Clear();
 		TPacket.PushByte(iKind);
 		GSocket.SendMsg((byte)EClient2Act.Store, cStoreBuy);
+	}
+
+	/// <summary>
+	/// Result 1 bought, 2 not enough diamonds, 3 the day's limit reached; then the kind and the
+	/// player's data, which replaces GManData's. A purchase refreshes the secret store's prices;
+	/// a refusal shows its box.
+	/// </summary>
+	public static void Rec_StoreBuy_Msg(ref TNetMsg iMsg)
+	{
+		TConnectManager.Self.Open(false);
+		byte aResult = iMsg.GetMsgToByte();
+		iMsg.GetMsgToByte();
+		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
+		if (aResult != 1)
+		{
+			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(aResult == 2 ? 200130 : 200438), string.Empty, null);
+			return;
+		}
+		if (TSecretStoreManager.Self != null)
+		{
+			TSecretStoreManager.Self.mUI.SetEnergyPrice();
+			TSecretStoreManager.Self.mUI.SetSLatticePrice();
+			TSecretStoreManager.Self.mUI.SetELatticePrice();
+		}
 	}
 
 	/// <summary>

@@ -28,6 +28,7 @@ public static class GSocketMsg
 		Add(EClient2Act.War, (byte)eNetWarMsg.Boss, GMsgWar.Rec_IntoBoss_Msg);
 		Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, GMsgCommon.Rec_GetPlayerData_Msg);
 		Add(EClient2Act.Store, GMsgStore.cAddSTA, GMsgStore.Rec_AddSTA_Msg);
+		Add(EClient2Act.Store, GMsgStore.cStoreBuy, GMsgStore.Rec_StoreBuy_Msg);
 		Add(EClient2Act.Store, GMsgStore.cCapsuleToy, GMsgStore.Rec_CapsuleToy_Msg);
 		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cSearchManData, GMsgFriend.Rec_SearchManData_Msg);

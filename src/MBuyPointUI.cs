@@ -1,11 +1,6 @@
-using UnityEngine;
-
 /// <summary>
 /// The MyCard point list.
 /// </summary>
-public class MBuyPointUI : MBaseUI
+public class MBuyPointUI : MStoreSubUI
 {
-	public override void Init()
-	{
-	}
 }

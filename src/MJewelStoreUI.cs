@@ -1,8 +1,6 @@
-using UnityEngine;
-
 /// <summary>
 /// The diamond store.
 /// </summary>
-public class MJewelStoreUI : MBaseUI
+public class MJewelStoreUI : MStoreSubUI
 {
 }

@@ -1,12 +1,26 @@
 using UnityEngine;
 
 /// <summary>
-/// The store: it leads to the diamond store, the secret store and the VIP page.
+/// The store: it leads to the diamond store, the secret store, the VIP page and the MyCard points.
 /// </summary>
 public class MStoreUI : MBaseUI
 {
 	public override void Init()
 	{
+		SetBtn("Frame/JewelBtn", "JewelBtnEvent", 201020);
+		SetBtn("Frame/SecretBtn", "SecretBtnEvent", 201021);
+		SetBtn("Frame/VipBtn", "VipBtnEvent", 201022);
+		SetBtn("Frame/BuyPointBtn", "BuyPointBtnEvent", 201023);
+	}
+
+	void SetBtn(string iPath, string iFunName, int iTextID)
+	{
+		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
+		aBtn.target = gameObject;
+		aBtn.functionName = iFunName;
+		TextMesh aWord = aBtn.GetComponent<TextMesh>("Word");
+		TDynamicTextManager.Self.AddFont(aWord);
+		aWord.text = TUITextManager.Self.GetUIText(iTextID);
 	}
 
 	/// <summary>
@@ -16,16 +30,30 @@ public class MStoreUI : MBaseUI
 	{
 		TMainUIManger.Self.mUI.mNowUI = this;
 		Show();
-		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, string.Empty);
+		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, TUITextManager.Self.GetUIText(201025));
 	}
 
 	public void JewelBtnEvent()
 	{
-		ToStore();
+		UnShow();
+		TJewelStoreManager.Self.mUI.StoreToSub(201020);
 	}
 
 	public void SecretBtnEvent()
 	{
-		ToStore();
+		UnShow();
+		TSecretStoreManager.Self.mUI.StoreToSecretStore();
+	}
+
+	public void VipBtnEvent()
+	{
+		UnShow();
+		TVIPInfoManager.Self.mUI.StoreToVipInfo();
+	}
+
+	public void BuyPointBtnEvent()
+	{
+		UnShow();
+		TBuyPointManager.Self.mUI.StoreToSub(201023);
 	}
 }

@@ -32,6 +32,7 @@ public partial class GameServer
 		AddFriend();
 		AddChat();
 		AddStore();
+		AddShop();
 		AddSoldier();
 	}
 

@@ -7,6 +7,7 @@ public partial class GameServer
 		Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, Rec_GetPlayerData);
 		Add(EClient2Act.Common, GMsgCommon.cPlayerAction, Rec_PlayerAction);
 		Add(EClient2Act.Common, GMsgCommon.cNewPlayerTeachFin, Rec_NewPlayerTeachFin);
+		Add(EClient2Act.Common, GMsgCommon.cReset, Rec_Reset);
 	}
 
 	/// <summary>
@@ -40,5 +41,21 @@ public partial class GameServer
 	{
 		if (iClient.mPlayer != null)
 			GMark.Is(ref iClient.mPlayer.mData.GameMark, 1, true);
+	}
+
+	/// <summary>
+	/// The player's data starts again as a new player's, under the same id and name; the new data
+	/// is sent.
+	/// </summary>
+	void Rec_Reset(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		if (iClient.mPlayer == null)
+			return;
+		TServerPlayer aFresh = mWorld.AddPlayer(iClient.mPlayer.mAccount, iClient.mPlayer.mData.Name, 1);
+		mWorld.mPlayerDic.Remove(aFresh.mData.ManID);
+		aFresh.mData.ManID = iClient.mPlayer.mData.ManID;
+		iClient.mPlayer.mData = aFresh.mData;
+		mWorld.mAccountDic[iClient.mPlayer.mAccount] = iClient.mPlayer;
+		SendPlayerData(iClient, (int)ePlayerData.All);
 	}
 }
