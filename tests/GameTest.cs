@@ -95,14 +95,17 @@ public abstract class GameTest : Scene
 	}
 
 	/// <summary>
-	/// Runs frames until the condition holds, giving the sockets real time between frames.
+	/// Runs frames until the condition holds, giving the sockets real time between frames: more
+	/// while the connection overlay waits for an answer, so a busy machine does not run its
+	/// timeout out before the server has answered.
 	/// </summary>
 	protected static void RunUntil(Func<bool> iDone, int iMaxFrames = 3000)
 	{
 		for (int i = 0; i < iMaxFrames && !iDone(); i++)
 		{
 			Engine.Frame();
-			System.Threading.Thread.Sleep(1);
+			bool aWaiting = TConnectManager.Self != null && TConnectManager.Self.mUI != null && TConnectManager.Self.mUI.gameObject.activeSelf;
+			System.Threading.Thread.Sleep(aWaiting ? 10 : 1);
 		}
 		if (!iDone()) throw new TimeoutException("the game did not get there: " + Host.Show() + string.Join("\n", Debug.Errors));
 	}
