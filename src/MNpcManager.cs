@@ -1,8 +1,10 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Keeps the lobby's NPCs; the player's own NPC stands at mSelfPlayer.
+/// Keeps the lobby's NPCs: the player's own NPC (the fight team's leader) and the rest of the
+/// fight team, each an avatar walking about the lobby.
 /// </summary>
 public class MNpcManager : MonoBehaviour
 {
@@ -12,7 +14,8 @@ public class MNpcManager : MonoBehaviour
 	/// </summary>
 	public static bool mIsBulidShow;
 
-	public Transform mSelfPlayer;
+	public TPlayerNpcData mSelfNpc;
+	public List<TPlayerNpcData> mTeamNpcList = new List<TPlayerNpcData>();
 
 	void Awake()
 	{
@@ -34,7 +37,7 @@ public class MNpcManager : MonoBehaviour
 
 	public Vector3 GetSelfPlayerPos()
 	{
-		return mSelfPlayer == null ? Vector3.zero : mSelfPlayer.localPosition;
+		return mSelfNpc.RoleAvatar == null ? Vector3.zero : mSelfNpc.RoleAvatar.transform.localPosition;
 	}
 
 	public void Visible(bool iVisible)
@@ -48,14 +51,33 @@ public class MNpcManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator ChangeTeam()
 	{
-		yield return true;
+		foreach (Transform aNpc in transform)
+			Destroy(aNpc.gameObject);
+		mTeamNpcList.Clear();
+		mSelfNpc = new TPlayerNpcData();
+		ushort[] aTeam = GManData.mPlayer.TeamDataAy[GManData.mPlayer.FightTeamIDX].DataAy;
+		for (int i = 0; i < aTeam.Length; i++)
+		{
+			if (aTeam[i] == 0)
+				continue;
+			TSaveItem aItem = GManData.mPlayer.ItemAy[aTeam[i] - 1];
+			SangoAvatar aAvatar = new GameObject("Npc_" + i).AddComponent<SangoAvatar>();
+			this.AddChild(aAvatar.gameObject);
+			aAvatar.LocalPostion(new Vector3(-200f + 100f * i, -100f, 0f));
+			yield return MGameSys.DoStartCoroutine(aAvatar.SetNPCID(aItem.ID));
+			TPlayerNpcData aNpc = new TPlayerNpcData((uint)aItem.ID, aAvatar, aAvatar.gameObject.AddComponent<Move>());
+			if (mSelfNpc.RoleAvatar == null)
+				mSelfNpc = aNpc;
+			else
+				mTeamNpcList.Add(aNpc);
+		}
 	}
 
 	/// <summary>
-	/// Rebuilds the NPCs of a map other than the lobby.
+	/// Rebuilds the NPCs of a map other than the lobby: the same fight team.
 	/// </summary>
 	public IEnumerator ChangeNpc()
 	{
-		yield return true;
+		yield return MGameSys.DoStartCoroutine(ChangeTeam());
 	}
 }

@@ -105,8 +105,9 @@ public class EffectTests : Scene
 	{
 		GameObject aNpcs = new GameObject("Npc");
 		MNpcManager aManager = aNpcs.AddComponent<MNpcManager>();
-		aManager.mSelfPlayer = new GameObject("Self").transform;
-		aManager.mSelfPlayer.localPosition = new Vector3(50, 0, 0);
+		SangoAvatar aSelf = new GameObject("Self").AddComponent<SangoAvatar>();
+		aSelf.transform.localPosition = new Vector3(50, 0, 0);
+		aManager.mSelfNpc = new TPlayerNpcData(1, aSelf, null);
 		GameObject aObj = new GameObject("Bob");
 		aObj.transform.localPosition = new Vector3(0, 10, 5);
 		MObjectShake_2 aShake = aObj.AddComponent<MObjectShake_2>();

@@ -31,6 +31,8 @@ public class MainMenuTests : GameTest
 		OpenAndBack("MainUi_Up/UpBtn/PVPBtn", "PVP");
 		OpenAndBack("MainUi_Up/UpBtn/GiftBtn", "Award");
 		OpenAndBack("MainUi_Up/UpFrame/Coin", "WarPrize");
+		Host.Click("MainUi_Up/UpFrame/Jewel");
+		RunUntil(() => UI.mNowUI != null && UI.mNowUI.name == "JewelStore");
 	}
 
 	[Fact]
@@ -111,5 +113,61 @@ public class MainMenuTests : GameTest
 		UI.OpenDownloadSettingUI();
 		RunUntil(() => Host.Find("CollectionMenu/DataDownload") != null);
 		Assert.True(XmlSaveLoad<DownloadSettingUI>.LoadXml("DownloadSettingUI.xml").NeedOpen);
+	}
+
+	TServerPlayer Player
+	{
+		get { return mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier]; }
+	}
+
+	/// <summary>
+	/// Clicks the activity button once the server's changed player data has come back; the box's
+	/// text, or null when no box shows.
+	/// </summary>
+	string ActivityClick()
+	{
+		GMsgCommon.Send_GetPlayerData_Msg(0);
+		RunUntil(() => GManData.mPlayer.LV == Player.mData.LV && GManData.mPlayer.PvPTeamIDX == Player.mData.PvPTeamIDX && GManData.mPlayer.DSPVP.PVPOrder == Player.mData.DSPVP.PVPOrder);
+		MInfoBox.Self.CloseEvent();
+		Engine.Frame();
+		Host.Click("MainUi_Up/UpBtn/ActivityBtn");
+		Engine.Frame();
+		return MInfoBox.Self.gameObject.activeSelf ? Text("InfoBox/SystemFrame/Main_Word").Replace("\n", string.Empty) : null;
+	}
+
+	[Fact]
+	public void CrossServerPVPChecksTheLevelTheTeamAndTheTimeWindow()
+	{
+		StartToLobby();
+		GMark.Is(ref Player.mData.KeepData.EverMark, 3, true);
+		Player.mData.LV = CSystem.sLimitCrossServerPVPLV - 1;
+		GManData.mSeverTime = new TDateTime(new System.DateTime(2026, 12, 13, 21, 10, 0));
+		GMsgPVP.mDSPVPIsOpen = true;
+		Assert.Equal(string.Format(TUITextManager.Self.GetUIText(200728), CSystem.sLimitCrossServerPVPLV), ActivityClick());
+		Assert.Equal("PVPCircleBtn", UI.mActGiftBtnBG.spriteName);
+		Player.mData.LV = CSystem.sLimitCrossServerPVPLV;
+		Assert.Equal(TUITextManager.Self.GetUIText(200729), ActivityClick());
+		Player.mData.PvPTeamIDX = 1;
+		MCrossServerPVPUI.mRule = 1;
+		Assert.StartsWith(TUITextManager.Self.GetUIText(200730).Substring(0, 4), ActivityClick());
+		GManData.mSeverTime = new TDateTime(new System.DateTime(2026, 12, 13, 21, 25, 0));
+		Assert.Equal(TUITextManager.Self.GetUIText(200732), ActivityClick());
+		Player.mData.DSPVP.PVPOrder = 3;
+		Assert.Null(ActivityClick());
+		RunUntil(() => UI.mNowUI != null && UI.mNowUI.name == "DSPVP");
+	}
+
+	[Fact]
+	public void TheMarqueeScrollsItsLineAndTheBadgesFollowTheirCounts()
+	{
+		StartToLobby();
+		Transform aLine = Host.Find("MainUi_System/Word").transform;
+		float aStart = aLine.localPosition.x;
+		RunFor(3f);
+		Assert.True(aLine.localPosition.x < aStart - 50f);
+		UI.SetFriendNum(3);
+		Assert.Equal("3", Text("MainUi_Down/FriendBtn/Word_1"));
+		UI.SetFriendNum(0);
+		Assert.Null(Host.Find("MainUi_Down/FriendBtn/Word_1"));
 	}
 }
