@@ -58,4 +58,5 @@ public static class CBundle
 	public const string WarPrize = "WarPrize";
 	public const string WarPrizeDetail = "WarPrizeDetail";
 	public const string WarPrizeEnd = "WarPrizeEnd";
+	public const string Welcome = "Welcome";
 }

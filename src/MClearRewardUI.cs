@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -6,4 +7,22 @@ using UnityEngine;
 public class MClearRewardUI : MBaseUI
 {
 	public bool mIsAddFriend;
+
+	/// <summary>
+	/// When the battle's helper is not yet a friend, shows the helper card and waits until one of
+	/// its buttons sets mIsAddFriend, then frees it.
+	/// </summary>
+	public IEnumerator ShowAddFriend()
+	{
+		uint aManID = GManData.mHelpFriendSoldier.Friend.ManID;
+		if (aManID == 0 || GManData.FindFriendIdx(aManID) != 0)
+			yield break;
+		MAddFriendUI.sMonsterData = GManData.mHelpFriendSoldier;
+		yield return MGameSys.DoStartCoroutine(TAddFriendManager.Init());
+		TAddFriendManager.Self.mUI.SetContent();
+		TAddFriendManager.Self.mUI.Show();
+		while (!mIsAddFriend)
+			yield return true;
+		yield return MGameSys.DoStartCoroutine(TAddFriendManager.Free());
+	}
 }

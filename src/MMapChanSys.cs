@@ -32,8 +32,8 @@ public class MMapChanSys : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the lobby (its map, its NPCs and the main menu) and opens it; a player still in the
-	/// tutorial gets the new user's guide.
+	/// Builds the lobby (its map, its NPCs and the main menu) and opens it once the welcome screen
+	/// (the day's login award) is done; a player still in the tutorial gets the new user's guide.
 	/// </summary>
 	public IEnumerator ToLobby()
 	{
@@ -47,6 +47,7 @@ public class MMapChanSys : MonoBehaviour
 		yield return MGameSys.DoStartCoroutine(TMainUIManger.Init());
 		mScene = EScene.Lobby;
 		MGameSys.Self.LoadingIsOpen(false, eLoadAnimState.Normal);
+		yield return MGameSys.DoStartCoroutine(TWelcomeManager.Init());
 		TMainUIManger.Self.mUI.ToLobby();
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The new player's guide: the step reached and the teaching hint it shows.
+/// The new player's guide: the step reached, the teaching hint it shows and the tutorial panel.
 /// </summary>
 public class MNewUserGuide : MonoBehaviour
 {
@@ -18,6 +18,14 @@ public class MNewUserGuide : MonoBehaviour
 	void Awake()
 	{
 		Self = this;
+	}
+
+	/// <summary>
+	/// Builds the tutorial panel, which shows itself once the lobby is up.
+	/// </summary>
+	void Start()
+	{
+		MGameSys.DoStartCoroutine(TNewbieTeachMgr.Init());
 	}
 
 	void OnDestroy()

@@ -6,9 +6,14 @@ using UnityEngine;
 /// </summary>
 public class MNewbieTeachUI : MBaseUI
 {
+	/// <summary>
+	/// Shows the panel once the lobby is up.
+	/// </summary>
 	public new IEnumerator Init()
 	{
-		yield return true;
+		while (MMapChanSys.Self.mScene != EScene.Lobby)
+			yield return true;
+		Show();
 	}
 
 	public void UnShowNoviceTeachWithoutAnim()

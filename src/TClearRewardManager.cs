@@ -1,3 +1,5 @@
+using System.Collections;
+
 /// <summary>
 /// The reward screen after a war is cleared.
 /// </summary>
@@ -11,5 +13,14 @@ public class TClearRewardManager : TPanelManager<TClearRewardManager, MClearRewa
 	protected override string PrefabName
 	{
 		get { return "ClearReward"; }
+	}
+
+	/// <summary>
+	/// Builds the reward screen and returns once its helper card, if one shows, is answered.
+	/// </summary>
+	public new static IEnumerator Init()
+	{
+		yield return MGameSys.DoStartCoroutine(TPanelManager<TClearRewardManager, MClearRewardUI>.Init());
+		yield return MGameSys.DoStartCoroutine(Self.mUI.ShowAddFriend());
 	}
 }

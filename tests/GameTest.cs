@@ -117,13 +117,20 @@ public abstract class GameTest : Scene
 	}
 
 	/// <summary>
-	/// Starts the game and waits until the lobby stands idle, its buttons out.
+	/// Starts the game and waits until the lobby stands idle, its buttons out; the day's login
+	/// award, when it shows first, is closed with a tap as a player does.
 	/// </summary>
 	protected static void StartGame()
 	{
 		Host.Start();
-		RunUntil(() => TMainUIManger.Self != null && TMainUIManger.Self.mUI != null && MMapChanSys.Self.mScene == EScene.Lobby
-			&& !TMainUIManger.Self.mUI.mGreenBar.gameObject.activeSelf);
+		RunUntil(() => LoginAwardShown() ? !Host.Click("DayAward") : TMainUIManger.Self != null && TMainUIManger.Self.mUI != null
+			&& MMapChanSys.Self.mScene == EScene.Lobby && !TMainUIManger.Self.mUI.mGreenBar.gameObject.activeSelf);
+	}
+
+	protected static bool LoginAwardShown()
+	{
+		return TLoginAwardManager.Self != null && TLoginAwardManager.Self.mUI != null && TLoginAwardManager.Self.mUI.transform.parent != null
+			&& TLoginAwardManager.Self.mUI.gameObject.activeSelf;
 	}
 
 	/// <summary>

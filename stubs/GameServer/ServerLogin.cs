@@ -40,6 +40,7 @@ public partial class GameServer
 			TPacket.PushDWord(aPlayer.mData.ManID);
 			TPacket.PushInt((int)DateTimeOffset.Now.ToUnixTimeSeconds());
 			TPacket.PushInt(mOnlineAwardSec);
+			TPacket.PushInt(aPlayer.LoginAward());
 		}
 		iClient.Send(EClient2Act.Login, GMsgLogin.cLogin);
 	}

@@ -8,6 +8,20 @@ public class TServerPlayer
 	public string mPassword;
 	public TPlayerData mData;
 	public TServerClient mClient;
+	/// <summary>The days the login award was given, and the last of them.</summary>
+	public int mAwardDays;
+	public System.DateTime mAwardDay;
+
+	/// <summary>
+	/// At the day's first login, the award's day count with this day; later that day 0.
+	/// </summary>
+	public int LoginAward()
+	{
+		if (mAwardDay == System.DateTime.Today)
+			return 0;
+		mAwardDay = System.DateTime.Today;
+		return ++mAwardDays;
+	}
 }
 
 public class TServerWorld

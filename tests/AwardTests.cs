@@ -1,0 +1,101 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The helper card after a battle, the daily login award, the material source panel and the tutorial panel.</summary>
+public class AwardTests : GameTest
+{
+	/// <summary>Built (under the 2D anchor) and shown.</summary>
+	static bool Shown(MBaseUI iUI)
+	{
+		return iUI != null && iUI.transform.parent != null && iUI.gameObject.activeSelf;
+	}
+
+	[Fact]
+	public void AfterABattleWithAHelperWhoIsNoFriendTheCardShowsAndOkSendsTheRequest()
+	{
+		StartToLobby();
+		TServerPlayer aZhao = mServer.mWorld.FindByName("Zhao");
+		GManData.mHelpFriendSoldier = new TFMonsterInfoData { Friend = TServerWorld.ToFriend(aZhao), FMonster = new TFMonsterData(1, 10, 0, 0, 0, 0, 0, 0, 0) };
+		MGameSys.DoStartCoroutine(TMainUIManger.Self.mUI.OpenClearRewardUI());
+		RunUntil(() => TAddFriendManager.Self != null && Shown(TAddFriendManager.Self.mUI));
+		Assert.Equal("Zhao", Text("AddHelpFriend/Word_PlayerName"));
+		Host.Click("AddHelpFriend/OkBtn");
+		RunUntil(() => TClearRewardManager.Self == null && TAddFriendManager.Self == null && mServer.mFriendAskDic.ContainsKey(aZhao.mData.ManID));
+		Assert.Contains(GManData.mPlayer.ManID, mServer.mFriendAskDic[aZhao.mData.ManID]);
+	}
+
+	[Fact]
+	public void TheFirstLoginOfTheDayShowsTheLoginAwardUntilATapClosesIt()
+	{
+		StartServer();
+		Host.Start();
+		RunUntil(LoginAwardShown);
+		MLoginAwardUI aUI = TLoginAwardManager.Self.mUI;
+		Assert.True(aUI.FindChild("Day_1/Get").gameObject.activeSelf);
+		Assert.False(aUI.FindChild("Day_2/Get").gameObject.activeSelf);
+		Host.Click("MainUi_Down/FriendBtn");
+		Assert.Equal(eLobby.Welcome, TMainUIManger.sLobbyState);
+		Host.Click("DayAward");
+		RunUntil(() => TLoginAwardManager.Self == null && TMainUIManger.sLobbyState == eLobby.None && !TMainUIManger.Self.mUI.mGreenBar.gameObject.activeSelf);
+		Assert.Null(TFriendMenuManager.Self);
+	}
+
+	[Fact]
+	public void NoLoginAwardIsDueAgainThatDayAfterARestart()
+	{
+		StartToLobby();
+		Restart();
+		Assert.Equal(0, GManData.mLogitAward);
+		Assert.NotNull(TWelcomeManager.Self);
+		Assert.Null(TLoginAwardManager.Self);
+	}
+
+	void OpenSourceFromTheWar(int iMaterialID)
+	{
+		StartToLobby();
+		Host.Click("MainUi_Down/FightBtn");
+		RunUntil(() => TSecondWarManager.Self != null && TMainUIManger.Self.mUI.mNowUI != null);
+		MGameSys.DoStartCoroutine(TSoldierPowerMixManager.Init());
+		RunUntil(() => TSoldierPowerMixManager.Self != null && TSoldierPowerMixManager.Self.mUI != null && TSoldierPowerMixManager.Self.mUI.transform.parent != null);
+		TSoldierPowerMixManager.Self.mUI.mMaterialID = iMaterialID;
+		TSoldierPowerMixManager.Self.mUI.Show();
+		Host.Click("PowerMix/Material");
+		RunUntil(() => TFindSourceManager.Self != null && Shown(TFindSourceManager.Self.mUI));
+	}
+
+	[Fact]
+	public void TheSourcePanelListsAMaterialsWarsAndGoEntersTheFirst()
+	{
+		OpenSourceFromTheWar(1);
+		Assert.Equal("1.YY War-Yellow Turban-YY War 1\n\n2.Special War-Special War".ToNewline(40), Text("FindSource/Word"));
+		Host.Click("FindSource/Btn");
+		RunUntil(() => Shown(TSecondWarManager.Self.mUI) && TMainUIManger.Self.mUI.mNowUI == TSecondWarManager.Self.mUI);
+		Assert.Equal(new[] { 30001, 30002 }, TSecondWarManager.Self.mUI.mWarIDAy);
+		Assert.Equal(eLobby.War, TMainUIManger.sLobbyState);
+	}
+
+	[Fact]
+	public void GoBelowTheFirstWarsReputationShowsTheBoxAndStays()
+	{
+		OpenSourceFromTheWar(1);
+		TFileYYWar.Self.FindWar(30001).RLM = GManData.mPlayer.Reputation + 1;
+		Host.Click("FindSource/Btn");
+		Assert.Equal(TUITextManager.Self.GetUIText(200187).ToNewline(28), Text("InfoBox/SystemFrame/Main_Word"));
+		Assert.False(TFindSourceManager.Self.mUI.gameObject.activeSelf);
+		Engine.RunFrames(15);
+		Assert.False(Shown(TSecondWarManager.Self.mUI));
+	}
+
+	[Fact]
+	public void ANewPlayersTutorialPanelShowsInTheLobbyAndHidesForTheSoldiers()
+	{
+		StartServer();
+		TServerPlayer aNew = mServer.mWorld.AddPlayer(CSystem.cDeviceUniqueIdentifier, "New", 1);
+		aNew.mPassword = CSystem.cDeviceUniqueIdentifier.Reverse();
+		aNew.mData.GameMark = 0;
+		StartGame();
+		RunUntil(() => TNewbieTeachMgr.Self != null && Shown(TNewbieTeachMgr.Self.mUI));
+		Host.Click("MainUi_Down/SoldierBtn");
+		Assert.False(TNewbieTeachMgr.Self.mUI.gameObject.activeSelf);
+	}
+}
