@@ -44,6 +44,21 @@ public static class Extension
 		return AddComponent<T>(iComp.gameObject, iPath);
 	}
 
+	/// <summary>
+	/// Makes the child at iPath a button that calls iFun on iUI, with the text iText (unless 0) on
+	/// its Word label.
+	/// </summary>
+	public static UIButtonMessage SetBtn(this MonoBehaviour iUI, string iPath, string iFun, int iText)
+	{
+		UIButtonMessage aBtn = iUI.AddComponent<UIButtonMessage>(iPath);
+		aBtn.target = iUI.gameObject;
+		aBtn.functionName = iFun;
+		aBtn.trigger = UIButtonMessage.Trigger.OnClick;
+		if (iText != 0)
+			aBtn.GetComponent<UILabel>("Word").text = TUITextManager.Self.GetUIText(iText);
+		return aBtn;
+	}
+
 	public static void AddChild(this GameObject iParent, GameObject iChild)
 	{
 		iChild.transform.parent = iParent.transform;

@@ -11,19 +11,13 @@ public class MCollectionMenuUI : MBaseUI
 
 	public override void Init()
 	{
-		SetBtn("SettingBtn", "CollectionMenuToSetting");
-		SetBtn("WarSettingBtn", "CollectionMenuToWarSetting");
-		SetBtn("ResetBtn", "CollectionMenuToReset");
+		this.SetBtn("Frame/SettingBtn", "CollectionMenuToSetting", 10247);
+		this.SetBtn("Frame/WarSettingBtn", "CollectionMenuToWarSetting", 200430);
+		this.SetBtn("Frame/ResetBtn", "CollectionMenuToReset", 201026);
 		mDataDownload = this.FindChild("DataDownload").gameObject;
 		mDataDownload.SetActive(false);
 	}
 
-	void SetBtn(string iPath, string iFunName)
-	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>("Frame/" + iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
-	}
 
 	/// <summary>
 	/// Shows the Other screen with the back button to the lobby.

@@ -20,20 +20,12 @@ public class MKachaUI : MBaseUI
 	{
 		for (int i = 0; i < sBtnAy.Length; i++)
 		{
-			UIButtonMessage aBtn = SetBtn(sBtnAy[i], "KachaEvent", sTextAy[i]);
+			UIButtonMessage aBtn = this.SetBtn(sBtnAy[i], "KachaEvent", sTextAy[i]);
 			aBtn.AddComponent<MItem>().mID = sKindAy[i];
 		}
-		SetBtn("CardPackageBtn", "CardPackageEvent", 200508);
+		this.SetBtn("CardPackageBtn", "CardPackageEvent", 200508);
 	}
 
-	UIButtonMessage SetBtn(string iPath, string iFunName, int iTextID)
-	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
-		aBtn.GetComponent<UILabel>("Word").text = TUITextManager.Self.GetUIText(iTextID);
-		return aBtn;
-	}
 
 	/// <summary>
 	/// Shows the gacha menu with the back button to the lobby.

@@ -10,19 +10,10 @@ public class MResetUI : MBaseUI
 		TextMesh aWord = this.GetComponent<TextMesh>("Word");
 		TDynamicTextManager.Self.AddFont(aWord);
 		aWord.text = TUITextManager.Self.GetUIText(201024);
-		SetBtn("OkBtn", "ResetEvent", 100001);
-		SetBtn("CancelBtn", "CancelEvent", 100002);
+		this.SetBtn("OkBtn", "ResetEvent", 100001);
+		this.SetBtn("CancelBtn", "CancelEvent", 100002);
 	}
 
-	void SetBtn(string iPath, string iFunName, int iTextID)
-	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
-		TextMesh aWord = aBtn.GetComponent<TextMesh>("Word");
-		TDynamicTextManager.Self.AddFont(aWord);
-		aWord.text = TUITextManager.Self.GetUIText(iTextID);
-	}
 
 	public void ToReset()
 	{

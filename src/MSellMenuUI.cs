@@ -7,8 +7,8 @@ public class MSellMenuUI : MBaseUI
 {
 	public override void Init()
 	{
-		MSoldierMenuUI.SetBtn(this, "Frame/Btn_1", "SellSoldierBtnEvent", 201002);
-		MSoldierMenuUI.SetBtn(this, "Frame/Btn_2", "DecomposeBtnEvent", 201003);
+		this.SetBtn("Frame/Btn_1", "SellSoldierBtnEvent", 201002);
+		this.SetBtn("Frame/Btn_2", "DecomposeBtnEvent", 201003);
 		for (int i = 3; i <= 5; i++)
 			this.FindChild("Frame/Btn_" + i).gameObject.SetActive(false);
 	}

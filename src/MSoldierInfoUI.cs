@@ -25,7 +25,7 @@ public class MSoldierInfoUI : MBaseUI
 		mRHP = this.GetComponent<UILabel>("Frame/Word_RHP");
 		mGVR = this.GetComponent<UILabel>("Frame/Word_GVR");
 		mPic = this.FindChild("Frame/Pic").gameObject;
-		MSoldierMenuUI.SetBtn(this, "Frame/InfoListBtn", "InfoListBtnEvent", 201012);
+		this.SetBtn("Frame/InfoListBtn", "InfoListBtnEvent", 201012);
 	}
 
 	public void ToSoldierInfo()

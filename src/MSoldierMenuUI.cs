@@ -9,25 +9,11 @@ public class MSoldierMenuUI : MBaseUI
 {
 	public override void Init()
 	{
-		SetBtn(this, "Frame/Btn_1", "TeamBuildBtnEvent", 201013);
-		SetBtn(this, "Frame/Btn_2", "PVPTeamBuildBtnEvent", 200216);
-		SetBtn(this, "Frame/Btn_3", "PowerMixBtnEvent", 200548);
-		SetBtn(this, "Frame/Btn_4", "ToolBtnEvent", 200549);
-		SetBtn(this, "Frame/Btn_5", "SellBtnEvent", 201001);
-	}
-
-	/// <summary>
-	/// Makes the child at iPath a button that calls iFun on iUI, with the text iText on its Word
-	/// label.
-	/// </summary>
-	public static UIButtonMessage SetBtn(MonoBehaviour iUI, string iPath, string iFun, int iText)
-	{
-		UIButtonMessage aBtn = iUI.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = iUI.gameObject;
-		aBtn.functionName = iFun;
-		aBtn.trigger = UIButtonMessage.Trigger.OnClick;
-		aBtn.GetComponent<UILabel>("Word").text = TUITextManager.Self.GetUIText(iText);
-		return aBtn;
+		this.SetBtn("Frame/Btn_1", "TeamBuildBtnEvent", 201013);
+		this.SetBtn("Frame/Btn_2", "PVPTeamBuildBtnEvent", 200216);
+		this.SetBtn("Frame/Btn_3", "PowerMixBtnEvent", 200548);
+		this.SetBtn("Frame/Btn_4", "ToolBtnEvent", 200549);
+		this.SetBtn("Frame/Btn_5", "SellBtnEvent", 201001);
 	}
 
 	/// <summary>

@@ -14,7 +14,7 @@ public class MSoldierSellUI : MBaseUI
 	public override void Init()
 	{
 		mNumWord = this.GetComponent<UILabel>("Word_Num");
-		MSoldierMenuUI.SetBtn(this, "SellBtn", "SellBtnEvent", 201001);
+		this.SetBtn("SellBtn", "SellBtnEvent", 201001);
 	}
 
 	/// <summary>

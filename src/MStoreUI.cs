@@ -7,21 +7,12 @@ public class MStoreUI : MBaseUI
 {
 	public override void Init()
 	{
-		SetBtn("Frame/JewelBtn", "JewelBtnEvent", 201020);
-		SetBtn("Frame/SecretBtn", "SecretBtnEvent", 201021);
-		SetBtn("Frame/VipBtn", "VipBtnEvent", 201022);
-		SetBtn("Frame/BuyPointBtn", "BuyPointBtnEvent", 201023);
+		this.SetBtn("Frame/JewelBtn", "JewelBtnEvent", 201020);
+		this.SetBtn("Frame/SecretBtn", "SecretBtnEvent", 201021);
+		this.SetBtn("Frame/VipBtn", "VipBtnEvent", 201022);
+		this.SetBtn("Frame/BuyPointBtn", "BuyPointBtnEvent", 201023);
 	}
 
-	void SetBtn(string iPath, string iFunName, int iTextID)
-	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
-		TextMesh aWord = aBtn.GetComponent<TextMesh>("Word");
-		TDynamicTextManager.Self.AddFont(aWord);
-		aWord.text = TUITextManager.Self.GetUIText(iTextID);
-	}
 
 	/// <summary>
 	/// Shows the store with the back button to the lobby.

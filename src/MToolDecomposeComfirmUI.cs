@@ -12,8 +12,8 @@ public class MToolDecomposeComfirmUI : MBaseUI
 	public override void Init()
 	{
 		mWord = this.GetComponent<UILabel>("Word");
-		MSoldierMenuUI.SetBtn(this, "OkBtn", "OkBtnEvent", 100001);
-		MSoldierMenuUI.SetBtn(this, "CancelBtn", "CancelBtnEvent", 100002);
+		this.SetBtn("OkBtn", "OkBtnEvent", 100001);
+		this.SetBtn("CancelBtn", "CancelBtnEvent", 100002);
 	}
 
 	public void Open(uint[] iSerialAy)

@@ -37,7 +37,7 @@ public class MToolListUI : MBaseUI
 		mGrid.cellHeight = 120f;
 		mIconBase = this.GetComponent<BoxCollider>("Frame/ToolIcon").gameObject;
 		mIconBase.SetActive(false);
-		mDecomposeBtn = MSoldierMenuUI.SetBtn(this, "DecomposeBtn", "DecomposeBtnEvent", 201008);
+		mDecomposeBtn = this.SetBtn("DecomposeBtn", "DecomposeBtnEvent", 201008);
 		mNumWord = this.GetComponent<UILabel>("Word_Num");
 		mFilterUI = this.AddComponent<MSoldierFilterUI>("SortFilter");
 		mFilterUI.Init();

@@ -30,13 +30,8 @@ public class MWarSettingUI : MBaseUI
 
 	UIButton SetBtn(string iPath, string iFunName, int iIdx, int iTextID)
 	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
+		UIButtonMessage aBtn = this.SetBtn(iPath, iFunName, iTextID);
 		aBtn.AddComponent<MItem>().mIdx = iIdx;
-		TextMesh aWord = aBtn.GetComponent<TextMesh>("Word");
-		TDynamicTextManager.Self.AddFont(aWord);
-		aWord.text = TUITextManager.Self.GetUIText(iTextID);
 		UIButton aButton = aBtn.AddComponent<UIButton>();
 		aButton.disabledColor = Color.white;
 		aButton.defaultColor = Color.grey;
