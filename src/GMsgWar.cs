@@ -77,7 +77,7 @@ public class GMsgWar
         {
             TPacket.PushByte(0);
         }
-        GSocket.SendMsg((byte)EClient2Act.War, (byte)eNetWarMsg.Reset);
+        GSocket.SendMsg((byte)EClient2Act.War, (byte)eNetWarMsg.SendModAuto);
     }
 
     public static void Send_IntoNormalWar_Msg(int iWarID, bool BuyClear = false)

@@ -26,6 +26,7 @@ public static class GSocketMsg
 		Add(EClient2Act.War, (byte)eNetWarMsg.SendModHE, GMsgWar.Rec_IntoYYWar_Msg);
 		Add(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP, GMsgWar.Rec_IntoSiegePVP_Msg);
 		Add(EClient2Act.War, (byte)eNetWarMsg.Boss, GMsgWar.Rec_IntoBoss_Msg);
+		Add(EClient2Act.War, (byte)eNetWarMsg.SendModAuto, GMsgWar.Rec_IntoNormalWar_Msg);
 		Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, GMsgCommon.Rec_GetPlayerData_Msg);
 		Add(EClient2Act.Store, GMsgStore.cAddSTA, GMsgStore.Rec_AddSTA_Msg);
 		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The PVP team editor that the siege wars start from; its auto button fights the next siege war.
+/// The PVP team editor that the siege wars start from: its start and auto buttons fight the next
+/// siege war, its quick raid button raids it.
 /// </summary>
 public class MPVPTeamBuildUI : MBaseUI
 {
@@ -13,6 +14,29 @@ public class MPVPTeamBuildUI : MBaseUI
 		mStartAutoWarBtn.target = gameObject;
 		mStartAutoWarBtn.functionName = "StartAutoWarEvent";
 		mStartAutoWarBtn.gameObject.SetActive(false);
+		SetBtn("Frame/StartBtn", "StartAutoWarEvent", 100001);
+		SetBtn("Frame/QuickRaidBtn", "QuickRaidEvent", 200905);
+	}
+
+	void SetBtn(string iPath, string iFunName, int iTextID)
+	{
+		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
+		aBtn.target = gameObject;
+		aBtn.functionName = iFunName;
+		TextMesh aWord = aBtn.GetComponent<TextMesh>("Word");
+		TDynamicTextManager.Self.AddFont(aWord);
+		aWord.text = TUITextManager.Self.GetUIText(iTextID);
+	}
+
+	/// <summary>
+	/// Shows the editor after the helper choice, with the back button to the lobby.
+	/// </summary>
+	public void ToPVPTeamBuild()
+	{
+		TMainUIManger.Self.mUI.mNowUI = this;
+		gameObject.SetActive(true);
+		Show();
+		TMainUIManger.Self.BackBtn("ToLobby", TMainUIManger.Self.mUI.gameObject, string.Empty);
 	}
 
 	/// <summary>
@@ -38,6 +62,11 @@ public class MPVPTeamBuildUI : MBaseUI
 	public void StartAutoWarEvent()
 	{
 		GMsgWar.Send_IntoSiegeWar_Msg(GManData.mPlayer.NPID);
+	}
+
+	void QuickRaidEvent()
+	{
+		GMsgWar.Send_QuickRaid_Msg();
 	}
 
 	/// <summary>

@@ -11,4 +11,5 @@ public enum eNetWarMsg
 	SendSiegeP,
 	Boss,
 	QuickRaid,
+	SendModAuto,
 }

@@ -30,6 +30,7 @@ public partial class GameServer
 		AddLogin();
 		AddCommon();
 		AddFriend();
+		AddWar();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)

@@ -46,6 +46,7 @@ public class TServerWorld
 			CDay = 1,
 			LeadPower = 100,
 			GameMark = 2,
+			NPID = 40001,
 			GreetFlag = new byte[16],
 			RegardFlag = new byte[16],
 			ItemAy = new[]
