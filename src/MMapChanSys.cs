@@ -56,6 +56,6 @@ public class MMapChanSys : MonoBehaviour
 	public IEnumerator ToGame()
 	{
 		mScene = EScene.Game;
-		yield return true;
+		yield return MGameSys.DoStartCoroutine(Puzzle.Init());
 	}
 }

@@ -9,6 +9,7 @@ public class MNewUserGuide : MonoBehaviour
 	{
 		None = 0,
 		Lobby_WaitToBattleStep_3,
+		War_Step_Run2_6,
 	}
 
 	public static MNewUserGuide Self;

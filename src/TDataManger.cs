@@ -8,6 +8,7 @@ public class TDataManger
 	public static IEnumerator Init()
 	{
 		yield return MGameSys.DoStartCoroutine(TFileMonster.Init());
+		yield return MGameSys.DoStartCoroutine(TFileSkill.Init());
 		yield return MGameSys.DoStartCoroutine(TFileWar.Init());
 		yield return MGameSys.DoStartCoroutine(TFileYYWar.Init());
 		yield return MGameSys.DoStartCoroutine(TFileMBonusTime.Init());

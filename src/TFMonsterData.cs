@@ -1,6 +1,6 @@
 /// <summary>
-/// A soldier as another player has it: kind, level, skill level, weapon, marks and the points
-/// added by training.
+/// A soldier as another player has it: kind, level, skill level, weapon, marks, the points
+/// added by training and its equipment.
 /// </summary>
 public struct TFMonsterData
 {
@@ -13,6 +13,7 @@ public struct TFMonsterData
 	public int HPPlus;
 	public int AtkPlus;
 	public int RevPlus;
+	public TSaveEItem[] EDataAy;
 
 	public TFMonsterData(int iID, byte iLV, byte iSkillLV, int iFWP, byte iEMK, byte iMark, int iHPPlus, int iAtkPlus, int iRevPlus)
 	{

@@ -15,7 +15,7 @@ public class WarTests : GameTest
 		Assert.Equal(TUITextManager.Self.GetUIText(iTextID).ToNewline(28), Text("InfoBox/SystemFrame/Main_Word"));
 	}
 
-	static void ClickWhenShown(string iPath)
+	internal static void ClickWhenShown(string iPath)
 	{
 		RunUntil(() => Host.Find(iPath) != null);
 		Engine.RunFrames(10);
@@ -23,7 +23,7 @@ public class WarTests : GameTest
 	}
 
 	/// <summary>From the lobby's Fight button to the confirmation of a war, with the helper entry.</summary>
-	static void ToConfirm(string iMainWar, int iWarID, string iHelper = "Friend_0", string iState = null)
+	internal static void ToConfirm(string iMainWar, int iWarID, string iHelper = "Friend_0", string iState = null)
 	{
 		ClickWhenShown("MainUi_Down/FightBtn");
 		if (iState != null)
@@ -35,7 +35,7 @@ public class WarTests : GameTest
 		Engine.RunFrames(10);
 	}
 
-	static void Start()
+	internal static void Start()
 	{
 		Host.Click("WarConfirm/Frame/StartBtn");
 	}

@@ -1,9 +1,9 @@
 // Part of the game server stand-in: the war module. An entry is granted with the war's mission
-// (three soldiers of the monster table, at the war's energy as level) or refused with the error
-// that fits: an unknown war or helper, too little energy, reputation, money or diamonds; a bought
-// clear is answered with the VIP clear state. The bonus of the war last entered is given once and
-// applied to the player, a multi-clear's at once. Siege PVP and the world boss answer both teams;
-// quick raid and reset move the player's siege war.
+// (three soldiers of the monster table, at three times the war's energy as level) or refused
+// with the error that fits: an unknown war or helper, too little energy, reputation, money or
+// diamonds; a bought clear is answered with the VIP clear state. The bonus of the war last
+// entered is given once and applied to the player, a multi-clear's at once. Siege PVP and the
+// world boss answer both teams; quick raid and reset move the player's siege war.
 using System;
 using System.Collections.Generic;
 
@@ -95,7 +95,7 @@ public partial class GameServer
 		byte aHelper = iMsg.GetMsgToByte();
 		bool aBuyClear = iMsg.GetMsgToByte() == 1;
 		int aENG = mWar.IsHave(aWarID) ? mWar.FindData(aWarID).ENG : 0;
-		SendEntry(iClient, eNetWarMsg.SendMod, aWarID, aENG, NormalWarError(iClient, aWarID, aHelper, aENG), aBuyClear);
+		SendEntry(iClient, eNetWarMsg.SendMod, aWarID, aENG * 3, NormalWarError(iClient, aWarID, aHelper, aENG), aBuyClear);
 	}
 
 	/// <summary>
@@ -156,12 +156,12 @@ public partial class GameServer
 				aPlayer.mData.YHSPNum++;
 			}
 		}
-		SendEntry(iClient, eNetWarMsg.SendModHE, aWarID, aWar == null ? 0 : aWar.ENG, aError, aBuyClear);
+		SendEntry(iClient, eNetWarMsg.SendModHE, aWarID, aWar == null ? 0 : aWar.ENG * 3, aError, aBuyClear);
 	}
 
 	/// <summary>
-	/// Only the siege war the player is at can be entered; a helper index past the friend list is
-	/// error 3.
+	/// Only the siege war the player is at can be entered, the n-th with its enemies at level 3n;
+	/// a helper index past the friend list is error 3.
 	/// </summary>
 	void Rec_IntoSiegeWar(TServerClient iClient, ref TNetMsg iMsg)
 	{
@@ -183,7 +183,7 @@ public partial class GameServer
 		{
 			mEnteredWarDic[aData.ManID] = aWarID;
 			TPacket.PushByte(1);
-			TPacket.PushJson(Mission(aWarID, aData.LV));
+			TPacket.PushJson(Mission(aWarID, (aWarID - 40000) * 3));
 		}
 		iClient.Send(EClient2Act.War, (byte)eNetWarMsg.SendSiege);
 	}

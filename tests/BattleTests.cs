@@ -1,0 +1,105 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The puzzle battle: a war's battle to its end, the damage rules, the skills.</summary>
+public class BattleTests : GameTest
+{
+	static Puzzle P
+	{
+		get { return Puzzle.Self; }
+	}
+
+	/// <summary>Enters war 101 (enemies: water, wood, light) and waits for the first round.</summary>
+	void EnterWar(float iWaitDragTime = 1f)
+	{
+		StartToLobby();
+		WarTests.ToConfirm("War_101", 101);
+		WarTests.Start();
+		RunUntil(() => P != null && P.mPvEPlayer != null && P.mPvEPlayer[0].mHp > 0);
+		P.mWaitDragTime = iWaitDragTime;
+	}
+
+	[Fact]
+	public void AWarsBattleTakesEachEnemysHpByThePetsDamageAndEndsWithTheBonusInTheLobby()
+	{
+		EnterWar();
+		Assert.Equal("270/270", Text("Puzzle/Enemy/Enemy1/Blood"));
+		RunUntil(() => P.mState == Puzzle.eState.Atk && P.mPetBtn[0].mIsPlaying);
+		foreach (PuzzleEnemy aEnemy in P.mEnemy)
+		{
+			int aDamage = 0;
+			foreach (PuzzlePetBtn aPet in P.mPetBtn)
+				aDamage += aPet.mAtkData.AtkAfter[aEnemy.mIndex] + aPet.mSubAtkData.AtkAfter[aEnemy.mIndex];
+			Assert.Equal(Mathf.Max(0, aEnemy.mMaxHp - aDamage), aEnemy.mHp);
+		}
+		Assert.Equal(540, P.mPetBtn[0].mAtkData.AtkAfter[1]);
+		RunUntil(() => P == null && MMapChanSys.Self.mScene == EScene.Lobby && GMsgWar.mIsGetBonus);
+		Assert.Equal(101, GMsgWar.mBonusData.WID);
+		Assert.Equal(37, GManData.mPlayer.Energy);
+	}
+
+	[Fact]
+	public void DamageFollowsTheElementsTheCombosTheWeaponAndTheLeadersPassive()
+	{
+		EnterWar(1000f);
+		PuzzlePetBtn aFire = P.mPetBtn[0];
+		Assert.Equal(1, aFire.GetAtkTacticIdx(ePuzzleElement.Fire));
+		aFire.AtkHum(100, P.mEnemy[1]);
+		aFire.AtkHum(100, P.mEnemy[0]);
+		aFire.AtkHum(100, P.mEnemy[2]);
+		Assert.Equal(new[] { 50, 200, 100 }, new[] { aFire.mAtkData.AtkAfter[0], aFire.mAtkData.AtkAfter[1], aFire.mAtkData.AtkAfter[2] });
+		Assert.Equal(450, PuzzleHum.GetAtk(100, 3, 3));
+		Assert.Equal(1.5f, aFire.GetPvEPassiveEleAtkPer(ePuzzleElement.Fire));
+		Assert.Equal(1f, aFire.GetPvEPassiveEleAtkPer(ePuzzleElement.Water));
+
+		// The auto play's attack, times the leader's 1.5 for fire, twice on the wood enemy.
+		P.mEnemy[1].mHp = 1000;
+		P.mPvEAutoPlaying = true;
+		aFire.RoundInit();
+		aFire.AddPvEAutoEleNum(3);
+		aFire.AtkEmeny();
+		Assert.Equal(1, aFire.mAtkData.AtkIdx);
+		Assert.Equal(270, aFire.mAtkData.AtkBefore[1]);
+		Assert.Equal(1000 - 540, P.mEnemy[1].mHp);
+
+		aFire.mLeaderSkill = 12;
+		Assert.Equal(new[] { 1f, 2f, 2f }, new[] { aFire.GetCombosAtkRate(1, false), aFire.GetCombosAtkRate(2, false), aFire.GetCombosAtkRate(3, true) });
+		aFire.mLeaderSkill = 13;
+		Assert.Equal(1f, aFire.GetEleWeaponAtkRate(ePuzzleElement.Fire));
+		aFire.mWeapon.ID = 1;
+		Assert.Equal(new[] { 2f, 1f }, new[] { aFire.GetEleWeaponAtkRate(ePuzzleElement.Fire), aFire.GetEleWeaponAtkRate(ePuzzleElement.Water) });
+	}
+
+	[Fact]
+	public void SkillsChargeRoundByRoundAndTheChargedHealAndAttackAreUsedByTapping()
+	{
+		EnterWar(0.1f);
+		foreach (PuzzleEnemy aEnemy in P.mEnemy)
+			if (aEnemy.mNpcID != 0)
+				aEnemy.mHp = aEnemy.mMaxHp = 100000;
+		PuzzlePetBtn aAtk = P.mPetBtn[0], aHeal = P.mPetBtn[1];
+		Assert.Equal(new[] { 1, 2 }, new[] { aAtk.mSkillRound, aHeal.mSkillRound });
+		RunUntil(() => aAtk.mSkillAct);
+		Assert.Equal(new[] { 0, 1 }, new[] { aAtk.mSkillRound, aHeal.mSkillRound });
+		RunUntil(() => aHeal.mSkillAct && P.mState == Puzzle.eState.WaitDrag);
+		P.mWaitDragTime = 1000f;
+		Assert.Equal(780 - 2 * 135, P.mPvEPlayer[0].mHp);
+
+		Host.Click("Puzzle/Card/Pet1/mJPPetModel");
+		Host.Click("InfoBox/SystemFrame/Button_2");
+		RunUntil(() => P.mState == Puzzle.eState.WaitDrag);
+		Assert.Equal(780, P.mPvEPlayer[0].mHp);
+		Assert.Equal(2, aHeal.mSkillRound);
+		Assert.False(aHeal.mSkillAct);
+
+		aHeal.mSkillRound = 0;
+		Assert.False(aHeal.UseSkill(false));
+		int aWood = P.mEnemy[1].mHp, aWater = P.mEnemy[0].mHp;
+		Host.Click("Puzzle/Card/Pet0/mJPPetModel");
+		Host.Click("InfoBox/SystemFrame/Button_2");
+		RunUntil(() => P.mState == Puzzle.eState.WaitDrag);
+		Assert.Equal(aWood - 300, P.mEnemy[1].mHp);
+		Assert.Equal(aWater - 75, P.mEnemy[0].mHp);
+		Assert.Equal(1, aAtk.mSkillRound);
+	}
+}
