@@ -59,7 +59,7 @@ public static class GMsgStore
 		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
 		if (aResult != 1)
 		{
-			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(aResult == 2 ? 200130 : 200438), string.Empty, null);
+			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(aResult == 2 ? 201027 : 200438), string.Empty, null);
 			return;
 		}
 		if (TSecretStoreManager.Self != null)

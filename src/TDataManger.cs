@@ -9,6 +9,7 @@ public class TDataManger
 	{
 		yield return MGameSys.DoStartCoroutine(TFileMonster.Init());
 		yield return MGameSys.DoStartCoroutine(TEquip.Init());
+		yield return MGameSys.DoStartCoroutine(TFileSkill.Init());
 		yield return MGameSys.DoStartCoroutine(TFileWar.Init());
 		yield return MGameSys.DoStartCoroutine(TFileYYWar.Init());
 		yield return MGameSys.DoStartCoroutine(TFileMBonusTime.Init());

@@ -142,6 +142,7 @@ public class MainMenuTests : GameTest
 		GMark.Is(ref Player.mData.KeepData.EverMark, 3, true);
 		Player.mData.LV = CSystem.sLimitCrossServerPVPLV - 1;
 		GManData.mSeverTime = new TDateTime(new System.DateTime(2026, 12, 13, 21, 10, 0));
+		TActivityGiftTime.mActTime = 21.17f;
 		GMsgPVP.mDSPVPIsOpen = true;
 		Assert.Equal(string.Format(TUITextManager.Self.GetUIText(200728), CSystem.sLimitCrossServerPVPLV), ActivityClick());
 		Assert.Equal("PVPCircleBtn", UI.mActGiftBtnBG.spriteName);

@@ -45,7 +45,7 @@ public class ShopTests : GameTest
 		mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier].mData.KeepData.Diamond = 2;
 		Host.Click("SecretStore/Frame/Frame#1");
 		RunUntil(() => MInfoBox.Self.gameObject.activeSelf);
-		Assert.Equal(TUITextManager.Self.GetUIText(200130), Text("InfoBox/SystemFrame/Main_Word"));
+		Assert.Equal(TUITextManager.Self.GetUIText(201027), Text("InfoBox/SystemFrame/Main_Word"));
 		Assert.Equal(2u, GManData.mPlayer.KeepData.Diamond);
 		Assert.Equal(0, GManData.mPlayer.KeepData.BuyBoxNum);
 		Host.Click("SecretStore/Frame/Frame#3");

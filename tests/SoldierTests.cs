@@ -83,7 +83,7 @@ public class SoldierTests : GameTest
 		Assert.Equal("Liu Bei", Text("SoldierInfo_2/Frame/Word_Name"));
 		Assert.Equal("Attack 150", Text("SoldierInfo_2/Frame/Word_ATK"));
 		Click("SoldierInfo_2/Frame/InfoListBtn");
-		Assert.Equal("Support", Text("SoldierInfoList/Frame/Word_Kind"));
+		Assert.Equal("Evolution", Text("SoldierInfoList/Frame/Word_Kind"));
 		Assert.Equal("HP 1000", Text("SoldierInfoList/Frame/Word_HP"));
 		Click("MainUi_Title/BackBtn");
 		Assert.Null(Host.Find("SoldierInfoList"));
@@ -102,7 +102,7 @@ public class SoldierTests : GameTest
 		// listener is called as the click would call it.
 		aLink.GetComponents<UIEventListener>()[0].onClick(aLink);
 		RunUntil(() => Text("SoldierInfoList/Frame/Word_Name") == "Zhang Fei");
-		Assert.Equal("Tank", Text("SoldierInfoList/Frame/Word_Kind"));
+		Assert.Equal("Attack", Text("SoldierInfoList/Frame/Word_Kind"));
 	}
 
 	[Fact]

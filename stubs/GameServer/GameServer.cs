@@ -34,6 +34,7 @@ public partial class GameServer
 		AddStore();
 		AddShop();
 		AddSoldier();
+		AddWar();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)
