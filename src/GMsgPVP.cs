@@ -5,7 +5,6 @@ public static class GMsgPVP
 {
 	public const byte cPVP = 1;
 	public const byte cCrossServerPVP = 2;
-	public const byte cWorldBoss = 3;
 
 	/// <summary>
 	/// True while the cross-server PVP is open today.

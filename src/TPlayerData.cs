@@ -15,7 +15,6 @@ public struct TPlayerData
 	public uint Reputation;
 	public uint Edicts;
 	public uint GodCount;
-	public int GDNum;
 	public int GDNum2;
 	public int LeadPower;
 	public uint WinRate;

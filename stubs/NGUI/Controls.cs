@@ -107,7 +107,6 @@ public class UIEventListener : MonoBehaviour
 	public delegate void BoolDelegate(GameObject iObj, bool iState);
 	public delegate void ObjectDelegate(GameObject iObj, GameObject iDragged);
 
-	public object parameter;
 	public VoidDelegate onClick;
 	public VoidDelegate onSubmit;
 	public BoolDelegate onPress;
@@ -138,13 +137,8 @@ public class UIInput : MonoBehaviour
 	public Validator validator;
 	public UILabel label;
 	public int maxChars;
-	public string defaultText = string.Empty;
-	public GameObject eventReceiver;
-	public string functionName = "OnSubmit";
 	public bool selected;
 	string mText = string.Empty;
-
-	public static UIInput current;
 
 	public string text
 	{
@@ -165,15 +159,6 @@ public class UIInput : MonoBehaviour
 			char aNext = validator != null ? validator(mText, aChar) : aChar;
 			if (aNext != 0 && (maxChars <= 0 || mText.Length < maxChars)) text = mText + aNext;
 		}
-	}
-
-	/// <summary>The host presses return: the submit message is sent with the text.</summary>
-	public void Submit()
-	{
-		current = this;
-		GameObject aReceiver = eventReceiver != null ? eventReceiver : gameObject;
-		if (!string.IsNullOrEmpty(functionName)) aReceiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
-		current = null;
 	}
 }
 
@@ -222,7 +207,6 @@ public class UIGrid : MonoBehaviour
 
 public class UIDraggablePanel : MonoBehaviour
 {
-	public bool restrictWithinPanel = true;
 	public Vector3 scale = new Vector3(0f, 1f, 0f);
 	Vector3 mStartPos;
 	Vector4 mStartClip;
@@ -255,12 +239,6 @@ public class UIDraggablePanel : MonoBehaviour
 		}
 	}
 
-	/// <summary>A drag by the host: only the axes in scale move.</summary>
-	public void Drag(Vector2 iDelta)
-	{
-		if (enabled) MoveRelative(Vector3.Scale(new Vector3(iDelta.x, iDelta.y, 0f), scale));
-	}
-
 	public void ResetPosition()
 	{
 		Remember();
@@ -284,10 +262,6 @@ public class UIDragObject : MonoBehaviour
 public class UICamera : MonoBehaviour
 {
 	public static GameObject selectedObject;
-	public static GameObject hoveredObject;
-	public static Camera currentCamera;
-
-	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
 
 	/// <summary>A click on an object: OnPress(true), OnPress(false), then OnClick, unless its collider is off.</summary>
 	public static void Click(GameObject iObj)

@@ -39,8 +39,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
 	void Update()
 	{
 		float aDelta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
@@ -128,13 +126,6 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mAmountPerDelta = Mathf.Abs(amountPerDelta);
 		if (!iForward) mAmountPerDelta = -mAmountPerDelta;
-		enabled = true;
-	}
-
-	public void Toggle()
-	{
-		if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-		else mAmountPerDelta = Mathf.Abs(amountPerDelta);
 		enabled = true;
 	}
 

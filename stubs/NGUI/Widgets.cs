@@ -41,21 +41,15 @@ public class UIWidget : MonoBehaviour
 	{
 		get { if (mTrans == null) mTrans = transform; return mTrans; }
 	}
-
-	public virtual void MakePixelPerfect() { }
-
-	public void MarkAsChanged() { }
 }
 
 public class UIFont : MonoBehaviour
 {
-	public Font dynamicFont;
 	public int size = 16;
 }
 
 public class UIAtlas : MonoBehaviour
 {
-	public Material spriteMaterial;
 }
 
 public class UILabel : UIWidget
@@ -64,8 +58,6 @@ public class UILabel : UIWidget
 	public UIFont font;
 	public int lineWidth;
 	public int maxLineCount;
-	public bool supportEncoding = true;
-	public bool multiLine = true;
 
 	public string text
 	{
@@ -84,10 +76,7 @@ public class UISlicedSprite : UISprite { }
 
 public class UIPanel : MonoBehaviour
 {
-	public enum Clipping { None, HardClip, AlphaClip, SoftClip }
-	public Clipping clipping;
 	public Vector4 clipRange;
-	public Vector2 clipSoftness;
 	public void Refresh() { }
 }
 
@@ -96,7 +85,6 @@ public class UISlider : MonoBehaviour
 	public delegate void OnValueChange(float iValue);
 
 	public Transform foreground;
-	public int numberOfSteps;
 	public OnValueChange onValueChange;
 	float mValue = 1f;
 

@@ -78,8 +78,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return mEnabled && gameObject.activeInHierarchy; } }
-
 		internal virtual void ActivationChanged() { }
 	}
 }

@@ -11,11 +11,6 @@ namespace UnityEngine
 	{
 		public float aspect = 1f;
 		public float depth;
-		public float orthographicSize = 1f;
-		public bool orthographic = true;
-		public float fieldOfView = 60f;
-		public Color backgroundColor = Color.black;
-		public int cullingMask = -1;
 		public static Camera main
 		{
 			get
@@ -29,7 +24,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
@@ -71,10 +65,7 @@ namespace UnityEngine
 			get { return Slots.Length > 0 ? Slots[0] : null; }
 			set { if (Slots.Length == 0) mMaterials = new Material[1]; mMaterials[0] = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return Slots; } set { mMaterials = value; } }
-		public Material[] sharedMaterials { get { return Slots; } set { mMaterials = value; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
@@ -141,10 +132,6 @@ namespace UnityEngine
 		public int fontSize;
 		public FontStyle fontStyle;
 		public float characterSize = 1f;
-		public float lineSpacing = 1f;
-		public float offsetZ;
-		public float tabSize = 4f;
-		public bool richText = true;
 		public Color color = Color.white;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
@@ -158,10 +145,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public bool loop;
-		public bool mute;
-		public float pitch = 1f;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
@@ -186,7 +170,6 @@ namespace UnityEngine
 		public float length = 1f;
 		public WrapMode wrapMode;
 		public bool enabled;
-		public float weight;
 	}
 
 	/// <summary>Holds clip states by name; Play marks one as the playing clip.</summary>
@@ -205,7 +188,6 @@ namespace UnityEngine
 			}
 		}
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string iName) { return playing == iName; }
 		public bool Play() { return playing != null; }
 		public bool Play(string iName) { playing = iName; this[iName].enabled = true; return true; }
 		public void CrossFade(string iName) { Play(iName); }

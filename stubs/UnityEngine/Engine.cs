@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal sealed class TTimer
 		{
 			public float mAt;
-			public float mRepeat;
 			public object mOwner;
 			public string mName;
 			public Action mAction;
@@ -76,8 +75,7 @@ namespace UnityEngine
 			foreach (TTimer aTimer in sTimers.ToArray())
 			{
 				if (aTimer.mAt > Time.time) continue;
-				if (aTimer.mRepeat > 0) aTimer.mAt += aTimer.mRepeat;
-				else sTimers.Remove(aTimer);
+				sTimers.Remove(aTimer);
 				MonoBehaviour aOwner = aTimer.mOwner as MonoBehaviour;
 				if (aOwner is null || (aOwner != null && aOwner.gameObject.activeInHierarchy)) Guard(aTimer.mAction);
 			}
@@ -87,7 +85,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour aMono in sBehaviours.ToArray())
 				if (Runs(aMono)) aMono.Call("OnGUI");
 			GUI.EndFrame();
-			Input.EndFrame();
 			foreach (Object aObj in sDestroyQueue.ToArray()) aObj.DestroyNow();
 			sDestroyQueue.Clear();
 			if (AfterFrame != null) AfterFrame();
@@ -125,7 +122,6 @@ namespace UnityEngine
 			sTimers.Clear();
 			FrameCount = 0;
 			Time.Reset();
-			Input.Reset();
 			Application.Reset();
 			AfterFrame = null;
 		}

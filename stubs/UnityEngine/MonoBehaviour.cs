@@ -137,13 +137,6 @@ namespace UnityEngine
 			Engine.sTimers.Add(new Engine.TTimer { mAt = Time.time + iDelay, mOwner = this, mName = iMethod, mAction = () => Call(iMethod) });
 		}
 
-		public void InvokeRepeating(string iMethod, float iDelay, float iRepeat)
-		{
-			Engine.TTimer aTimer = new Engine.TTimer { mAt = Time.time + iDelay, mOwner = this, mName = iMethod, mRepeat = iRepeat };
-			aTimer.mAction = () => Call(iMethod);
-			Engine.sTimers.Add(aTimer);
-		}
-
 		public void CancelInvoke()
 		{
 			Engine.sTimers.RemoveAll(t => t.mOwner == (object)this);
@@ -152,11 +145,6 @@ namespace UnityEngine
 		public void CancelInvoke(string iMethod)
 		{
 			Engine.sTimers.RemoveAll(t => t.mOwner == (object)this && t.mName == iMethod);
-		}
-
-		public bool IsInvoking(string iMethod)
-		{
-			return Engine.sTimers.Exists(t => t.mOwner == (object)this && t.mName == iMethod);
 		}
 
 		public static void print(object iMessage) { Debug.Log(iMessage); }

@@ -19,8 +19,6 @@ namespace UnityEngine
 			set { mName = value; }
 		}
 
-		public int GetInstanceID() { return mID; }
-
 		static bool IsNull(Object iObj)
 		{
 			return ReferenceEquals(iObj, null) || iObj.mDestroyed;

@@ -72,7 +72,6 @@ namespace UnityEngine
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 
-		public static void UnloadAsset(Object iAsset) { }
 	}
 
 	/// <summary>A bundle of prefabs read from a placeholder file that lists their names, one a line.</summary>
@@ -86,11 +85,6 @@ namespace UnityEngine
 			return File.Exists(iPath) ? FromText(Path.GetFileNameWithoutExtension(iPath), File.ReadAllText(iPath)) : null;
 		}
 
-		public static AssetBundle CreateFromMemoryImmediate(byte[] iBytes)
-		{
-			return FromText("bundle", System.Text.Encoding.UTF8.GetString(iBytes));
-		}
-
 		internal static AssetBundle FromText(string iName, string iText)
 		{
 			AssetBundle aBundle = new AssetBundle { name = iName };
@@ -101,8 +95,6 @@ namespace UnityEngine
 			}
 			return aBundle;
 		}
-
-		public Object mainAsset { get { return mAssets.FirstOrDefault(); } }
 
 		public bool Contains(string iName) { return mAssets.Any(a => a.name == iName); }
 
@@ -136,7 +128,6 @@ namespace UnityEngine
 	public class AssetBundleRequest : AsyncOperation
 	{
 		public Object asset;
-		public Object[] allAssets { get { return asset == null ? new Object[0] : new[] { asset }; } }
 	}
 
 	public sealed class WWWForm
@@ -214,10 +205,6 @@ namespace UnityEngine
 				return mBundle;
 			}
 		}
-
-		public static WWW LoadFromCacheOrDownload(string iUrl, int iVersion) { return new WWW(iUrl); }
-
-		public static string EscapeURL(string iText) { return Uri.EscapeDataString(iText); }
 
 		public void Dispose() { }
 	}

@@ -11,11 +11,9 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get { return Engine.FrameCount; } }
 
 		internal static void Advance(float iStep)
 		{
@@ -43,7 +41,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -54,7 +51,6 @@ namespace UnityEngine
 		public static bool isEditor;
 		public static int targetFrameRate = -1;
 		public static string dataPath = AppContext.BaseDirectory.TrimEnd('/', '\\');
-		public static string persistentDataPath = AppContext.BaseDirectory.TrimEnd('/', '\\');
 		/// <summary>True once a script has asked to quit; the host ends its run on it.</summary>
 		public static bool QuitRequested { get; private set; }
 		/// <summary>Every URL a script asked to open, in order.</summary>
@@ -69,7 +65,6 @@ namespace UnityEngine
 		public static int systemMemorySize = 2048;
 		public static string deviceUniqueIdentifier = "device-0001";
 		public static string deviceModel = "Host";
-		public static string operatingSystem = Environment.OSVersion.ToString();
 	}
 
 	public static class QualitySettings
@@ -82,26 +77,16 @@ namespace UnityEngine
 		public static void SetQualityLevel(int iLevel, bool iApplyExpensive) { sLevel = iLevel; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> sDown = new HashSet<KeyCode>();
 		public static IMECompositionMode imeCompositionMode;
-		public static Vector3 mousePosition;
-		public static string inputString = string.Empty;
 
-		/// <summary>The host presses a key; GetKeyDown sees it during the next frame.</summary>
-		public static void PressKey(KeyCode iKey) { sDown.Add(iKey); }
-		public static bool GetKeyDown(KeyCode iKey) { return sDown.Contains(iKey); }
-		public static bool GetKey(KeyCode iKey) { return sDown.Contains(iKey); }
-		public static bool GetMouseButtonDown(int iButton) { return false; }
-		public static bool GetMouseButton(int iButton) { return false; }
-		public static int touchCount { get { return 0; } }
-		internal static void EndFrame() { sDown.Clear(); inputString = string.Empty; }
-		internal static void Reset() { EndFrame(); }
+		/// <summary>No device keys reach the stand-in.</summary>
+		public static bool GetKeyDown(KeyCode iKey) { return false; }
 	}
 
 	public class TouchScreenKeyboard
@@ -136,7 +121,6 @@ namespace UnityEngine
 
 		public static void Log(object iMessage) { Add(iMessage == null ? "Null" : iMessage.ToString()); }
 		public static void Log(object iMessage, Object iContext) { Log(iMessage); }
-		public static void LogWarning(object iMessage) { Add("Warning: " + iMessage); }
 		public static void LogError(object iMessage) { Add("Error: " + iMessage); }
 		public static void LogException(Exception iEx) { Add("Error: " + iEx); }
 		public static void Break() { }

@@ -55,14 +55,7 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return mParent == null ? this : mParent.root; } }
-		public int childCount { get { return mChildren.Count; } }
-		public Transform GetChild(int iIndex) { return mChildren[iIndex]; }
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
-
-		public void DetachChildren()
-		{
-			foreach (Transform aChild in mChildren.ToArray()) aChild.parent = null;
-		}
 
 		public Vector3 lossyScale
 		{
@@ -163,13 +156,6 @@ namespace UnityEngine
 				aNode = aNext;
 			}
 			return aNode;
-		}
-
-		public bool IsChildOf(Transform iParent)
-		{
-			for (Transform aNode = this; aNode != null; aNode = aNode.mParent)
-				if (aNode == iParent) return true;
-			return false;
 		}
 	}
 }
