@@ -19,14 +19,24 @@ public class MSoldierSellComfirmUI : MBaseUI
 	public void Open(uint[] iSerialAy)
 	{
 		mSerialAy = iSerialAy;
-		mWord.text = string.Format(TUITextManager.Self.GetUIText(201005), iSerialAy.Length);
+		mWord.text = string.Format(TUITextManager.Self.GetUIText(TextID), iSerialAy.Length);
 		Show();
 	}
 
 	void OkBtnEvent()
 	{
 		UnShow();
-		GMsgSoldier.Send_SellSoldier_Msg(mSerialAy);
+		Send(mSerialAy);
+	}
+
+	protected virtual int TextID
+	{
+		get { return 201005; }
+	}
+
+	protected virtual void Send(uint[] iSerialAy)
+	{
+		GMsgSoldier.Send_SellSoldier_Msg(iSerialAy);
 	}
 
 	void CancelBtnEvent()
