@@ -21,8 +21,8 @@ public class MMainWarUI : MBaseUI
 		{
 			mEntryObj = this.FindChild("Frame/War").gameObject;
 			mEntryObj.SetActive(false);
-			SetBtn("Frame/NormalBtn", "NormalEvent", 200900);
-			SetBtn("Frame/SpecilBtn", "SpecilEvent", 200901);
+			this.SetBtn("Frame/NormalBtn", "NormalEvent", 200900);
+			this.SetBtn("Frame/SpecilBtn", "SpecilEvent", 200901);
 		}
 		foreach (GameObject aObj in mEntryList)
 			Destroy(aObj);
@@ -67,16 +67,6 @@ public class MMainWarUI : MBaseUI
 		aItem.mObject = iWarIDAy;
 		aItem.mKind = (byte)iKind;
 		aItem.mID = iNameID;
-	}
-
-	void SetBtn(string iPath, string iFunName, int iTextID)
-	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
-		TextMesh aWord = aBtn.GetComponent<TextMesh>("Word");
-		TDynamicTextManager.Self.AddFont(aWord);
-		aWord.text = TUITextManager.Self.GetUIText(iTextID);
 	}
 
 	/// <summary>

@@ -14,18 +14,8 @@ public class MPVPTeamBuildUI : MBaseUI
 		mStartAutoWarBtn.target = gameObject;
 		mStartAutoWarBtn.functionName = "StartAutoWarEvent";
 		mStartAutoWarBtn.gameObject.SetActive(false);
-		SetBtn("Frame/StartBtn", "StartAutoWarEvent", 100001);
-		SetBtn("Frame/QuickRaidBtn", "QuickRaidEvent", 200905);
-	}
-
-	void SetBtn(string iPath, string iFunName, int iTextID)
-	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
-		TextMesh aWord = aBtn.GetComponent<TextMesh>("Word");
-		TDynamicTextManager.Self.AddFont(aWord);
-		aWord.text = TUITextManager.Self.GetUIText(iTextID);
+		this.SetBtn("Frame/StartBtn", "StartAutoWarEvent", 100001);
+		this.SetBtn("Frame/QuickRaidBtn", "QuickRaidEvent", 200905);
 	}
 
 	/// <summary>

@@ -16,8 +16,8 @@ public class MWarConfirmUI : MBaseUI
 	{
 		mWarWord = GetWord("Frame/Word_War");
 		mHelperWord = GetWord("Frame/Word_Helper");
-		SetBtn("Frame/StartBtn", "StartEvent", 100001);
-		mAutoBtn = SetBtn("Frame/AutoBtn", "AutoEvent", 200904);
+		this.SetBtn("Frame/StartBtn", "StartEvent", 100001);
+		mAutoBtn = this.SetBtn("Frame/AutoBtn", "AutoEvent", 200904).gameObject;
 		mAutoInput = this.GetComponent<UIInput>("Frame/AutoInput");
 		mAutoInput.maxChars = 2;
 	}
@@ -27,15 +27,6 @@ public class MWarConfirmUI : MBaseUI
 		TextMesh aWord = this.GetComponent<TextMesh>(iPath);
 		TDynamicTextManager.Self.AddFont(aWord);
 		return aWord;
-	}
-
-	GameObject SetBtn(string iPath, string iFunName, int iTextID)
-	{
-		UIButtonMessage aBtn = this.AddComponent<UIButtonMessage>(iPath);
-		aBtn.target = gameObject;
-		aBtn.functionName = iFunName;
-		GetWord(iPath + "/Word").text = TUITextManager.Self.GetUIText(iTextID);
-		return aBtn.gameObject;
 	}
 
 	/// <summary>

@@ -1,49 +1,15 @@
-using System.Collections;
-using UnityEngine;
-
 /// <summary>
 /// Singleton owner of the VIP page that the store leads to.
 /// </summary>
-public class TVIPInfoManager
+public class TVIPInfoManager : TPanelManager<TVIPInfoManager, MVipInfoUI>
 {
-	public static TVIPInfoManager Self;
-
-	public MVipInfoUI mUI;
-
-	public static IEnumerator Init()
+	protected override string BundleName
 	{
-		yield return true;
-		if (Self != null)
-			yield break;
-		Self = new TVIPInfoManager();
-		yield return MGameSys.Self.StartCoroutine(GAssetDLoad.LoadAsset(CBundle.VipInfo, Self.VipInfoFinishData));
+		get { return CBundle.VipInfo; }
 	}
 
-	public static IEnumerator Free()
+	protected override string PrefabName
 	{
-		if (Self == null)
-			yield break;
-		yield return true;
-		Self.mUI.RemoveParent();
-		GAltasManger.FreeAltasBundle(Self.mUI.gameObject);
-		GAssetDLoad.FreeBundle(CBundle.VipInfo);
-		Self.mUI.Free();
-		Self = null;
-	}
-
-	IEnumerator VipInfoFinishData(Object[] iBundle)
-	{
-		yield return true;
-		GameObject aMainObj = iBundle.Build("VipInfo", "VipInfo");
-		mUI = aMainObj.AddComponent<MVipInfoUI>();
-		mUI.transform.Translate(1000, 0, 0);
-		yield return MGameSys.Self.StartCoroutine(GAltasManger.PlugBackAlta(aMainObj));
-		mUI.gameObject.SetActive(false);
-		mUI.transform.Translate(-1000, 0, 0);
-		MGameSys.Self.Anchor2D.AddChild(mUI.gameObject);
-		mUI.LocalScale(Vector3.one);
-		mUI.mOrinPos = mUI.transform.localPosition;
-		mUI.HidePos = new Vector3(724.29f, 0, 0);
-		mUI.Init();
+		get { return "VipInfo"; }
 	}
 }
