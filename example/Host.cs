@@ -18,6 +18,8 @@ public static class Host
 	/// </summary>
 	public static MGameSys Start()
 	{
+		// The host stands in for the Android device that the game is built for.
+		Application.platform = RuntimePlatform.Android;
 		GameObject aCamera = new GameObject("Camera");
 		aCamera.AddComponent<Camera>();
 		aCamera.tag = "MainCamera";
@@ -107,6 +109,8 @@ public static class Host
 		}
 		if (GUI.LastDrawn.Length > 0)
 			aText.AppendLine("GUI: " + string.Join(" ", GUI.LastDrawn));
+		foreach (EtceteraAndroid.TNotification aNote in EtceteraAndroid.Scheduled.Values)
+			aText.AppendLine("Notification " + aNote.ID + ": in " + aNote.SecondsFromNow + " s: " + aNote.Title + " - " + aNote.Subtitle);
 		return aText.ToString();
 	}
 
@@ -147,8 +151,9 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Runs the commands read: "frames N", "click PATH", "type PATH TEXT", "show [PATH]". When the
-	/// input ends or the game quits, the scene ends as quitting ends it.
+	/// Runs the commands read: "frames N", "click PATH", "type PATH TEXT", "show [PATH]", and the
+	/// device's "pause", "resume" and "back" (the back key). When the input ends or the game quits,
+	/// the scene ends as quitting ends it.
 	/// </summary>
 	public static void Run(TextReader iInput, TextWriter iOutput)
 	{
@@ -174,8 +179,16 @@ public static class Host
 				case "show":
 					iOutput.Write(Show(aPart.Length > 1 ? aLine.Trim().Substring(5) : null));
 					break;
+				case "pause":
+				case "resume":
+					Engine.Pause(aPart[0] == "pause");
+					break;
+				case "back":
+					Input.PressKey(KeyCode.Escape);
+					Engine.Frame();
+					break;
 				default:
-					iOutput.WriteLine("commands: frames N, click PATH, type PATH TEXT, show [PATH]");
+					iOutput.WriteLine("commands: frames N, click PATH, type PATH TEXT, show [PATH], pause, resume, back");
 					break;
 			}
 			iOutput.Flush();

@@ -56,5 +56,6 @@ public static class GMsgLogin
 		FlurryPostMsg.DPK_AccountLogin();
 		if (MMapChanSys.Self.mScene != EScene.Lobby)
 			MGameSys.DoStartCoroutine(MMapChanSys.Self.ToLobby());
+		GSocket.SendWaiting();
 	}
 }

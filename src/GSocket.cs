@@ -15,6 +15,8 @@ public static class GSocket
 	static Task sConnecting;
 	static readonly List<byte> sReceived = new List<byte>();
 	static readonly byte[] sReadBuffer = new byte[8192];
+	/// <summary>The request that found no link, sent once the login is back.</summary>
+	static byte[] sWaiting;
 
 	public static void Initialization()
 	{
@@ -60,18 +62,40 @@ public static class GSocket
 		byte[] aFrame = TPacket.Pack(iAct, iMsg);
 		if (!GSocketMsg.sIsConnect)
 		{
-			Debug.Log("GSocket: not connected, " + iAct + "/" + iMsg + " not sent");
+			Debug.Log("GSocket: not connected, " + iAct + "/" + iMsg + " waits for the link");
+			sWaiting = aFrame;
 			return;
 		}
+		Send(aFrame);
+	}
+
+	static void Send(byte[] iFrame)
+	{
 		try
 		{
-			sSocket.Send(aFrame);
+			sSocket.Send(iFrame);
 		}
 		catch (Exception aEx)
 		{
 			Debug.Log("GSocket: send failed: " + aEx.Message);
+			sWaiting = iFrame;
 			Disconnect();
 		}
+	}
+
+	/// <summary>
+	/// After a login: the overlay's retries are over; a request that waited for the link is sent,
+	/// and the overlay waits for its answer alone.
+	/// </summary>
+	public static void SendWaiting()
+	{
+		TConnectManager.Self.Close();
+		if (sWaiting == null)
+			return;
+		byte[] aFrame = sWaiting;
+		sWaiting = null;
+		TConnectManager.Self.Open(true);
+		Send(aFrame);
 	}
 
 	public static void Update()

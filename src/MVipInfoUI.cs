@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MVipInfoUI : MBaseUI {
 
-    public void Init()
+    public override void Init()
     {
         TextMesh title = GetComponent<TextMesh>(this, "Word_Title");
         TDynamicTextManager.Self.AddFont( title );

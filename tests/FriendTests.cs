@@ -69,14 +69,37 @@ public class FriendTests : GameTest
 	}
 
 	[Fact]
+	public void ASearchMadeWhileTheServerIsDownIsSentOnceARetryReconnectsAndNoBoxFollows()
+	{
+		OpenSearch();
+		Host.Click("MainUi_Title/RightBtn");
+		mServer.Stop();
+		RunUntil(() => !GSocketMsg.sIsConnect);
+		Debug.Lines.Clear();
+		Search("Zhao");
+		RunUntil(() => Debug.Lines.Contains("GSocket: link failed"), 6000);
+		StartServer();
+		RunUntil(() => Host.Find("FriendSearchEnd/OkBtn") != null, 6000);
+		Assert.Equal("Zhao", Text("FriendSearchEnd/Frame/Word_PlayerName"));
+		RunFor(30);
+		Assert.False(TConnectManager.Self.mUI.gameObject.activeSelf);
+		Assert.False(MInfoBox.Self.gameObject.activeSelf);
+		Assert.True(GSocketMsg.sIsConnect);
+	}
+
+	[Fact]
 	public void BackGoesToTheMenuThenToTheLobbyAndTheMenuOpensAgain()
 	{
 		OpenSearch();
 		Host.Click("MainUi_Title/BackBtn");
-		RunUntil(() => TMainUIManger.Self.mUI.mNowUI == TFriendMenuManager.Self.mUI && Host.Find("FriendSearch") == null);
+		RunUntil(() => Host.Find("FriendSearch") == null);
+		Assert.Same(TFriendMenuManager.Self.mUI, TMainUIManger.Self.mUI.mNowUI);
 		Host.Click("MainUi_Title/BackBtn");
-		RunUntil(() => TFriendMenuManager.Self == null && TMainUIManger.sLobbyState == eLobby.None && TMainUIManger.Self.mUI.mNowUI == null);
+		RunUntil(() => TMainUIManger.sLobbyState == eLobby.None);
+		Assert.Null(TFriendMenuManager.Self);
+		Assert.Null(TMainUIManger.Self.mUI.mNowUI);
 		Host.Click("MainUi_Down/FriendBtn");
 		RunUntil(() => Host.Find("Friend/Frame/SearchBtn") != null);
+		Assert.Same(TFriendMenuManager.Self.mUI, TMainUIManger.Self.mUI.mNowUI);
 	}
 }

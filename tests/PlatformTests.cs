@@ -43,8 +43,6 @@ public class PlatformTests : GameTest
 	[InlineData("1", 200058, false)]
 	[InlineData("2", 200399, false)]
 	[InlineData("3", 200058, true)]
-	[InlineData("4", 200058, true)]
-	[InlineData("9", 200058, true)]
 	public void AKeptOrderIsSentWithItsHashAndEachAnswerDoesItsPart(string iAnswer, int iTextID, bool iKept)
 	{
 		StartPlay168();

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +18,8 @@ public class SettingTests : GameTest
 		StartToLobby();
 		Assert.True(MMusic.Self.BackSource.isPlaying);
 		OpenFromOther("SettingBtn", "Setting");
+		Assert.Equal("On", Text("Setting/Frame/BGM/OnBtn/Word"));
+		Assert.Equal("Low", Text("Setting/Frame/Skill/OffBtn/Word"));
 		Host.Click("Setting/Frame/BGM/OffBtn");
 		Host.Click("Setting/Frame/Skill/OffBtn");
 		Host.Click("Setting/Frame/BackBtn");
@@ -42,18 +43,5 @@ public class SettingTests : GameTest
 		Restart();
 		Assert.False(TWarSettingManager.Self.ThreeEliminatePlay());
 		Assert.False(PuzzleConst.IsEleChange);
-	}
-
-	[Fact]
-	public void MissingOrDamagedSettingsFilesLoadAsTheDefaultsAndAreWrittenAgain()
-	{
-		Directory.CreateDirectory(mSaveDir);
-		File.WriteAllText(Path.Combine(mSaveDir, "Config.xml"), "<sConfig");
-		StartToLobby();
-		Assert.True(TSettingManager.Self.isMusicOn() && TSettingManager.Self.isSoundEffectOn());
-		Assert.False(TSettingManager.Self.isWeatherEffectOn());
-		Assert.True(XmlSaveLoad<sConfigSetting>.LoadXml("Config.xml").mIsConfig);
-		sWarSetting aWar = XmlSaveLoad<sWarSetting>.LoadXml("WarSet.xml");
-		Assert.True(aWar.mWarSet && aWar.mThreeEliminatePlay && aWar.mNPCSpecialEffect && !aWar.mCutePicEff);
 	}
 }

@@ -78,6 +78,12 @@ public class ShopTests : GameTest
 			Host.Click("Store/Frame/" + aPart[0]);
 			RunUntil(() => NowUI != null && NowUI.name == aPart[1]);
 			Engine.RunFrames(10);
+			if (aPart[1] == "VipInfo")
+			{
+				Assert.Equal(TUITextManager.Self.GetUIText(200036), Text("VipInfo/Word_Title"));
+				Assert.Equal(TUITextManager.Self.GetUIText(10281), Text("VipInfo/Frame/Frame/VIP_10/Word_Info"));
+				Assert.Equal("VIP0", Text("VipInfo/Frame/Frame/VIP_0/Word_Vip"));
+			}
 			Host.Click("MainUi_Title/BackBtn");
 			RunUntil(() => NowUI != null && NowUI.name == "Store" && Host.Find(aPart[1]) == null);
 		}
@@ -97,7 +103,10 @@ public class ShopTests : GameTest
 		RunUntil(() => Host.Find("CollectionMenu/Frame/ResetBtn") != null);
 		Host.Click("CollectionMenu/Frame/ResetBtn");
 		RunUntil(() => Host.Find("Reset/OkBtn") != null);
+		int aLV = GManData.mPlayer.LV;
+		Assert.NotEqual(1, aLV);
 		Host.Click("Reset/OkBtn");
-		RunUntil(() => GManData.mPlayer.LV == 1 && Host.Find("Reset/OkBtn") == null);
+		RunUntil(() => Host.Find("Reset/OkBtn") == null && GManData.mPlayer.LV != aLV);
+		Assert.Equal(1, GManData.mPlayer.LV);
 	}
 }

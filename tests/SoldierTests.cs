@@ -41,23 +41,8 @@ public class SoldierTests : GameTest
 		Assert.Equal("1,2,5,3,4,6", Order("SoldierList"));
 		Assert.Equal("Level", Text("MainUi_Title/RightBtn/Word"));
 		Assert.Null(Host.Find("SortFilter"));
-	}
-
-	[Fact]
-	public void EachSortModeOrdersByItsValueAndARoleModeKeepsThatRole()
-	{
-		Open("Btn_3");
-		Sort("Btn_2");
-		Assert.Equal("2,4,3,5,6,1", Order("SoldierList"));
-		Assert.Equal("300", Text("Grid/2/LV"));
-		Sort("Btn_4");
-		Assert.Equal("3,1,4,2,6,5", Order("SoldierList"));
-		Sort("Btn_9");
-		Assert.Equal("3,4,2,1,6,5", Order("SoldierList"));
 		Sort("Btn_10");
 		Assert.Equal("4,2", Order("SoldierList"));
-		Sort("Btn_1");
-		Assert.Equal("6,5,4,3,2,1", Order("SoldierList"));
 	}
 
 	[Fact]

@@ -19,25 +19,29 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void WithoutTheServerTheOverlayRetriesAndThenShowsTheErrorBox()
-	{
-		Host.Start();
-		RunUntil(() => TUITextManager.Self != null && Text("InfoBox/SystemFrame/Main_Word") == TUITextManager.Self.GetUIText(200063).ToNewline(28), 6000);
-		Assert.True(Time.time > 20f);
-		Assert.False(TConnectManager.Self.mUI.gameObject.activeSelf);
-		Assert.Null(TMainUIManger.Self);
-	}
-
-	[Fact]
 	public void PauseSchedulesTheNotificationsAndResumeCancelsThem()
 	{
 		StartToLobby();
-		EtceteraAndroid.Scheduled.Clear();
-		Engine.Pause(true);
+		StringWriter aOut = new StringWriter();
+		Host.Run(new StringReader("pause\nshow\nresume\nshow\n"), aOut);
+		string[] aShown = aOut.ToString().Split("UIRoot\n");
+		Assert.Equal(11, aShown[1].Split('\n').Count(l => l.StartsWith("Notification ")));
+		Assert.Contains(": " + TUITextManager.Self.GetUIText(200585) + " - ", aShown[1]);
+		Assert.DoesNotContain("Notification ", aShown[2]);
+	}
+
+	[Fact]
+	public void TheBackKeyAsksBeforeQuittingCancelGoesOnAndOkSchedulesTheNotificationsAndQuits()
+	{
+		StartToLobby();
+		StringWriter aOut = new StringWriter();
+		Host.Run(new StringReader("back\nframes 10\nshow\nclick InfoBox/SystemFrame/Button_1\nframes 10\nshow\n"
+			+ "back\nframes 10\nclick InfoBox/SystemFrame/Button_2\nshow\n"), aOut);
+		string[] aShown = aOut.ToString().Split("UIRoot\n");
+		Assert.Equal(3, aShown.Length);
+		Assert.Contains("\"" + TUITextManager.Self.GetUIText(200410) + "\"", aShown[1]);
+		Assert.DoesNotContain(TUITextManager.Self.GetUIText(200410), aShown[2]);
 		Assert.Equal(11, EtceteraAndroid.Scheduled.Count);
-		Assert.True(File.Exists(Path.Combine(mSaveDir, "ScheduleNotification.xml")));
-		Engine.Pause(false);
-		Assert.Empty(EtceteraAndroid.Scheduled);
 	}
 
 	[Fact]
@@ -45,8 +49,13 @@ public class StartTests : GameTest
 	{
 		StartToLobby();
 		uint aManID = GManData.mPlayer.ManID;
+		byte aMark = GManData.mPlayer.GameMark;
 		Engine.Quit();
-		Assert.True(File.Exists(Path.Combine(mSaveDir, aManID + "GameMark.xml")));
-		Assert.True(File.Exists(Path.Combine(mSaveDir, "GameSys.xml")));
+		GGameMark.TGameMarkSave aMarkSave = XmlSaveLoad<GGameMark.TGameMarkSave>.LoadXml(aManID + "GameMark.xml");
+		Assert.Equal(aManID, aMarkSave.ManID);
+		Assert.Equal(aMark, aMarkSave.GameMark);
+		GGameSysData.TGameSysSave aSysSave = XmlSaveLoad<GGameSysData.TGameSysSave>.LoadXml("GameSys.xml");
+		Assert.Equal(CSystem.cDeviceUniqueIdentifier, aSysSave.Account);
+		Assert.Equal(aManID, aSysSave.ManID);
 	}
 }

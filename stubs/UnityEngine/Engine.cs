@@ -70,6 +70,7 @@ namespace UnityEngine
 				if (!aMono.mStarted && Runs(aMono)) aMono.RunStart();
 			foreach (MonoBehaviour aMono in sBehaviours.ToArray())
 				if (Runs(aMono)) aMono.Call("Update");
+			Input.EndFrame();
 			foreach (Coroutine aCo in sCoroutines.ToArray())
 				if (!aCo.mDone) aCo.Step();
 			foreach (TTimer aTimer in sTimers.ToArray())
@@ -123,6 +124,7 @@ namespace UnityEngine
 			FrameCount = 0;
 			Time.Reset();
 			Application.Reset();
+			Input.EndFrame();
 			AfterFrame = null;
 		}
 

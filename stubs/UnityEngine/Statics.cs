@@ -85,8 +85,13 @@ namespace UnityEngine
 	{
 		public static IMECompositionMode imeCompositionMode;
 
-		/// <summary>No device keys reach the stand-in.</summary>
-		public static bool GetKeyDown(KeyCode iKey) { return false; }
+		static KeyCode sKeyDown;
+
+		/// <summary>True in the frame after the host pressed the key.</summary>
+		public static bool GetKeyDown(KeyCode iKey) { return iKey != KeyCode.None && iKey == sKeyDown; }
+		/// <summary>The host presses a device key; it is down for the next frame only.</summary>
+		public static void PressKey(KeyCode iKey) { sKeyDown = iKey; }
+		internal static void EndFrame() { sKeyDown = KeyCode.None; }
 	}
 
 	public class TouchScreenKeyboard
