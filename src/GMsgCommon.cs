@@ -27,14 +27,24 @@ public static class GMsgCommon
 
 	/// <summary>
 	/// The asked kind, then the player's whole data (JSON), which replaces GManData's and is shown
-	/// in the lobby.
+	/// in the lobby; the friend kind also carries the friend requests received.
 	/// </summary>
 	public static void Rec_GetPlayerData_Msg(ref TNetMsg iMsg)
 	{
-		iMsg.GetMsgToInt();
+		int aKind = iMsg.GetMsgToInt();
 		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
+		if (aKind == (int)ePlayerData.Friend)
+			Rec_FriendAsk(ref iMsg);
 		if (TMainUIManger.Self != null && TMainUIManger.Self.mUI != null)
 			TMainUIManger.Self.mUI.PlayerDataInit();
+	}
+
+	/// <summary>
+	/// The friend requests received (JSON), each asker with the soldier he lends.
+	/// </summary>
+	public static void Rec_FriendAsk(ref TNetMsg iMsg)
+	{
+		GManData.mFriendAskData = new System.Collections.Generic.List<TFMonsterInfoData>(iMsg.GetMsgToJsonType<TFMonsterInfoData[]>(false));
 	}
 
 	public static void Send_PlayerAction_Msg(StatusIcon iIcon)

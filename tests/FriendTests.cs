@@ -79,4 +79,13 @@ public class FriendTests : GameTest
 		Host.Click("MainUi_Down/FriendBtn");
 		RunUntil(() => Host.Find("Friend/Frame/SearchBtn") != null);
 	}
+
+	[Fact]
+	public void RequestsReceivedShowAsTheFriendButtonsCountAtTheNextLogin()
+	{
+		StartToLobby();
+		mServer.mFriendAskDic[GManData.mPlayer.ManID] = new System.Collections.Generic.List<uint> { mServer.mWorld.FindByName("Guan").mData.ManID, mServer.mWorld.FindByName("Zhao").mData.ManID };
+		Restart();
+		Assert.Equal("2", Text("MainUi_Down/FriendBtn/Word_1"));
+	}
 }

@@ -11,13 +11,16 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// Sends the player's whole data back under the asked kind.
+	/// Sends the player's whole data back under the asked kind; the friend kind adds the friend
+	/// requests received.
 	/// </summary>
 	public void SendPlayerData(TServerClient iClient, int iKind)
 	{
 		TPacket.Clear();
 		TPacket.PushInt(iKind);
 		TPacket.PushJson(iClient.mPlayer.mData);
+		if (iKind == (int)ePlayerData.Friend)
+			TPacket.PushJson(FriendAsks(iClient.mPlayer));
 		iClient.Send(EClient2Act.Common, GMsgCommon.cGetPlayerData);
 	}
 

@@ -1,5 +1,6 @@
 // Part of the game server stand-in: the friend module. A search by id (kind 1) or by name finds
-// a player of the world; a friend request is noted on the asked player's side.
+// a player of the world; a friend request is noted on the asked player's side, and his login and
+// friend data carry the requests he has received.
 using System.Collections.Generic;
 
 public partial class GameServer
@@ -30,14 +31,33 @@ public partial class GameServer
 		}
 		else
 		{
-			TSaveItem aLeader = aFound.mData.ItemAy[aFound.mData.TeamDataAy[aFound.mData.FightTeamIDX].DataAy[0] - 1];
 			TPacket.PushByte(1);
 			TPacket.PushDWord(aFound.mData.ManID);
 			TPacket.PushString(aFound.mData.Name);
 			TPacket.PushInt(aFound.mData.LV);
-			TPacket.PushJson(new TFMonsterData(aLeader.ID, aLeader.Lv, 0, aLeader.FWP, aLeader.EMK, aLeader.Mark, 0, 0, 0));
+			TPacket.PushJson(Leader(aFound));
 		}
 		iClient.Send(EClient2Act.Friend, GMsgFriend.cSearchManData);
+	}
+
+	/// <summary>
+	/// The soldier that leads the player's fight team, as another player sees it.
+	/// </summary>
+	static TFMonsterData Leader(TServerPlayer iPlayer)
+	{
+		TSaveItem aLeader = iPlayer.mData.ItemAy[iPlayer.mData.TeamDataAy[iPlayer.mData.FightTeamIDX].DataAy[0] - 1];
+		return new TFMonsterData(aLeader.ID, aLeader.Lv, 0, aLeader.FWP, aLeader.EMK, aLeader.Mark, 0, 0, 0);
+	}
+
+	/// <summary>
+	/// The friend requests the player has received: each asker and his leader.
+	/// </summary>
+	TFMonsterInfoData[] FriendAsks(TServerPlayer iPlayer)
+	{
+		List<uint> aList;
+		if (!mFriendAskDic.TryGetValue(iPlayer.mData.ManID, out aList))
+			return new TFMonsterInfoData[0];
+		return aList.ConvertAll(id => new TFMonsterInfoData { Friend = TServerWorld.ToFriend(mWorld.mPlayerDic[id]), FMonster = Leader(mWorld.mPlayerDic[id]) }).ToArray();
 	}
 
 	void Rec_AddFriend(TServerClient iClient, ref TNetMsg iMsg)

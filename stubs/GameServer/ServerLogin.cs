@@ -41,6 +41,7 @@ public partial class GameServer
 			TPacket.PushInt((int)DateTimeOffset.Now.ToUnixTimeSeconds());
 			TPacket.PushInt(mOnlineAwardSec);
 			TPacket.PushInt(aPlayer.LoginAward());
+			TPacket.PushJson(FriendAsks(aPlayer));
 		}
 		iClient.Send(EClient2Act.Login, GMsgLogin.cLogin);
 	}
