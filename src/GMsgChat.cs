@@ -34,8 +34,8 @@ public static class GMsgChat
 	}
 
 	/// <summary>
-	/// Hands a line to its channel's list, and to the chat's screen once it is built; a private
-	/// line also updates the new message icons.
+	/// Hands a line to its channel's list, to the chat's screen once it is built and, but for a
+	/// group entry, to the lobby's strip; a private line also updates the new message icons.
 	/// </summary>
 	public static void Add_TChatData(TChatData iData)
 	{
@@ -56,6 +56,8 @@ public static class GMsgChat
 		}
 		if (TChatMgr.Self != null && TChatMgr.Self.mChatUI != null)
 			TChatMgr.Self.mChatUI.SetChatData(iData);
+		if (iData.Channel != eChatChannel.Group && TMainUIManger.Self != null && TMainUIManger.Self.mUI != null)
+			TMainUIManger.Self.mUI.ShowChatLine(iData);
 		if (iData.Channel != eChatChannel.Private)
 			return;
 		if (TMainUIManger.Self != null)

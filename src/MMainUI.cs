@@ -3444,6 +3444,23 @@ public class MMainUI : MonoBehaviour
 		mMarqueeTweenPos.eventReceiver = base.gameObject;
 	}
 
+	/// <summary>
+	/// An arrived chat line goes on line 0 and the older ones move up; the first stops the ticker
+	/// and lights the chat icon. A System line also scrolls as the important message.
+	/// </summary>
+	public void ShowChatLine(TChatData iData)
+	{
+		for (int i = mWordAy.Length - 1; i > 0; i--)
+			mWordAy[i].text = GManData.bRecieveMsg ? mWordAy[i - 1].text : string.Empty;
+		mWordAy[0].text = (iData.Channel == eChatChannel.System ? TUITextManager.Self.GetUIText(200671) : iData.Speaker) + ": " + iData.ChatStr;
+		if (iData.Channel == eChatChannel.System)
+			ShowImportantMsg(iData.ChatStr);
+		if (GManData.bRecieveMsg)
+			return;
+		GManData.bRecieveMsg = true;
+		StopRunMarquee();
+	}
+
 	public void FinishImportantMsg()
 	{
 		if (mMarqueeText == null || mMarqueeTweenPos == null || mMarqueeColor == null)

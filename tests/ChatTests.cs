@@ -193,4 +193,30 @@ public class ChatTests : GameTest
 		Assert.Equal("back", Text("Chat/PrivateFrame/1/Word_Talk"));
 		Assert.Equal(aName, Text("Chat/SecretChat/Word_Name"));
 	}
+
+	[Fact]
+	public void AnotherPlayersLinesShowInTheLobbyStripAndLightTheChatIcon()
+	{
+		StartToLobby();
+		string aName = Other();
+		OtherSays("one");
+		OtherSays("two");
+		RunUntil(() => Text("MainUi_System/Word") == aName + ": two");
+		Assert.Equal(aName + ": one", MMainUI.mWordAy[1].text);
+		Assert.True(MMainUI.mWordAy[1].gameObject.activeSelf);
+		Assert.True(Host.Find("MainUi_System/Light").activeSelf);
+	}
+
+	[Fact]
+	public void ASystemLineScrollsAcrossTheLobbyAsTheImportantMessage()
+	{
+		StartToLobby();
+		Other();
+		OtherSays("news", eChatChannel.System);
+		TextMesh aLine = null;
+		RunUntil(() => (aLine = Host.Find("MainUi_System").GetComponentsInChildren<TextMesh>().FirstOrDefault(t => t.text == "news")) != null);
+		float aStart = aLine.transform.localPosition.x;
+		Engine.RunFrames(30);
+		Assert.True(aLine.transform.localPosition.x < aStart - 50f);
+	}
 }
