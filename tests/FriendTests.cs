@@ -102,4 +102,13 @@ public class FriendTests : GameTest
 		RunUntil(() => Host.Find("Friend/Frame/SearchBtn") != null);
 		Assert.Same(TFriendMenuManager.Self.mUI, TMainUIManger.Self.mUI.mNowUI);
 	}
+
+	[Fact]
+	public void RequestsReceivedShowAsTheFriendButtonsCountAtTheNextLogin()
+	{
+		StartToLobby();
+		mServer.mFriendAskDic[GManData.mPlayer.ManID] = new System.Collections.Generic.List<uint> { mServer.mWorld.FindByName("Guan").mData.ManID, mServer.mWorld.FindByName("Zhao").mData.ManID };
+		Restart();
+		Assert.Equal("2", Text("MainUi_Down/FriendBtn/Word_1"));
+	}
 }
