@@ -1,12 +1,15 @@
+using System.Linq;
+
 /// <summary>
-/// The soldier module's messages: selling soldiers and breaking down equipment. Both send the
-/// chosen serials (1-based places in the player's soldiers or equipment); the answer is the money
-/// paid and the player's whole data after it.
+/// The soldier module's messages: selling soldiers, breaking down equipment and the power mix. Each
+/// sends the chosen serials (1-based places in the player's soldiers or equipment; the mix's main
+/// soldier first); the answer is the money paid and the player's whole data after it.
 /// </summary>
 public static class GMsgSoldier
 {
 	public const byte cSellSoldier = 1;
 	public const byte cDecomposeTool = 2;
+	public const byte cPowerMix = 3;
 
 	public static void Send_SellSoldier_Msg(uint[] iSerialAy)
 	{
@@ -16,6 +19,11 @@ public static class GMsgSoldier
 	public static void Send_DecomposeTool_Msg(uint[] iSerialAy)
 	{
 		Send(cDecomposeTool, iSerialAy);
+	}
+
+	public static void Send_PowerMix_Msg(uint iSerial, uint[] iSubAy)
+	{
+		Send(cPowerMix, iSubAy.Prepend(iSerial).ToArray());
 	}
 
 	static void Send(byte iMsg, uint[] iSerialAy)
@@ -44,14 +52,21 @@ public static class GMsgSoldier
 			TToolListManager.Self.mUI.DecomposeFinish();
 	}
 
+	public static void Rec_PowerMix_Msg(ref TNetMsg iMsg)
+	{
+		Rec(ref iMsg, 201016);
+		GManData.SetNowItemCount();
+		TSoldierPowerMixManager.Self.mMixProUI.MixFinish();
+	}
+
 	/// <summary>
-	/// Takes the player's data that came with the answer and tells the money paid.
+	/// Takes the player's data that came with the answer and tells the money paid (text iText).
 	/// </summary>
-	static void Rec(ref TNetMsg iMsg)
+	static void Rec(ref TNetMsg iMsg, int iText = 201007)
 	{
 		TConnectManager.Self.Open(false);
 		int aMoney = iMsg.GetMsgToInt();
 		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
-		MInfoBox.Self.ShowMessage(string.Format(TUITextManager.Self.GetUIText(201007), aMoney), string.Empty);
+		MInfoBox.Self.ShowMessage(string.Format(TUITextManager.Self.GetUIText(iText), aMoney), string.Empty);
 	}
 }

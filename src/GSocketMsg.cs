@@ -36,6 +36,7 @@ public static class GSocketMsg
 		Add(EClient2Act.Friend, GMsgFriend.cAddFriend, GMsgFriend.Rec_AddFriend_Msg);
 		Add(EClient2Act.Soldier, GMsgSoldier.cSellSoldier, GMsgSoldier.Rec_SellSoldier_Msg);
 		Add(EClient2Act.Soldier, GMsgSoldier.cDecomposeTool, GMsgSoldier.Rec_DecomposeTool_Msg);
+		Add(EClient2Act.Soldier, GMsgSoldier.cPowerMix, GMsgSoldier.Rec_PowerMix_Msg);
 	}
 
 	public static void Add(EClient2Act iAct, byte iMsg, TOnNetMsg iHandler)

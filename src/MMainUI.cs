@@ -1603,6 +1603,15 @@ public class MMainUI : MonoBehaviour
 
 	private IEnumerator BuildPVEWar()
 	{
+		yield return StartCoroutine(InitPVEWar());
+		OpenWar();
+	}
+
+	/// <summary>
+	/// Builds the war screens, as the power mix's material source leads there too.
+	/// </summary>
+	public IEnumerator InitPVEWar()
+	{
 		TConnectManager.Self.Open(true, 1);
 		yield return StartCoroutine(TFileWar.Init());
 		yield return StartCoroutine(TFileMBonusTime.Init());
@@ -1612,7 +1621,6 @@ public class MMainUI : MonoBehaviour
 		yield return StartCoroutine(TSoldierInfoManager.Init());
 		yield return StartCoroutine(TWarConfirmManager.Init());
 		TConnectManager.Self.Open(false, 1);
-		OpenWar();
 	}
 
 	private IEnumerator BuildPVPWar()

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// One of the player's soldiers (TSoldierInfoManager.Self.mSoldierInfo): picture, name, level,
-/// attack, HP, recovery and cost; the details button opens its kind's details (MSoldierInfoList).
+/// attack, HP, recovery and cost; the details button opens its kind's details (MSoldierInfoList),
+/// the fusion button its power mix (MSoldierPowerMixProUI).
 /// </summary>
 public class MSoldierInfoUI : MBaseUI
 {
@@ -26,6 +27,7 @@ public class MSoldierInfoUI : MBaseUI
 		mGVR = this.GetComponent<UILabel>("Frame/Word_GVR");
 		mPic = this.FindChild("Frame/Pic").gameObject;
 		this.SetBtn("Frame/InfoListBtn", "InfoListBtnEvent", 201012);
+		this.SetBtn("Frame/PowerMixBtn", "PowerMixBtnEvent", 200482);
 	}
 
 	public void ToSoldierInfo()
@@ -58,5 +60,17 @@ public class MSoldierInfoUI : MBaseUI
 		yield return MGameSys.DoStartCoroutine(TSoldierInfoListManager.Self.mUI.SetContent(new TFMonsterData(mItem.ID, mItem.Lv, 0, mItem.FWP, mItem.EMK, mItem.Mark, 0, 0, 0)));
 		UnShow();
 		TSoldierInfoListManager.Self.mUI.ToSoldierInfoList();
+	}
+
+	void PowerMixBtnEvent()
+	{
+		MGameSys.DoStartCoroutine(OpenPowerMix());
+	}
+
+	IEnumerator OpenPowerMix()
+	{
+		yield return MGameSys.DoStartCoroutine(TSoldierPowerMixManager.Init());
+		UnShow();
+		TSoldierPowerMixManager.Self.mMixProUI.ToPowerMix(TSoldierInfoManager.Self.mSoldierInfo.Serial);
 	}
 }

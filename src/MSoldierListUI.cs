@@ -6,7 +6,8 @@ using UnityEngine;
 /// The list of the player's soldiers: one MSoldierIcon each, in the order of the sort mode that
 /// the sort filter chose (the highest first, the newest first among equals). In the normal mode a
 /// card opens the soldier's details; in the sale mode a card is chosen on the sale bar
-/// (MSoldierSellUI), unless the soldier is in a team.
+/// (MSoldierSellUI), unless the soldier is in a team; in the mix's mode the chosen are the sub
+/// soldiers of the power mix (MSoldierPowerMixProUI), and back returns to it.
 /// </summary>
 public class MSoldierListUI : MBaseUI
 {
@@ -86,6 +87,8 @@ public class MSoldierListUI : MBaseUI
 		UnShow();
 		if (mListMode == eListMode.Sell)
 			TSoldierMenuManager.Self.mSellMenuUI.ToSellMenu();
+		else if (mListMode == eListMode.PowerMixToSoldierList_ChooseSub)
+			TSoldierPowerMixManager.Self.mMixProUI.ToPowerMix(TSoldierPowerMixManager.Self.mMixProUI.mSerial);
 		else
 			TSoldierMenuManager.Self.mUI.ToSoldierMenu();
 	}
@@ -204,7 +207,7 @@ public class MSoldierListUI : MBaseUI
 	void IconEvent(GameObject iObj)
 	{
 		TIconInfo aInfo = System.Array.Find(TSoldierListManager.Self.mSoldierInfo, a => a.Serial == iObj.GetComponent<MSoldierIcon>().mSerial);
-		if (mListMode == eListMode.Sell)
+		if (mListMode == eListMode.Sell || mListMode == eListMode.PowerMixToSoldierList_ChooseSub && aInfo.Serial != TSoldierPowerMixManager.Self.mMixProUI.mSerial)
 		{
 			TSoldierListManager.Self.mUI_2.Choose(aInfo);
 			Refresh();

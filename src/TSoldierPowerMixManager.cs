@@ -1,5 +1,5 @@
 /// <summary>
-/// The power mix screen; mMixProUI is its material panel.
+/// The power mix screen (mMixProUI): a soldier, its sub soldiers and the material it needs.
 /// </summary>
 public class TSoldierPowerMixManager : TPanelManager<TSoldierPowerMixManager, MSoldierPowerMixProUI>
 {

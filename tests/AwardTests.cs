@@ -50,23 +50,22 @@ public class AwardTests : GameTest
 		Assert.Null(TLoginAwardManager.Self);
 	}
 
-	void OpenSourceFromTheWar(int iMaterialID)
+	/// <summary>The soldier list's fourth soldier's mix, whose kind needs material 1, and its material's source.</summary>
+	void OpenSourceFromTheMix()
 	{
 		StartToLobby();
-		Host.Click("MainUi_Down/FightBtn");
-		RunUntil(() => TSecondWarManager.Self != null && TMainUIManger.Self.mUI.mNowUI != null);
-		MGameSys.DoStartCoroutine(TSoldierPowerMixManager.Init());
-		RunUntil(() => TSoldierPowerMixManager.Self != null && TSoldierPowerMixManager.Self.mUI != null && TSoldierPowerMixManager.Self.mUI.transform.parent != null);
-		TSoldierPowerMixManager.Self.mUI.mMaterialID = iMaterialID;
-		TSoldierPowerMixManager.Self.mUI.Show();
-		Host.Click("PowerMix/Material");
+		foreach (string aPath in new[] { "MainUi_Down/SoldierBtn", "Soldier/Frame/Btn_3", "Grid/4", "SoldierInfo_2/Frame/PowerMixBtn", "PowerMix/Material" })
+		{
+			Host.Click(aPath);
+			Engine.RunFrames(30);
+		}
 		RunUntil(() => TFindSourceManager.Self != null && Shown(TFindSourceManager.Self.mUI));
 	}
 
 	[Fact]
 	public void TheSourcePanelListsAMaterialsWarsAndGoEntersTheFirst()
 	{
-		OpenSourceFromTheWar(1);
+		OpenSourceFromTheMix();
 		Assert.Equal("1.YY War-Yellow Turban-YY War 1\n\n2.Special War-Special War".ToNewline(40), Text("FindSource/Word"));
 		Host.Click("FindSource/Btn");
 		RunUntil(() => Shown(TSecondWarManager.Self.mUI) && TMainUIManger.Self.mUI.mNowUI == TSecondWarManager.Self.mUI);
@@ -77,7 +76,7 @@ public class AwardTests : GameTest
 	[Fact]
 	public void GoBelowTheFirstWarsReputationShowsTheBoxAndStays()
 	{
-		OpenSourceFromTheWar(1);
+		OpenSourceFromTheMix();
 		TFileYYWar.Self.FindWar(30001).RLM = GManData.mPlayer.Reputation + 1;
 		Host.Click("FindSource/Btn");
 		Assert.Equal(TUITextManager.Self.GetUIText(200187).ToNewline(28), Text("InfoBox/SystemFrame/Main_Word"));

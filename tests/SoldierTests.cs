@@ -150,4 +150,36 @@ public class SoldierTests : GameTest
 		Assert.Equal(10050, GManData.mPlayer.Money);
 		Assert.Equal(string.Empty, Order("ToolList"));
 	}
+
+	[Fact]
+	public void AMixWithTwoSubsRemovesThemAndRaisesTheMainsLevelByItsKindsRow()
+	{
+		Open("Btn_3");
+		Click("Grid/4");
+		Click("SoldierInfo_2/Frame/PowerMixBtn");
+		Click("PowerMix/SubBtn");
+		Click("Grid/5");
+		Click("Grid/6");
+		UICamera.Click(TMainUIManger.Self.mUI.mRightBtn2.gameObject);
+		Engine.RunFrames(30);
+		Assert.Equal("Fusion", Text("SortFilter/Btn_1/Word"));
+		Click("SortFilter/Btn_1");
+		Click("MainUi_Title/BackBtn");
+		Assert.Equal("2 chosen", Text("PowerMix/Word_Num"));
+		Click("PowerMix/MixBtn");
+		RunUntil(() => Text("PowerMix/Word_LV") == "LV7");
+		Assert.Equal(4, mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier].mData.ItemAy.Length);
+		Assert.Equal("The fusion is done.", Text("InfoBox/SystemFrame/Main_Word"));
+	}
+
+	[Fact]
+	public void AMixWithNoSubIsRefused()
+	{
+		Open("Btn_3");
+		Click("Grid/4");
+		Click("SoldierInfo_2/Frame/PowerMixBtn");
+		Click("PowerMix/MixBtn");
+		Assert.Equal("Choose the sub soldiers first.".ToNewline(28), Text("InfoBox/SystemFrame/Main_Word"));
+		Assert.Equal(6, GManData.mPlayer.ItemAy.Length);
+	}
 }

@@ -1,7 +1,9 @@
 // Part of the game server stand-in: the soldier module. A sale removes the chosen soldiers that
 // are in no team and pays 100 money a level for each; a breakdown removes the chosen equipment
 // that no soldier wears and pays 50 a level. The places kept in teams and in soldiers' equipment
-// move down past the removed ones. Both answer the money paid and the player's whole data.
+// move down past the removed ones. A power mix removes the chosen sub soldiers that are in no team
+// and raises the main soldier's level by its kind's LV (Data/PowerMix) for each, paying nothing.
+// Each answers the money paid and the player's whole data.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,11 +12,14 @@ public partial class GameServer
 {
 	const int cSellMoney = 100;
 	const int cDecomposeMoney = 50;
+	TFileTable<TPowerMix> mMixTable;
 
 	void AddSoldier()
 	{
+		mMixTable = new TFileTable<TPowerMix>("PowerMix", r => r.ID);
 		Add(EClient2Act.Soldier, GMsgSoldier.cSellSoldier, Rec_SellSoldier);
 		Add(EClient2Act.Soldier, GMsgSoldier.cDecomposeTool, Rec_DecomposeTool);
+		Add(EClient2Act.Soldier, GMsgSoldier.cPowerMix, Rec_PowerMix);
 	}
 
 	void Rec_SellSoldier(TServerClient iClient, ref TNetMsg iMsg)
@@ -24,14 +29,32 @@ public partial class GameServer
 			return;
 		List<int> aGone = ReadSerials(ref iMsg, aPlayer.mData.ItemAy.Length, s => !MSoldierListUI.InTeam(aPlayer.mData, s));
 		int aMoney = aGone.Sum(s => cSellMoney * aPlayer.mData.ItemAy[s - 1].Lv);
-		aPlayer.mData.ItemAy = Without(aPlayer.mData.ItemAy, aGone);
-		foreach (TTeamDataType2 aTeam in aPlayer.mData.TeamDataAy)
-			Remap(aTeam.DataAy, aGone);
-		Remap(aPlayer.mData.PvPTeam, aGone);
-		Remap(aPlayer.mData.PvPTeam2, aGone);
-		Remap(aPlayer.mData.PvPTeam3, aGone);
-		Remap(aPlayer.mData.DBattleTeam, aGone);
+		RemoveSoldiers(aPlayer, aGone);
 		Answer(iClient, GMsgSoldier.cSellSoldier, aMoney);
+	}
+
+	void Rec_PowerMix(TServerClient iClient, ref TNetMsg iMsg)
+	{
+		TServerPlayer aPlayer = iClient.mPlayer;
+		if (aPlayer == null)
+			return;
+		List<int> aList = ReadSerials(ref iMsg, aPlayer.mData.ItemAy.Length, s => true);
+		List<int> aGone = aList.Skip(1).Where(s => !MSoldierListUI.InTeam(aPlayer.mData, s)).ToList();
+		if (aList.Count > 0)
+			aPlayer.mData.ItemAy[aList[0] - 1].Lv += (byte)(aGone.Count * mMixTable.FindData(aPlayer.mData.ItemAy[aList[0] - 1].ID).LV);
+		RemoveSoldiers(aPlayer, aGone);
+		Answer(iClient, GMsgSoldier.cPowerMix, 0);
+	}
+
+	static void RemoveSoldiers(TServerPlayer iPlayer, List<int> iGone)
+	{
+		iPlayer.mData.ItemAy = Without(iPlayer.mData.ItemAy, iGone);
+		foreach (TTeamDataType2 aTeam in iPlayer.mData.TeamDataAy)
+			Remap(aTeam.DataAy, iGone);
+		Remap(iPlayer.mData.PvPTeam, iGone);
+		Remap(iPlayer.mData.PvPTeam2, iGone);
+		Remap(iPlayer.mData.PvPTeam3, iGone);
+		Remap(iPlayer.mData.DBattleTeam, iGone);
 	}
 
 	void Rec_DecomposeTool(TServerClient iClient, ref TNetMsg iMsg)
