@@ -2280,6 +2280,7 @@ public class MMainUI : MonoBehaviour
 
 	/// <summary>
 	/// Shows or hides the top-right action buttons for the current mode. PvE shows PVP and GoFight,
+	/// the latter only once the tutorial is done (the first GameMark bit),
 	/// while siege shows Attack and Retreat. The gift button drops in from above only when
 	/// HaveBonus reports something to claim.
 	/// </summary>
@@ -2300,7 +2301,7 @@ public class MMainUI : MonoBehaviour
 				ShowActivityGiftBtn();
 				mGiftBtn2Event.gameObject.SetActive(false);
 				mEventBtnEvent.gameObject.SetActive(false);
-				mGoFightBtnEvent.gameObject.SetActive(true);
+				mGoFightBtnEvent.gameObject.SetActive(GMark.Is(GManData.mPlayer.GameMark, 1));
 				if (GManData.mPlayer.LV >= CSystem.sLimitCastleLV)
 				{
 					mGoWarLight.SetActive(true);

@@ -37,6 +37,6 @@ public class MNewUserGuide : MonoBehaviour
 
 	public void HideTeachUI()
 	{
-		gameObject.SetActive(false);
+		TNewbieTeachMgr.Self.mUI.UnShowNoviceTeachWithoutAnim();
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The helper card after a battle, the daily login award, the material source panel and the tutorial panel.</summary>
+/// <summary>The helper card after a battle, the daily login award, the material source panel and the tutorial.</summary>
 public class AwardTests : GameTest
 {
 	/// <summary>Built (under the 2D anchor) and shown.</summary>
@@ -41,9 +41,22 @@ public class AwardTests : GameTest
 	}
 
 	[Fact]
+	public void EachDaysFirstLoginGivesThatDaysAward()
+	{
+		StartServer();
+		StartGame();
+		Assert.Equal("15000", Text("UpFrame/Coin/Word_Coin_Num"));
+		mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier].mAwardDay = System.DateTime.Today.AddDays(-1);
+		Restart();
+		Host.Click("UpFrame/PlayerName");
+		RunUntil(() => Text("PlayerIDInfo/Word_Num_3") == "6000");
+	}
+
+	[Fact]
 	public void NoLoginAwardIsDueAgainThatDayAfterARestart()
 	{
-		StartToLobby();
+		StartServer();
+		StartGame();
 		Restart();
 		Assert.Equal(0, GManData.mLogitAward);
 		Assert.NotNull(TWelcomeManager.Self);
@@ -86,16 +99,44 @@ public class AwardTests : GameTest
 		Assert.False(Shown(TSecondWarManager.Self.mUI));
 	}
 
-	[Fact]
-	public void ANewPlayersTutorialPanelShowsInTheLobbyAndHidesForTheSoldiers()
+	/// <summary>A new account's game, up to its tutorial panel in the lobby.</summary>
+	void StartToTutorialPanel()
 	{
 		StartServer();
-		TServerPlayer aNew = mServer.mWorld.AddPlayer(CSystem.cDeviceUniqueIdentifier, "New", 1);
-		aNew.mPassword = CSystem.cDeviceUniqueIdentifier.Reverse();
-		aNew.mData.GameMark = 0;
 		StartGame();
 		RunUntil(() => TNewbieTeachMgr.Self != null && Shown(TNewbieTeachMgr.Self.mUI));
+	}
+
+	[Fact]
+	public void ANewAccountsTutorialPanelShowsInTheLobbyWithoutGoFightAndHidesForTheSoldiers()
+	{
+		StartToTutorialPanel();
+		Assert.Null(Host.Find("UpBtn/GoFightBtn"));
 		Host.Click("MainUi_Down/SoldierBtn");
 		Assert.False(TNewbieTeachMgr.Self.mUI.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ATapClosesTheTutorialPanel()
+	{
+		StartToTutorialPanel();
+		Host.Click("HowToPlay");
+		Assert.False(TNewbieTeachMgr.Self.mUI.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheGachaHidesTheTutorialPanelAndAfterACardPackEndsTheTutorialTheNextLoginShowsGoFight()
+	{
+		StartToTutorialPanel();
+		Host.Click("MainUi_Down/KachaBtn");
+		RunUntil(() => Host.Find("Kacha/CardPackageBtn") != null);
+		Assert.False(TNewbieTeachMgr.Self.mUI.gameObject.activeSelf);
+		Host.Click("Kacha/CardPackageBtn");
+		RunUntil(() => Host.Find("CardPackage/Frame/Pack_2/Btn") != null);
+		Host.Click("CardPackage/Frame/Pack_2/Btn");
+		RunUntil(() => GMark.Is(mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier].mData.GameMark, 1));
+		Restart();
+		Assert.NotNull(Host.Find("UpBtn/GoFightBtn"));
+		Assert.Null(TNewbieTeachMgr.Self);
 	}
 }

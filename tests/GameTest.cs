@@ -111,11 +111,16 @@ public abstract class GameTest : Scene
 	}
 
 	/// <summary>
-	/// Starts the server stand-in and the game, and waits for the lobby.
+	/// Starts the server stand-in and the game of a player past the tutorial who has had the day's
+	/// login award, and waits for the lobby.
 	/// </summary>
 	protected void StartToLobby()
 	{
 		StartServer();
+		TServerPlayer aPlayer = mServer.mWorld.AddPlayer(CSystem.cDeviceUniqueIdentifier, null, 20);
+		aPlayer.mPassword = CSystem.cDeviceUniqueIdentifier.Reverse();
+		aPlayer.mData.GameMark = 2;
+		aPlayer.mAwardDay = DateTime.Today;
 		StartGame();
 	}
 

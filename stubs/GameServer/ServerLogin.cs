@@ -35,12 +35,13 @@ public partial class GameServer
 		{
 			aPlayer.mClient = iClient;
 			iClient.mPlayer = aPlayer;
+			int aAwardDay = aPlayer.LoginAward();
 			TPacket.PushByte(1);
 			TPacket.PushJson(aPlayer.mData);
 			TPacket.PushDWord(aPlayer.mData.ManID);
 			TPacket.PushInt((int)DateTimeOffset.Now.ToUnixTimeSeconds());
 			TPacket.PushInt(mOnlineAwardSec);
-			TPacket.PushInt(aPlayer.LoginAward());
+			TPacket.PushInt(aAwardDay);
 		}
 		iClient.Send(EClient2Act.Login, GMsgLogin.cLogin);
 	}

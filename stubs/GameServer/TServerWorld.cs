@@ -1,5 +1,5 @@
 // Part of the game server stand-in: the small in-memory world, its players by account and by
-// id. A new account gets a new player with a few soldiers and two friends.
+// id. A new account gets a new player, its tutorial not done, with a few soldiers and two friends.
 using System.Collections.Generic;
 
 public class TServerPlayer
@@ -13,14 +13,25 @@ public class TServerPlayer
 	public System.DateTime mAwardDay;
 
 	/// <summary>
-	/// At the day's first login, the award's day count with this day; later that day 0.
+	/// At the day's first login, the award's day count with this day, and that day's award given
+	/// (texts 200702-200708 name them; the seventh day's from then on); later that day 0.
 	/// </summary>
 	public int LoginAward()
 	{
 		if (mAwardDay == System.DateTime.Today)
 			return 0;
 		mAwardDay = System.DateTime.Today;
-		return ++mAwardDays;
+		switch (System.Math.Min(++mAwardDays, 7))
+		{
+			case 1: mData.Money += 5000; break;
+			case 2: mData.SMoney += 1000; break;
+			case 3: mData.FShip += 200; break;
+			case 4: mData.Edicts += 5; break;
+			case 5: mData.ItemAy = new List<TSaveItem>(mData.ItemAy) { new TSaveItem(true) { ID = 1 } }.ToArray(); break;
+			case 6: mData.EItemAy = new List<TSaveEItem>(mData.EItemAy) { new TSaveEItem { ID = 1, Lv = 1 } }.ToArray(); break;
+			default: mData.KeepData.Diamond += 100; break;
+		}
+		return mAwardDays;
 	}
 }
 
@@ -59,7 +70,6 @@ public class TServerWorld
 			ADay = 3,
 			CDay = 1,
 			LeadPower = 100,
-			GameMark = 2,
 			NPID = 40001,
 			GreetFlag = new byte[16],
 			RegardFlag = new byte[16],
