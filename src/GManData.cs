@@ -56,6 +56,14 @@ public static class GManData
 	}
 
 	/// <summary>
+	/// The friend at iIdx of the friend list (-1 for none) helps in the next war with their leader.
+	/// </summary>
+	public static void SetHelper(int iIdx)
+	{
+		mHelpFriendSoldier = iIdx < 0 ? default(TFMonsterInfoData) : new TFMonsterInfoData { Friend = mPlayer.mFriendData[iIdx], FMonster = mPlayer.mFriendData[iIdx].Leader };
+	}
+
+	/// <summary>
 	/// The friend's place in the friend list, from 1; 0 when they are not a friend.
 	/// </summary>
 	public static int FindFriendIdx(uint iManID)

@@ -48,7 +48,7 @@ public class MFriendHelpUI : MBaseUI
 	void FriendEvent(GameObject iObj)
 	{
 		int aIdx = iObj.GetComponent<MItem>().mIdx;
-		GManData.mHelpFriendSoldier = aIdx < 0 ? default(TFMonsterInfoData) : new TFMonsterInfoData { Friend = GManData.mPlayer.mFriendData[aIdx] };
+		GManData.SetHelper(aIdx);
 		UnShow();
 		TWarConfirmManager.Self.mUI.ToWarConfirm();
 	}

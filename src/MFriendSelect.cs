@@ -53,6 +53,7 @@ public class MFriendSelect : MBaseUI
 	void FriendEvent(GameObject iObj)
 	{
 		sFriendSelectedIdx = iObj.GetComponent<MItem>().mIdx;
+		GManData.SetHelper(sFriendSelectedIdx);
 		UnShow();
 		TPVPTeamBuildManager.Self.mUI.ToPVPTeamBuild();
 	}

@@ -206,7 +206,7 @@ public class PuzzlePetBtn : PuzzleHum
 				if ( this.mSkillRound == 0 && !this.mSkillAct )
 				{
 					MGameSys.DoStartCoroutine( this.FadeBtn() );
-					MGameSys.DoStartCoroutine( this.MoveBtnUp() );
+					base.StartCoroutine( this.MoveBtnUp() );
 					if ( MMapChanSys.Self.mMode == ePuzzleMode.PvE && PuzzleConst.Is3DFightNPC )
 					{
 						this.JPSetModelAnim( eSangoAnim.Jump );

@@ -16,7 +16,8 @@ public class TClearRewardManager : TPanelManager<TClearRewardManager, MClearRewa
 	}
 
 	/// <summary>
-	/// Builds the reward screen and returns once its helper card, if one shows, is answered.
+	/// Builds the reward screen and returns once its helper card, or its OK without a helper, is
+	/// answered.
 	/// </summary>
 	public new static IEnumerator Init()
 	{

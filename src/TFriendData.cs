@@ -7,4 +7,6 @@ public struct TFriendData
 	public string Name;
 	public int LV;
 	public uint WinRate;
+	/// <summary>The soldier leading their fight team, who fights for them as a helper.</summary>
+	public TFMonsterData Leader;
 }

@@ -10,10 +10,10 @@ public class BattleTests : GameTest
 	}
 
 	/// <summary>Enters war 101 (enemies: water, wood, light) and waits for the first round.</summary>
-	void EnterWar(float iWaitDragTime = 1f)
+	void EnterWar(float iWaitDragTime = 1f, string iHelper = "Friend_0")
 	{
 		StartToLobby();
-		WarTests.ToConfirm("War_101", 101);
+		WarTests.ToConfirm("War_101", 101, iHelper);
 		WarTests.Start();
 		RunUntil(() => P != null && P.mPvEPlayer != null && P.mPvEPlayer[0].mHp > 0);
 		P.mWaitDragTime = iWaitDragTime;
@@ -36,6 +36,32 @@ public class BattleTests : GameTest
 		RunUntil(() => P == null && MMapChanSys.Self.mScene == EScene.Lobby && GMsgWar.mIsGetBonus);
 		Assert.Equal(101, GMsgWar.mBonusData.WID);
 		Assert.Equal(37, GManData.mPlayer.Energy);
+	}
+
+	[Fact]
+	public void TheChosenHelpersLeaderFightsInTheHelpersSlotAndItsHpAndAttacksCount()
+	{
+		EnterWar(1f, "Friend_1");
+		PuzzlePetBtn aHelper = P.mPetBtn[5];
+		Assert.True(aHelper.gameObject.activeSelf);
+		Assert.Equal(1, aHelper.mNpcID);
+		RunUntil(() => P.mState == Puzzle.eState.Atk && aHelper.mIsPlaying);
+		Assert.Equal("36050/36050", Text("Puzzle/Player/Blood"));
+		Assert.Equal(12150, aHelper.mAtkData.AtkAfter[2]);
+		Assert.Equal(0, P.mEnemy[2].mHp);
+	}
+
+	[Fact]
+	public void ALostWarReturnsToTheLobbyWithNoError()
+	{
+		StartToLobby();
+		WarTests.ToConfirm("War_20001", 20001, "Friend_0", "SpecilBtn");
+		WarTests.Start();
+		RunUntil(() => P != null && P.mPvEPlayer != null && P.mPvEPlayer[0].mHp > 0);
+		RunUntil(() => P == null && MMapChanSys.Self.mScene == EScene.Lobby);
+		Engine.RunFrames(60);
+		Assert.False(GMsgWar.mIsGetBonus);
+		Assert.Empty(Debug.Errors);
 	}
 
 	[Fact]

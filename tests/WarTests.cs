@@ -143,8 +143,8 @@ public class WarTests : GameTest
 		Assert.Equal(9000, Me.mData.Money);
 	}
 
-	[Fact]
-	public void TheSiegeWarStartsFromTheTeamEditorAndTheQuickRaidMovesOn()
+	/// <summary>From the castle's attack to the quick raid with Guan as helper, and its reward screen.</summary>
+	void QuickRaid()
 	{
 		StartToLobby();
 		ClickWhenShown("MainUi_Up/UpBtn/GoFightBtn");
@@ -152,7 +152,31 @@ public class WarTests : GameTest
 		ClickWhenShown("MainUi_Up/UpBtn/AttackBtn");
 		ClickWhenShown("FriendSelect/Frame/Friend_1");
 		ClickWhenShown("PVPTeamBuild/Frame/QuickRaidBtn");
-		RunUntil(() => GManData.mPlayer.NPID == 40002 && GMsgWar.mQuickRaid);
+		RunUntil(() => TAddFriendManager.Self != null && TAddFriendManager.Self.mUI != null && TAddFriendManager.Self.mUI.transform.parent != null
+			&& TAddFriendManager.Self.mUI.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheQuickRaidsRewardShowsWhatItGaveAndTheHelperCardWhoseOkSendsTheRequest()
+	{
+		QuickRaid();
+		Assert.Equal("Silver 100", Text("ClearReward/Frame/Word_Silver"));
+		Assert.Equal("Guan", Text("AddHelpFriend/Word_PlayerName"));
+		Assert.Equal("25", Text("AddHelpFriend/Word_Rank_Num"));
+		Assert.Equal("200 / 9999", Text("AddHelpFriend/Word_Point_2_Num"));
+		Engine.RunFrames(2);
+		Assert.Equal("Monster_1", Host.Find("AddHelpFriend/MonsterPic/Pic").GetComponent<UISprite>().spriteName);
+		Host.Click("AddHelpFriend/OkBtn");
+		Box(200082);
+		RunUntil(() => TClearRewardManager.Self == null && TAddFriendManager.Self == null && !GMsgWar.mQuickRaid);
+	}
+
+	[Fact]
+	public void TheSiegeWarStartsFromTheTeamEditorAndTheQuickRaidMovesOn()
+	{
+		QuickRaid();
+		Host.Click("AddHelpFriend/CancelBtn");
+		RunUntil(() => GManData.mPlayer.NPID == 40002 && !GMsgWar.mQuickRaid);
 		Assert.Equal(40001, GMsgWar.mSiegeBonusData.WID);
 		Assert.Equal(40002, Me.mData.NPID);
 		TPVPTeamBuildManager.Self.mUI.ToPVPTeamBuild();

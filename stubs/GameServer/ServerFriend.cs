@@ -30,12 +30,11 @@ public partial class GameServer
 		}
 		else
 		{
-			TSaveItem aLeader = aFound.mData.ItemAy[aFound.mData.TeamDataAy[aFound.mData.FightTeamIDX].DataAy[0] - 1];
 			TPacket.PushByte(1);
 			TPacket.PushDWord(aFound.mData.ManID);
 			TPacket.PushString(aFound.mData.Name);
 			TPacket.PushInt(aFound.mData.LV);
-			TPacket.PushJson(new TFMonsterData(aLeader.ID, aLeader.Lv, 0, aLeader.FWP, aLeader.EMK, aLeader.Mark, 0, 0, 0));
+			TPacket.PushJson(TServerWorld.Leader(aFound));
 		}
 		iClient.Send(EClient2Act.Friend, GMsgFriend.cSearchManData);
 	}

@@ -102,7 +102,19 @@ public class TServerWorld
 
 	public static TFriendData ToFriend(TServerPlayer iPlayer)
 	{
-		return new TFriendData { ManID = iPlayer.mData.ManID, Name = iPlayer.mData.Name, LV = iPlayer.mData.LV, WinRate = iPlayer.mData.WinRate };
+		return new TFriendData { ManID = iPlayer.mData.ManID, Name = iPlayer.mData.Name, LV = iPlayer.mData.LV, WinRate = iPlayer.mData.WinRate, Leader = Leader(iPlayer) };
+	}
+
+	/// <summary>
+	/// The soldier leading the player's fight team, with its weapon (none: ID 0).
+	/// </summary>
+	public static TFMonsterData Leader(TServerPlayer iPlayer)
+	{
+		TPlayerData aData = iPlayer.mData;
+		TSaveItem aLeader = aData.ItemAy[aData.TeamDataAy[aData.FightTeamIDX].DataAy[0] - 1];
+		TFMonsterData aMonster = new TFMonsterData(aLeader.ID, aLeader.Lv, 0, aLeader.FWP, aLeader.EMK, aLeader.Mark, 0, 0, 0);
+		aMonster.EDataAy = new[] { aLeader.EquipAy[0] != 0 ? aData.EItemAy[aLeader.EquipAy[0] - 1] : default(TSaveEItem) };
+		return aMonster;
 	}
 
 	public TServerPlayer FindByName(string iName)
