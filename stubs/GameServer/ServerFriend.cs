@@ -35,18 +35,9 @@ public partial class GameServer
 			TPacket.PushDWord(aFound.mData.ManID);
 			TPacket.PushString(aFound.mData.Name);
 			TPacket.PushInt(aFound.mData.LV);
-			TPacket.PushJson(Leader(aFound));
+			TPacket.PushJson(TServerWorld.Leader(aFound));
 		}
 		iClient.Send(EClient2Act.Friend, GMsgFriend.cSearchManData);
-	}
-
-	/// <summary>
-	/// The soldier that leads the player's fight team, as another player sees it.
-	/// </summary>
-	static TFMonsterData Leader(TServerPlayer iPlayer)
-	{
-		TSaveItem aLeader = iPlayer.mData.ItemAy[iPlayer.mData.TeamDataAy[iPlayer.mData.FightTeamIDX].DataAy[0] - 1];
-		return new TFMonsterData(aLeader.ID, aLeader.Lv, 0, aLeader.FWP, aLeader.EMK, aLeader.Mark, 0, 0, 0);
 	}
 
 	/// <summary>
@@ -57,7 +48,7 @@ public partial class GameServer
 		List<uint> aList;
 		if (!mFriendAskDic.TryGetValue(iPlayer.mData.ManID, out aList))
 			return new TFMonsterInfoData[0];
-		return aList.ConvertAll(id => new TFMonsterInfoData { Friend = TServerWorld.ToFriend(mWorld.mPlayerDic[id]), FMonster = Leader(mWorld.mPlayerDic[id]) }).ToArray();
+		return aList.ConvertAll(id => new TFMonsterInfoData { Friend = TServerWorld.ToFriend(mWorld.mPlayerDic[id]), FMonster = TServerWorld.Leader(mWorld.mPlayerDic[id]) }).ToArray();
 	}
 
 	void Rec_AddFriend(TServerClient iClient, ref TNetMsg iMsg)
