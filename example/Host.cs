@@ -86,8 +86,20 @@ public static class Host
 	}
 
 	/// <summary>
+	/// Drags on the battle's board along the cells "R,C R,C ...", as a finger does.
+	/// </summary>
+	public static bool Drag(string iPath)
+	{
+		int[] aPath;
+		try { aPath = iPath.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray(); }
+		catch (FormatException) { return false; }
+		return Puzzle.Self != null && Puzzle.Self.Drag(aPath);
+	}
+
+	/// <summary>
 	/// The screen as text: each active object under the UI roots that is a screen, shows a text
-	/// or takes a click ("*"), indented under its parents; then the debug GUI's controls.
+	/// or takes a click ("*"), indented under its parents; then the battle board's rows and the
+	/// debug GUI's controls.
 	/// </summary>
 	public static string Show(string iPath = null)
 	{
@@ -105,6 +117,8 @@ public static class Host
 			if (aRoot != null)
 				Print(aRoot.transform, 0, aText);
 		}
+		for (int r = 0; Puzzle.Self != null && Puzzle.Self.mBoard != null && r < Puzzle.cRows; r++)
+			aText.AppendLine("Board " + r + ": " + string.Join(" ", Enumerable.Range(0, Puzzle.cCols).Select(c => Puzzle.Self.mBoard[r, c])));
 		if (GUI.LastDrawn.Length > 0)
 			aText.AppendLine("GUI: " + string.Join(" ", GUI.LastDrawn));
 		return aText.ToString();
@@ -147,7 +161,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Runs the commands read: "frames N", "click PATH", "type PATH TEXT", "show [PATH]". When the
+	/// Runs the commands read: "frames N", "click PATH", "type PATH TEXT", "drag R,C R,C ...",
+	/// "show [PATH]". When the
 	/// input ends or the game quits, the scene ends as quitting ends it.
 	/// </summary>
 	public static void Run(TextReader iInput, TextWriter iOutput)
@@ -171,11 +186,15 @@ public static class Host
 					if (aPart.Length < 3 || !Type(aPart[1], aPart[2]))
 						iOutput.WriteLine("no input field " + (aPart.Length > 1 ? aPart[1] : string.Empty));
 					break;
+				case "drag":
+					if (!Drag(aLine.Trim().Substring(4)))
+						iOutput.WriteLine("no drag now along " + aLine.Trim().Substring(4).Trim());
+					break;
 				case "show":
 					iOutput.Write(Show(aPart.Length > 1 ? aLine.Trim().Substring(5) : null));
 					break;
 				default:
-					iOutput.WriteLine("commands: frames N, click PATH, type PATH TEXT, show [PATH]");
+					iOutput.WriteLine("commands: frames N, click PATH, type PATH TEXT, drag R,C R,C ..., show [PATH]");
 					break;
 			}
 			iOutput.Flush();

@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// The puzzle battle: the player's pets (the fight team's five and the helper) against the
-/// enemies of the war. Each round waits a while for a charged skill to be used, then the auto
-/// play clears each element once, the pets attack, the living enemies strike the player and the
-/// skills charge. When every enemy is down the war's bonus is asked for; when the player is down
+/// enemies of the war. Each round waits for the player's drag on the board (the auto play of the
+/// siege, PVP and the boss waits a while instead and clears each element once), while a charged
+/// skill can be used; then the pets attack, the living enemies strike the player and the skills
+/// charge. When every enemy is down the war's bonus is asked for; when the player is down
 /// there is none; either way the lobby follows.
 /// </summary>
 public class Puzzle : MonoBehaviour
@@ -22,6 +23,8 @@ public class Puzzle : MonoBehaviour
 	public static Puzzle Self;
 	/// <summary>Seconds an HP label takes to count down.</summary>
 	public static float mBloodMoveTime = 0.3f;
+	/// <summary>The board's size, and the heal stone (stones 1 to 5 are the elements).</summary>
+	public const int cRows = 5, cCols = 6, cHeal = 6;
 
 	public GameObject mUI;
 	public PuzzlePetBtn[] mPetBtn;
@@ -35,8 +38,12 @@ public class Puzzle : MonoBehaviour
 	public int mCombo = 1;
 	/// <summary>The enemy the player tapped, -1 for none.</summary>
 	public int mTargetIdx = -1;
-	/// <summary>The element counts come from the auto play: there is no board to play by hand.</summary>
+	/// <summary>The element counts come from the auto play, not from the board (all but the PvE wars).</summary>
 	public bool mIsPvEAutoPlay = true;
+	/// <summary>The board's stones by row and column, null in the auto play.</summary>
+	public int[,] mBoard;
+	/// <summary>True once the round's drag is released.</summary>
+	public bool mDragged;
 	/// <summary>True from the auto play's clear to the round's end.</summary>
 	public bool mPvEAutoPlaying;
 	public bool mCanSkip;
@@ -47,7 +54,7 @@ public class Puzzle : MonoBehaviour
 	public eJPParticleAnim mJPAllParticleAnim;
 	public float mJumpHitTime = 0.5f;
 	public float mAtkLightTime = 0.3f;
-	/// <summary>Seconds each round waits for a skill before the auto play.</summary>
+	/// <summary>Seconds each round of the auto play waits for a skill.</summary>
 	public float mWaitDragTime = 1f;
 
 	GameObject mNewMsgIcon;
@@ -177,6 +184,12 @@ public class Puzzle : MonoBehaviour
 
 	IEnumerator Play()
 	{
+		if (MMapChanSys.Self.mMode == ePuzzleMode.PvE)
+		{
+			mIsPvEAutoPlay = false;
+			mBoard = new int[cRows, cCols];
+			Fall();
+		}
 		while (mState != eState.End)
 		{
 			foreach (PuzzlePetBtn aPet in mPetBtn)
@@ -184,9 +197,10 @@ public class Puzzle : MonoBehaviour
 			foreach (PuzzleEnemy aEnemy in mEnemy)
 				aEnemy.RoundInit();
 			mCombo = 1;
+			mDragged = false;
 			mState = eState.WaitDrag;
 			// A skill used while waiting plays to its end (AfterSkill) before the wait goes on.
-			for (float aTime = 0f; aTime < mWaitDragTime || mState == eState.Skill; aTime += Time.deltaTime)
+			for (float aTime = 0f; (mIsPvEAutoPlay ? aTime < mWaitDragTime : !mDragged) || mState == eState.Skill; aTime += Time.deltaTime)
 			{
 				yield return null;
 				if (mState == eState.End)
@@ -195,7 +209,7 @@ public class Puzzle : MonoBehaviour
 					mState = eState.WaitDrag;
 			}
 			mState = eState.Atk;
-			yield return StartCoroutine(AutoPlay());
+			yield return StartCoroutine(PlayRound());
 			if (DetermineAllKill())
 				yield break;
 			EnemyAtk();
@@ -211,17 +225,20 @@ public class Puzzle : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The auto play's round: each pet takes one match (PuzzleConst.AutoEleNum) of its element and
-	/// of its sub element, shows the passive numbers, then all attack.
+	/// The round: the board clears (ClearBoard), or in the auto play each pet takes one match
+	/// (PuzzleConst.AutoEleNum) of its element and of its sub element; the passive numbers show,
+	/// then all attack.
 	/// </summary>
-	IEnumerator AutoPlay()
+	IEnumerator PlayRound()
 	{
-		mPvEAutoPlaying = true;
+		mPvEAutoPlaying = mIsPvEAutoPlay;
 		mAlyPlayElementSound = new bool[7];
 		bool aPvE = MMapChanSys.Self.mMode == ePuzzleMode.PvE;
+		if (!mIsPvEAutoPlay)
+			yield return StartCoroutine(ClearBoard());
 		foreach (PuzzlePetBtn aPet in mPetBtn)
 		{
-			if (aPet.mNpcID == 0)
+			if (aPet.mNpcID == 0 || !mIsPvEAutoPlay)
 				continue;
 			if (aPvE)
 				aPet.AddPvEAutoEleNum(PuzzleConst.AutoEleNum);
@@ -236,8 +253,10 @@ public class Puzzle : MonoBehaviour
 		}
 		yield return new WaitForSeconds(mJumpHitTime);
 		foreach (PuzzlePetBtn aPet in mPetBtn)
-			if (aPet.mNpcID != 0)
+			if (aPet.mNpcID != 0 && mIsPvEAutoPlay)
 				aPet.JumpAtkPassiveAuto();
+			else if (aPet.mNpcID != 0)
+				aPet.JumpAtkPassive();
 		yield return new WaitForSeconds(mJumpHitTime);
 		foreach (PuzzlePetBtn aPet in mPetBtn)
 		{
@@ -253,6 +272,125 @@ public class Puzzle : MonoBehaviour
 		foreach (PuzzleEnemy aEnemy in mEnemy)
 			while (aEnemy.mIsAnim)
 				yield return null;
+	}
+
+	/// <summary>
+	/// The player's drag in WaitDrag, a path of cells (row, column, row, column...): the stone on
+	/// the first cell moves along it, swapping with the stone of each neighbouring cell it enters;
+	/// its release ends the wait. False when the path leaves the board or skips a cell, or it is
+	/// not the time.
+	/// </summary>
+	public bool Drag(int[] iPath)
+	{
+		if (mState != eState.WaitDrag || mBoard == null || mDragged || iPath.Length < 4 || iPath.Length % 2 != 0)
+			return false;
+		for (int i = 0; i < iPath.Length; i += 2)
+			if (Stone(iPath[i], iPath[i + 1]) < 0 || (i > 0 && Mathf.Abs(iPath[i] - iPath[i - 2]) + Mathf.Abs(iPath[i + 1] - iPath[i - 1]) != 1))
+				return false;
+		for (int i = 2; i < iPath.Length; i += 2)
+		{
+			int aStone = mBoard[iPath[i - 2], iPath[i - 1]];
+			mBoard[iPath[i - 2], iPath[i - 1]] = mBoard[iPath[i], iPath[i + 1]];
+			mBoard[iPath[i], iPath[i + 1]] = aStone;
+		}
+		mDragged = true;
+		return true;
+	}
+
+	/// <summary>
+	/// The stone at a cell, -1 off the board.
+	/// </summary>
+	int Stone(int iRow, int iCol)
+	{
+		return iRow < 0 || iRow >= cRows || iCol < 0 || iCol >= cCols ? -1 : mBoard[iRow, iCol];
+	}
+
+	/// <summary>
+	/// The length of the line of iStone through the cell along (iDRow, iDCol), the cell counted.
+	/// </summary>
+	int Line(int iRow, int iCol, int iStone, int iDRow, int iDCol)
+	{
+		int aLen = 1;
+		for (int aSign = -1; aSign <= 1; aSign += 2)
+			for (int r = iRow + aSign * iDRow, c = iCol + aSign * iDCol; Stone(r, c) == iStone; r += aSign * iDRow, c += aSign * iDCol)
+				aLen++;
+		return aLen;
+	}
+
+	/// <summary>
+	/// The stones above the empty cells fall, and new random ones fill the board, none making a
+	/// line as it comes.
+	/// </summary>
+	void Fall()
+	{
+		for (int c = 0; c < cCols; c++)
+			for (int r = cRows - 1, aTo = cRows - 1; r >= 0; r--)
+				if (mBoard[r, c] != 0)
+				{
+					int aStone = mBoard[r, c];
+					mBoard[r, c] = 0;
+					mBoard[aTo--, c] = aStone;
+				}
+		for (int r = 0; r < cRows; r++)
+			for (int c = 0; c < cCols; c++)
+				if (mBoard[r, c] == 0)
+					do
+						mBoard[r, c] = Random.Range(1, cHeal + 1);
+					while (Line(r, c, mBoard[r, c], 0, 1) >= 3 || Line(r, c, mBoard[r, c], 1, 0) >= 3);
+	}
+
+	/// <summary>
+	/// Empties the group of iStone in the matched cells joined to the cell; its size.
+	/// </summary>
+	int ClearGroup(bool[,] ioMatch, int iRow, int iCol, int iStone)
+	{
+		if (Stone(iRow, iCol) != iStone || !ioMatch[iRow, iCol])
+			return 0;
+		ioMatch[iRow, iCol] = false;
+		mBoard[iRow, iCol] = 0;
+		return 1 + ClearGroup(ioMatch, iRow + 1, iCol, iStone) + ClearGroup(ioMatch, iRow - 1, iCol, iStone) + ClearGroup(ioMatch, iRow, iCol + 1, iStone) + ClearGroup(ioMatch, iRow, iCol - 1, iStone);
+	}
+
+	/// <summary>
+	/// The hand play's clear: every line of three or more alike clears, each group of them one
+	/// combo; the pets of its element (main and sub) take its count, the heal stones' count heals
+	/// the player by each pet's recovery. The stones fall, and lines formed again clear as further
+	/// combos. Then the numbers grow with the combos.
+	/// </summary>
+	IEnumerator ClearBoard()
+	{
+		for (bool aAny = true; aAny; )
+		{
+			aAny = false;
+			bool[,] aMatch = new bool[cRows, cCols];
+			for (int r = 0; r < cRows; r++)
+				for (int c = 0; c < cCols; c++)
+					aAny |= aMatch[r, c] = Line(r, c, mBoard[r, c], 0, 1) >= 3 || Line(r, c, mBoard[r, c], 1, 0) >= 3;
+			for (int r = 0; r < cRows; r++)
+				for (int c = 0; c < cCols; c++)
+				{
+					int aStone = mBoard[r, c];
+					int aCount = ClearGroup(aMatch, r, c, aStone);
+					if (aCount == 0)
+						continue;
+					mCombo++;
+					foreach (PuzzlePetBtn aPet in mPetBtn)
+					{
+						if (aStone == cHeal)
+							aPet.SkillHeal(true, aCount * aPet.mRecover);
+						if ((int)aPet.mElement == aStone)
+							aPet.AddEleNum(aCount);
+						if (aPet.mSubAtk != 0 && (int)aPet.mSubElement == aStone)
+							aPet.AddSubEleNum(aCount);
+					}
+					yield return new WaitForSeconds(mJumpHitTime);
+				}
+			Fall();
+		}
+		if (mCombo > 2)
+			foreach (PuzzlePetBtn aPet in mPetBtn)
+				if (aPet.mEleNum != 0 || aPet.mSubEleNum != 0)
+					aPet.AddCombo(mCombo - 1);
 	}
 
 	/// <summary>

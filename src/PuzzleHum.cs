@@ -26,6 +26,8 @@ public class PuzzleHum : MonoBehaviour
 	public int mDef;
 	public int mHp;
 	public int mMaxHp;
+	/// <summary>The HP a heal stone gives back.</summary>
+	public int mRecover;
 	/// <summary>The HP after the last hit, for the HP bar to move to.</summary>
 	public float mNewHp;
 	public int mSkill;
@@ -70,6 +72,7 @@ public class PuzzleHum : MonoBehaviour
 		mDef = aData.DEF * iLV;
 		mMaxHp = mHp = aData.HP * iLV;
 		mNewHp = mHp;
+		mRecover = aData.RHP * iLV;
 		mSkill = aData.SKILL;
 		mLeaderSkill = aData.LSKILL;
 		mSkillRound = mSkill == 0 ? 0 : TFileSkill.Self.mSkill.FindData(mSkill).RND;

@@ -9,30 +9,42 @@ public class BattleTests : GameTest
 		get { return Puzzle.Self; }
 	}
 
-	/// <summary>Enters war 101 (enemies: water, wood, light) and waits for the first round.</summary>
-	void EnterWar(float iWaitDragTime = 1f)
+	/// <summary>Enters war 101 (enemies: water, wood, light) and waits for the first round's drag.</summary>
+	void EnterWar()
 	{
 		StartToLobby();
 		WarTests.ToConfirm("War_101", 101);
 		WarTests.Start();
-		RunUntil(() => P != null && P.mPvEPlayer != null && P.mPvEPlayer[0].mHp > 0);
-		P.mWaitDragTime = iWaitDragTime;
+		RunUntil(() => P != null && P.mState == Puzzle.eState.WaitDrag && P.mBoard != null);
 	}
 
+	/// <summary>Sets the board (rows from the top, 1 to 5 the elements, 6 the heal) and drags along the path.</summary>
+	void Drag(string iBoard, string iPath)
+	{
+		for (int r = 0; r < Puzzle.cRows; r++)
+			for (int c = 0; c < Puzzle.cCols; c++)
+				P.mBoard[r, c] = iBoard.Split('/')[r][c] - '0';
+		Assert.True(Host.Drag(iPath));
+	}
+
+	/// <summary>Its last row's fire lines up at the drag "4,3 4,2".</summary>
+	const string cThreeFire = "123456/234561/345612/456123/112134";
+
 	[Fact]
-	public void AWarsBattleTakesEachEnemysHpByThePetsDamageAndEndsWithTheBonusInTheLobby()
+	public void ADragLiningUpThreeFireMakesTheFirePetAttackAndTheWarEndsWithTheBonusInTheLobby()
 	{
 		EnterWar();
+		Assert.Contains("Board 4: ", Host.Show());
 		Assert.Equal("10800/10800", Text("Puzzle/Enemy/Enemy1/Blood"));
+		P.mEnemy[0].mHp = P.mEnemy[2].mHp = 0;
+		P.mEnemy[0].mNewHp = P.mEnemy[2].mNewHp = 0;
+		Drag(cThreeFire, "4,3 4,2");
 		RunUntil(() => P.mState == Puzzle.eState.Atk && P.mPetBtn[0].mIsPlaying);
-		foreach (PuzzleEnemy aEnemy in P.mEnemy)
-		{
-			int aDamage = 0;
-			foreach (PuzzlePetBtn aPet in P.mPetBtn)
-				aDamage += aPet.mAtkData.AtkAfter[aEnemy.mIndex] + aPet.mSubAtkData.AtkAfter[aEnemy.mIndex];
-			Assert.Equal(Mathf.Max(0, aEnemy.mMaxHp - aDamage), aEnemy.mHp);
-		}
-		Assert.Equal(16200, P.mPetBtn[0].mAtkData.AtkAfter[1]);
+		// 3 fire of attack 1500 at one combo, times the leader's 1.5 for fire, twice on wood.
+		Assert.Equal(new[] { 3, 2 }, new[] { P.mPetBtn[0].mEleNum, P.mCombo });
+		Assert.Equal("6750", Text("Puzzle/Card/Pet0/JumpNum"));
+		Assert.Equal(13500, P.mPetBtn[0].mAtkData.AtkAfter[1]);
+		Assert.Equal(0, P.mPetBtn[2].mAtkData.AtkAfter[1]);
 		RunUntil(() => P == null && MMapChanSys.Self.mScene == EScene.Lobby && GMsgWar.mIsGetBonus);
 		Assert.Equal(101, GMsgWar.mBonusData.WID);
 		Assert.Equal(37, GManData.mPlayer.Energy);
@@ -41,7 +53,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void DamageFollowsTheElementsTheCombosTheWeaponAndTheLeadersPassive()
 	{
-		EnterWar(1000f);
+		EnterWar();
 		PuzzlePetBtn aFire = P.mPetBtn[0];
 		Assert.Equal(1, aFire.GetAtkTacticIdx(ePuzzleElement.Fire));
 		aFire.AtkHum(100, P.mEnemy[1]);
@@ -71,9 +83,51 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void TwoGroupsOfADragAndItsFallAreTwoCombosThatRaiseTheAttacks()
+	{
+		EnterWar();
+		P.mPetBtn[0].mLeaderSkill = 12;
+		Drag("123456/234561/456123/533245/113156", "4,3 4,2");
+		RunUntil(() => P.mState == Puzzle.eState.Atk && P.mPetBtn[0].mIsPlaying);
+		Assert.Equal(3, P.mCombo);
+		Assert.Equal(new[] { 3, 3, 3 }, new[] { P.mPetBtn[0].mEleNum, P.mPetBtn[2].mEleNum, P.mPetBtn[1].mSubEleNum });
+		// 3 fire of attack 1500 at two combos (1.25), times the leader's 2 from two combos on.
+		Assert.Equal(11250, P.mPetBtn[0].mAtkData.AtkBefore[1]);
+	}
+
+	[Fact]
+	public void HealStonesGiveBackThePetsRecoveryToThePlayer()
+	{
+		EnterWar();
+		P.mPvEPlayer[0].mHp = 5000;
+		Drag("123456/234561/345612/456123/662634", "4,3 4,2");
+		RunUntil(() => P.mState == Puzzle.eState.Atk);
+		// 3 heal stones, each the recovery of the pets: 80 x 10, 30 x 8, 20 x 5, 40 x 3 and the helper's.
+		Assert.Equal(5000 + 3 * (1260 + P.mPetBtn[5].mRecover), P.mPvEPlayer[0].mHp);
+	}
+
+	[Fact]
+	public void ADragThatMatchesNothingEndsTheRoundAndTheEnemiesStrike()
+	{
+		EnterWar();
+		int aHit = 0;
+		foreach (PuzzleEnemy aEnemy in P.mEnemy)
+			aHit += aEnemy.mNpcID != 0 ? aEnemy.mAtk : 0;
+		Assert.False(Host.Drag("0,0 1,1"));
+		Drag("123456/234561/345612/456123/112534", "0,0 0,1 1,1");
+		Assert.Contains("Board 0: 2 3 3 4 5 6", Host.Show());
+		RunUntil(() => P.mState == Puzzle.eState.Atk);
+		RunUntil(() => P.mState == Puzzle.eState.WaitDrag);
+		Assert.Equal(P.mPvEPlayer[0].mMaxHp - aHit, P.mPvEPlayer[0].mHp);
+		Assert.Equal(1, P.mCombo);
+		Assert.Equal(1, P.mPetBtn[0].mSkillRound);
+		Assert.Equal(10800, P.mEnemy[1].mHp);
+	}
+
+	[Fact]
 	public void SkillsChargeRoundByRoundAndTheChargedHealAndAttackAreUsedByTapping()
 	{
-		EnterWar(0.1f);
+		EnterWar();
 		int aHit = 0;
 		foreach (PuzzleEnemy aEnemy in P.mEnemy)
 			if (aEnemy.mNpcID != 0)
@@ -83,10 +137,12 @@ public class BattleTests : GameTest
 			}
 		PuzzlePetBtn aAtk = P.mPetBtn[0], aHeal = P.mPetBtn[1];
 		Assert.Equal(new[] { 1, 2 }, new[] { aAtk.mSkillRound, aHeal.mSkillRound });
+		Drag(cThreeFire, "4,3 4,2");
 		RunUntil(() => aAtk.mSkillAct);
 		Assert.Equal(new[] { 0, 1 }, new[] { aAtk.mSkillRound, aHeal.mSkillRound });
+		RunUntil(() => P.mState == Puzzle.eState.WaitDrag);
+		Drag(cThreeFire, "4,3 4,2");
 		RunUntil(() => aHeal.mSkillAct && P.mState == Puzzle.eState.WaitDrag);
-		P.mWaitDragTime = 1000f;
 		Assert.Equal(P.mPvEPlayer[0].mMaxHp - 2 * aHit, P.mPvEPlayer[0].mHp);
 
 		Host.Click("Puzzle/Card/Pet1/mJPPetModel");

@@ -159,6 +159,8 @@ public class WarTests : GameTest
 		ClickWhenShown("PVPTeamBuild/Frame/StartBtn");
 		RunUntil(() => MMapChanSys.Self.mScene == EScene.Game);
 		Assert.Equal(40002, GMsgWar.mSiegeWarData.WID);
+		// The siege plays itself: no board, the auto play clears.
+		RunUntil(() => Puzzle.Self != null && Puzzle.Self.mPvEAutoPlaying && Puzzle.Self.mBoard == null);
 		GMsgWar.Send_ResetWar_Msg(1);
 		RunUntil(() => GManData.mPlayer.NPID == 40001);
 		GMsgWar.Send_ResetWar_Msg(1);
