@@ -88,8 +88,20 @@ public static class Host
 	}
 
 	/// <summary>
+	/// Drags on the battle's board along the cells "R,C R,C ...", as a finger does.
+	/// </summary>
+	public static bool Drag(string iPath)
+	{
+		int[] aPath;
+		try { aPath = iPath.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray(); }
+		catch (FormatException) { return false; }
+		return Puzzle.Self != null && Puzzle.Self.Drag(aPath);
+	}
+
+	/// <summary>
 	/// The screen as text: each active object under the UI roots that is a screen, shows a text
-	/// or takes a click ("*"), indented under its parents; then the debug GUI's controls.
+	/// or takes a click ("*"), indented under its parents; then the battle board's rows and the
+	/// debug GUI's controls.
 	/// </summary>
 	public static string Show(string iPath = null)
 	{
@@ -107,6 +119,8 @@ public static class Host
 			if (aRoot != null)
 				Print(aRoot.transform, 0, aText);
 		}
+		for (int r = 0; Puzzle.Self != null && Puzzle.Self.mBoard != null && r < Puzzle.cRows; r++)
+			aText.AppendLine("Board " + r + ": " + string.Join(" ", Enumerable.Range(0, Puzzle.cCols).Select(c => Puzzle.Self.mBoard[r, c])));
 		if (GUI.LastDrawn.Length > 0)
 			aText.AppendLine("GUI: " + string.Join(" ", GUI.LastDrawn));
 		foreach (EtceteraAndroid.TNotification aNote in EtceteraAndroid.Scheduled.Values)
@@ -151,9 +165,9 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Runs the commands read: "frames N", "click PATH", "type PATH TEXT", "show [PATH]", and the
-	/// device's "pause", "resume" and "back" (the back key). When the input ends or the game quits,
-	/// the scene ends as quitting ends it.
+	/// Runs the commands read: "frames N", "click PATH", "type PATH TEXT", "drag R,C R,C ...",
+	/// "show [PATH]", and the device's "pause", "resume" and "back" (the back key). When the input
+	/// ends or the game quits, the scene ends as quitting ends it.
 	/// </summary>
 	public static void Run(TextReader iInput, TextWriter iOutput)
 	{
@@ -176,6 +190,10 @@ public static class Host
 					if (aPart.Length < 3 || !Type(aPart[1], aPart[2]))
 						iOutput.WriteLine("no input field " + (aPart.Length > 1 ? aPart[1] : string.Empty));
 					break;
+				case "drag":
+					if (!Drag(aLine.Trim().Substring(4)))
+						iOutput.WriteLine("no drag now along " + aLine.Trim().Substring(4).Trim());
+					break;
 				case "show":
 					iOutput.Write(Show(aPart.Length > 1 ? aLine.Trim().Substring(5) : null));
 					break;
@@ -188,7 +206,7 @@ public static class Host
 					Engine.Frame();
 					break;
 				default:
-					iOutput.WriteLine("commands: frames N, click PATH, type PATH TEXT, show [PATH], pause, resume, back");
+					iOutput.WriteLine("commands: frames N, click PATH, type PATH TEXT, drag R,C R,C ..., show [PATH], pause, resume, back");
 					break;
 			}
 			iOutput.Flush();
