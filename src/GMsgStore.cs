@@ -48,20 +48,22 @@ public static class GMsgStore
 
 	/// <summary>
 	/// Result 1 bought, 2 not enough diamonds, 3 the day's limit reached; then the kind and the
-	/// player's data, which replaces GManData's. A purchase refreshes the secret store's prices;
-	/// a refusal shows its box.
+	/// player's data, which replaces GManData's. A purchase refreshes the secret store's prices,
+	/// a bought siege reset (kind 6) asks for the reset; a refusal shows its box.
 	/// </summary>
 	public static void Rec_StoreBuy_Msg(ref TNetMsg iMsg)
 	{
 		TConnectManager.Self.Open(false);
 		byte aResult = iMsg.GetMsgToByte();
-		iMsg.GetMsgToByte();
+		byte aKind = iMsg.GetMsgToByte();
 		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
 		if (aResult != 1)
 		{
 			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(aResult == 2 ? 201027 : 200438), string.Empty, null);
 			return;
 		}
+		if (aKind == 6)
+			GMsgWar.Send_ResetWar_Msg(1);
 		if (TSecretStoreManager.Self != null)
 		{
 			TSecretStoreManager.Self.mUI.SetEnergyPrice();

@@ -166,6 +166,20 @@ public class WarTests : GameTest
 	}
 
 	[Fact]
+	public void TheCastlesBoughtResetPutsTheSiegeBackAtTheFirstGate()
+	{
+		StartToLobby();
+		Me.mData.NPID = GManData.mPlayer.NPID = 40002;
+		ClickWhenShown("MainUi_Up/UpBtn/GoFightBtn");
+		RunUntil(() => MMapChanSys.Self.mMode == ePuzzleMode.SiegePvE);
+		ClickWhenShown("MainUi_Down/FightBtn");
+		ClickWhenShown("InfoBox/SystemFrame/Button_2");
+		RunUntil(() => GManData.mPlayer.NPID == 40001 && GManData.mPlayer.NPNum == 1);
+		Assert.Equal(95u, GManData.mPlayer.KeepData.Diamond);
+		Assert.Equal(40001, Me.mData.NPID);
+	}
+
+	[Fact]
 	public void SiegePVPAndTheBossStartTheirFightWithBothTeams()
 	{
 		StartToLobby();

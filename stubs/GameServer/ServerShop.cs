@@ -26,8 +26,9 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// Kinds: 1 an energy refill, 3 five soldier rooms, 4 five equipment rooms, 6 a PVP reset.
-	/// Result 1 bought, 2 not enough diamonds, 3 the limit is reached.
+	/// Kinds: 1 an energy refill, 3 five soldier rooms, 4 five equipment rooms, 6 a PVP reset
+	/// (the war reset that follows counts it). Result 1 bought, 2 not enough diamonds, 3 the
+	/// limit is reached.
 	/// </summary>
 	void Rec_StoreBuy(TServerClient iClient, ref TNetMsg iMsg)
 	{
@@ -51,7 +52,6 @@ public partial class GameServer
 				case 1: aData.Energy = aData.MaxEnergy; aData.BEC++; break;
 				case 3: aData.KeepData.BuyBoxNum++; break;
 				case 4: aData.KeepData.BuyEBoxNum++; break;
-				case 6: aData.NPNum++; break;
 			}
 			iClient.mPlayer.mData = aData;
 		}

@@ -335,8 +335,8 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// Puts the player back at the first siege war (result 1, 1); error 1 when already there, 3
-	/// when the day's resets are used.
+	/// Puts the player back at the first siege war (result 1, 1) and counts the reset; error 1 when
+	/// already there, 3 when the day's resets are used. The player's data follows.
 	/// </summary>
 	void Rec_ResetWar(TServerClient iClient, ref TNetMsg iMsg)
 	{
@@ -361,5 +361,6 @@ public partial class GameServer
 			TPacket.PushByte(1);
 		}
 		iClient.Send(EClient2Act.War, (byte)eNetWarMsg.Reset);
+		SendPlayerData(iClient, 0);
 	}
 }
