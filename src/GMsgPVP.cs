@@ -20,6 +20,26 @@ public static class GMsgPVP
 		Send(cPVP, iKind, iManID, iShow, iIdx);
 	}
 
+	/// <summary>
+	/// The player's PVP standing, for any kind asked: the seconds to the next challenge and to
+	/// the next award, the award's deadline (unix seconds; its window is mPVPAwardHour hours
+	/// after) and the opponents (JSON). The PVP button counts down and shows the open award; the
+	/// PVP screen lists the opponents.
+	/// </summary>
+	public static void Rec_PVP_Msg(ref TNetMsg iMsg)
+	{
+		iMsg.GetMsgToByte();
+		TPVPTime.mCDSecond = iMsg.GetMsgToInt();
+		TPVPTime.mAwardSec = iMsg.GetMsgToInt();
+		GManData.mPVPAwardDeadline = iMsg.GetMsgToInt();
+		GManData.mPVPAwardHour = iMsg.GetMsgToByte();
+		TFriendData[] aEnemyAy = iMsg.GetMsgToJsonType<TFriendData[]>(false);
+		if (GTool.ConverDateTime(GManData.mPVPAwardDeadline).AddHours(GManData.mPVPAwardHour) > GManData.mSeverTime.DotNETDateTime)
+			TMainUIManger.Self.mUI.mPVPBtnPic.spriteName = "GiftBtn";
+		if (TPVPManager.Self != null)
+			TPVPManager.Self.mUI.SetEnemyList(aEnemyAy);
+	}
+
 	public static void Send_CrossServerPVP_Msg(byte iKind, uint iManID = 0, bool iShow = false, byte iIdx = 0)
 	{
 		Send(cCrossServerPVP, iKind, iManID, iShow, iIdx);

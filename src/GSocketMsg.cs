@@ -31,6 +31,8 @@ public static class GSocketMsg
 		Add(EClient2Act.Store, GMsgStore.cAddSTA, GMsgStore.Rec_AddSTA_Msg);
 		Add(EClient2Act.Store, GMsgStore.cStoreBuy, GMsgStore.Rec_StoreBuy_Msg);
 		Add(EClient2Act.Store, GMsgStore.cCapsuleToy, GMsgStore.Rec_CapsuleToy_Msg);
+		Add(EClient2Act.PVP, GMsgPVP.cPVP, GMsgPVP.Rec_PVP_Msg);
+		Add(EClient2Act.GiftBouns, GMsgGiftBouns.cPVPBonus, GMsgGiftBouns.Rec_PVPBonus_Msg);
 		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cSearchManData, GMsgFriend.Rec_SearchManData_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cAddFriend, GMsgFriend.Rec_AddFriend_Msg);

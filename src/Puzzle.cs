@@ -307,6 +307,12 @@ public class Puzzle : MonoBehaviour
 			while (TConnectManager.Self.mUI.gameObject.activeSelf)
 				yield return null;
 		}
+		// A PVP fight, started from the lobby, tells the server's result and goes back to its mode.
+		if (MMapChanSys.Self.mMode == ePuzzleMode.PvP)
+		{
+			MMapChanSys.Self.mMode = ePuzzleMode.PvE;
+			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(GMsgWar.mPvPResult ? 200132 : 200133), string.Empty, null);
+		}
 		TMainUIManger.Self.mUI.FinishWar2();
 		if (!aBonus || !CSystem.sStandaloneFlag)
 			MGameSys.DoStartCoroutine(MMapChanSys.Self.ToLobby());

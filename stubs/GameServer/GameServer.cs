@@ -33,6 +33,7 @@ public partial class GameServer
 		AddChat();
 		AddStore();
 		AddShop();
+		AddPVP();
 		AddSoldier();
 		AddWar();
 	}

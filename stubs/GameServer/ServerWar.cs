@@ -232,6 +232,8 @@ public partial class GameServer
 			PushFight(iClient.mPlayer.mData.LV >= aTarget.mData.LV, Team(iClient.mPlayer.mData), Team(aTarget.mData));
 		}
 		iClient.Send(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP);
+		if (aTarget != null)
+			PVPFought(iClient, iClient.mPlayer.mData.LV >= aTarget.mData.LV);
 	}
 
 	/// <summary>
