@@ -88,8 +88,13 @@ public static class GManData
 	/// </summary>
 	public static int SCollectNum()
 	{
+		return SCollectNum(mPlayer);
+	}
+
+	public static int SCollectNum(TPlayerData iPlayer)
+	{
 		HashSet<int> aKinds = new HashSet<int>();
-		foreach (TSaveItem aItem in mPlayer.ItemAy ?? new TSaveItem[0])
+		foreach (TSaveItem aItem in iPlayer.ItemAy ?? new TSaveItem[0])
 			aKinds.Add(aItem.ID);
 		return aKinds.Count;
 	}

@@ -1,13 +1,39 @@
 /// <summary>
-/// The gift module's messages: claiming the PVP award.
+/// The gift module's messages: claiming the PVP award and an award's tier.
 /// </summary>
 public static class GMsgGiftBouns
 {
 	public const byte cPVPBonus = 1;
+	public const byte cGetBonus = 2;
 
 	public static void Send_PVPBonus_Msg()
 	{
 		GSocket.Clear();
 		GSocket.SendMsg((byte)EClient2Act.GiftBouns, cPVPBonus);
+	}
+
+	/// <summary>
+	/// Claims the next tier of the award with the id.
+	/// </summary>
+	public static void Send_GetBonus_Msg(int iID)
+	{
+		TConnectManager.Self.Open(true);
+		GSocket.Clear();
+		TPacket.PushInt(iID);
+		GSocket.SendMsg((byte)EClient2Act.GiftBouns, cGetBonus);
+	}
+
+	/// <summary>
+	/// Result 1 claimed, 0 the tier is not reached; then the player's data, which replaces
+	/// GManData's. The award list shows it.
+	/// </summary>
+	public static void Rec_GetBonus_Msg(ref TNetMsg iMsg)
+	{
+		TConnectManager.Self.Open(false);
+		byte aResult = iMsg.GetMsgToByte();
+		GManData.mPlayer = iMsg.GetMsgToJsonType<TPlayerData>(false);
+		if (aResult != 1)
+			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(304102), string.Empty, null);
+		TAwardManager.Self.mUI.SetList();
 	}
 }

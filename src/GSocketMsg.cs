@@ -32,6 +32,7 @@ public static class GSocketMsg
 		Add(EClient2Act.Store, GMsgStore.cStoreBuy, GMsgStore.Rec_StoreBuy_Msg);
 		Add(EClient2Act.Store, GMsgStore.cCapsuleToy, GMsgStore.Rec_CapsuleToy_Msg);
 		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);
+		Add(EClient2Act.GiftBouns, GMsgGiftBouns.cGetBonus, GMsgGiftBouns.Rec_GetBonus_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cSearchManData, GMsgFriend.Rec_SearchManData_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cAddFriend, GMsgFriend.Rec_AddFriend_Msg);
 		Add(EClient2Act.Soldier, GMsgSoldier.cSellSoldier, GMsgSoldier.Rec_SellSoldier_Msg);

@@ -1,11 +1,13 @@
 /// <summary>
-/// An award of the bonus table: what it counts (RKind) and its tiers, each reached at RValue.
+/// An award of the bonus table: what it counts (RKind) and its tiers, each reached at RValue and
+/// giving Dia diamonds.
 /// </summary>
 public class TFileBonusPrizeDataC
 {
 	public struct TPrizeItem
 	{
 		public long RValue;
+		public uint Dia;
 	}
 
 	public int ID;

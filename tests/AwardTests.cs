@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The helper card after a battle, the daily login award, the material source panel and the tutorial panel.</summary>
+/// <summary>The helper card after a battle, the daily login award, the gift screen's awards, the material source panel and the tutorial panel.</summary>
 public class AwardTests : GameTest
 {
 	/// <summary>Built (under the 2D anchor) and shown.</summary>
@@ -48,6 +48,31 @@ public class AwardTests : GameTest
 		Assert.Equal(0, GManData.mLogitAward);
 		Assert.NotNull(TWelcomeManager.Self);
 		Assert.Null(TLoginAwardManager.Self);
+	}
+
+	[Fact]
+	public void TheGiftScreenClaimsAReachedTierFromTheServerRefusesAnUnreachedOneAndTheButtonGoesWhenNoneIsLeft()
+	{
+		StartToLobby();
+		Host.Click("MainUi_Up/UpBtn/GiftBtn");
+		RunUntil(() => TAwardManager.Self != null && Shown(TAwardManager.Self.mUI));
+		Assert.Equal("Login days 1: +10 diamonds", Text("Award_1/Word"));
+		uint aDia = GManData.mPlayer.KeepData.Diamond;
+		Host.Click("Award_1");
+		RunUntil(() => GManData.mPlayer.KeepData.Diamond == aDia + 10);
+		Assert.Equal("Login days 7: +30 diamonds", Text("Award_1/Word"));
+		Assert.Equal(TUITextManager.Self.GetUIText(304102), Text("Award_1/Word_State"));
+		Host.Click("Award_1");
+		RunUntil(() => Text("InfoBox/SystemFrame/Main_Word") == TUITextManager.Self.GetUIText(304102));
+		Host.Click("InfoBox/SystemFrame/Button_2");
+		Host.Click("Award_2");
+		RunUntil(() => GManData.mPlayer.KeepData.Diamond == aDia + 30);
+		Host.Click("Award_2");
+		RunUntil(() => Text("Award_2/Word_State") == TUITextManager.Self.GetUIText(304103));
+		Assert.Equal(aDia + 80, mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier].mData.KeepData.Diamond);
+		Host.Click("MainUi_Title/BackBtn");
+		RunUntil(() => TMainUIManger.sLobbyState == eLobby.None);
+		Assert.Null(Host.Find("MainUi_Up/UpBtn/GiftBtn"));
 	}
 
 	void OpenSourceFromTheWar(int iMaterialID)
