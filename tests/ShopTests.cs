@@ -89,6 +89,32 @@ public class ShopTests : GameTest
 		Assert.Equal("6/50", Text("PlayerIDInfo/Word_Num_5"));
 	}
 
+	[Theory]
+	[InlineData(eDefineKind.Puzzle_Android_TWGooglePlay)]
+	[InlineData(eDefineKind.Puzzle_Android_TWPlay168)]
+	public void TheDiamondAndMyCardPagesListTheirPacksAndATapEndsInPaymentFailed(eDefineKind iKind)
+	{
+		DefineCenter.sDefineKind = iKind;
+		StartToLobby();
+		uint aDia = GManData.mPlayer.KeepData.Diamond;
+		Host.Click("MainUi_Up/UpFrame/Jewel");
+		RunUntil(() => NowUI != null && NowUI.name == "JewelStore");
+		Assert.Equal("330 diamonds  Price: 150 TWD", Text("JewelStore/Frame/Pack_2/Word"));
+		Host.Click("JewelStore/Frame/Pack_2");
+		Assert.Equal(TUITextManager.Self.GetUIText(200605), Text("InfoBox/SystemFrame/Main_Word"));
+		Host.Click("InfoBox/SystemFrame/Button_2");
+		Host.Click("MainUi_Title/BackBtn");
+		RunUntil(() => NowUI != null && NowUI.name == "Store");
+		Host.Click("Store/Frame/BuyPointBtn");
+		RunUntil(() => NowUI != null && NowUI.name == "MyCardList");
+		Host.Click("MyCardList/Frame/Pack_1");
+		Assert.Equal(TUITextManager.Self.GetUIText(200605), Text("InfoBox/SystemFrame/Main_Word"));
+		bool aPlay168 = iKind == eDefineKind.Puzzle_Android_TWPlay168;
+		Assert.StartsWith(aPlay168 ? "Pay: 100 diamonds,MyCardList,mycard50,50,TWD," : "mycard50", aPlay168 ? Play168Activity.Calls[^1] : GoogleIAB.Purchases[^1]);
+		Engine.RunFrames(30);
+		Assert.Equal(aDia, GManData.mPlayer.KeepData.Diamond);
+	}
+
 	[Fact]
 	public void TheResetBoxStartsThePlayerAgain()
 	{
