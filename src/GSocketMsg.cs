@@ -34,6 +34,7 @@ public static class GSocketMsg
 		Add(EClient2Act.PVP, GMsgPVP.cPVP, GMsgPVP.Rec_PVP_Msg);
 		Add(EClient2Act.GiftBouns, GMsgGiftBouns.cPVPBonus, GMsgGiftBouns.Rec_PVPBonus_Msg);
 		Add(EClient2Act.Chat, GMsgChat.cChat, GMsgChat.Rec_Chat_Msg);
+		Add(EClient2Act.GiftBouns, GMsgGiftBouns.cGetBonus, GMsgGiftBouns.Rec_GetBonus_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cSearchManData, GMsgFriend.Rec_SearchManData_Msg);
 		Add(EClient2Act.Friend, GMsgFriend.cAddFriend, GMsgFriend.Rec_AddFriend_Msg);
 		Add(EClient2Act.Soldier, GMsgSoldier.cSellSoldier, GMsgSoldier.Rec_SellSoldier_Msg);

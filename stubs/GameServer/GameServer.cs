@@ -36,6 +36,7 @@ public partial class GameServer
 		AddPVP();
 		AddSoldier();
 		AddWar();
+		AddGift();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)
