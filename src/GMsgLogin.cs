@@ -28,9 +28,9 @@ public static class GMsgLogin
 
 	/// <summary>
 	/// Result 1 carries the player (JSON), the player's database id, the server's time (unix
-	/// seconds, which also sets the activity clock's hour), the seconds to the online award and
-	/// the login award's day count (0 when none is due); 2 is a refused login; 3 means the
-	/// account is still in play elsewhere.
+	/// seconds, which also sets the activity clock's hour), the seconds to the online award, the
+	/// login award's day count (0 when none is due) and 1 when the cross-server PVP is held today;
+	/// 2 is a refused login; 3 means the account is still in play elsewhere.
 	/// </summary>
 	public static void Rec_Login_Msg(ref TNetMsg iMsg)
 	{
@@ -51,6 +51,7 @@ public static class GMsgLogin
 		GManData.mSeverTime = new TDateTime(GTool.ConverDateTime(iMsg.GetMsgToInt()));
 		TActivityGiftTime.mSecond = iMsg.GetMsgToInt();
 		GManData.mLogitAward = iMsg.GetMsgToInt();
+		GMsgPVP.mDSPVPIsOpen = iMsg.GetMsgToByte() == 1;
 		TActivityGiftTime.mActTime = (float)GManData.mSeverTime.DotNETDateTime.TimeOfDay.TotalHours;
 		MChatUI.LoadDataFromXml();
 		FlurryPostMsg.DPK_AccountLogin();

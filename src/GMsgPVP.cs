@@ -36,13 +36,48 @@ public static class GMsgPVP
 	}
 
 	/// <summary>
-	/// Asks to enter the world boss; the answer is GMsgWar's boss entry.
+	/// The cross-server PVP's answer: the kind asked, the player's order, the prize, the seconds to
+	/// the next challenge and the challenges used. A sign-up (kind 5) shows the order, after which
+	/// the activity button shows it too; the open screen shows its standing.
+	/// </summary>
+	public static void Rec_CrossServerPVP_Msg(ref TNetMsg iMsg)
+	{
+		byte aKind = iMsg.GetMsgToByte();
+		GManData.mPlayer.DSPVP.PVPOrder = iMsg.GetMsgToDWord();
+		mWinnings = iMsg.GetMsgToString();
+		TCrossServerPVPTime.mCDSecond = iMsg.GetMsgToInt();
+		GManData.mPlayer.DSPVP.CHN = iMsg.GetMsgToInt();
+		if (aKind == 5)
+		{
+			MCrossServerPVPUI.mRule = 1;
+			MInfoBox.Self.ShowMessage(MCrossServerPVPUI.GetOrderText(), TUITextManager.Self.GetUIText(200762), null);
+		}
+		else if (TCrossServerPVPManager.Self != null && TCrossServerPVPManager.Self.mUI != null)
+		{
+			TCrossServerPVPManager.Self.mUI.ShowStanding();
+		}
+	}
+
+	/// <summary>
+	/// Asks for the world boss: kind 2 its HP, for the boss screen, kind 1 the fight; the answer
+	/// is GMsgWar's boss entry.
 	/// </summary>
 	public static void Send_WorldBoss_Msg(byte iKind)
 	{
 		TConnectManager.Self.Open(true);
 		GSocket.Clear();
 		TPacket.PushByte(iKind);
+		GSocket.SendMsg((byte)EClient2Act.War, (byte)eNetWarMsg.Boss);
+	}
+
+	/// <summary>
+	/// Tells the damage a boss fight dealt, to be taken off the boss's HP; there is no answer.
+	/// </summary>
+	public static void Send_WorldBossDamage_Msg(int iDamage)
+	{
+		GSocket.Clear();
+		TPacket.PushByte(3);
+		TPacket.PushInt(iDamage);
 		GSocket.SendMsg((byte)EClient2Act.War, (byte)eNetWarMsg.Boss);
 	}
 }

@@ -1127,6 +1127,13 @@ public class GMsgWar
                 MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(200065), TUITextManager.Self.GetUIText(200088));
                 break;
 
+            // The boss's HP for the boss screen.
+            case 3:
+                mBossNowHp = iMsg.GetMsgToInt();
+                mBossMaxHp = iMsg.GetMsgToInt();
+                MGameSys.DoStartCoroutine(MBossUI.Open());
+                break;
+
             default:
                 Debug.Log("錯誤資訊" + Result);
                 break;

@@ -27,6 +27,7 @@ public static class GSocketMsg
 		Add(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP, GMsgWar.Rec_IntoSiegePVP_Msg);
 		Add(EClient2Act.War, (byte)eNetWarMsg.Boss, GMsgWar.Rec_IntoBoss_Msg);
 		Add(EClient2Act.War, (byte)eNetWarMsg.SendModAuto, GMsgWar.Rec_IntoNormalWar_Msg);
+		Add(EClient2Act.PVP, GMsgPVP.cCrossServerPVP, GMsgPVP.Rec_CrossServerPVP_Msg);
 		Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, GMsgCommon.Rec_GetPlayerData_Msg);
 		Add(EClient2Act.Store, GMsgStore.cAddSTA, GMsgStore.Rec_AddSTA_Msg);
 		Add(EClient2Act.Store, GMsgStore.cStoreBuy, GMsgStore.Rec_StoreBuy_Msg);

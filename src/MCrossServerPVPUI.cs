@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The cross-server PVP screen: its rule, and the cooldown to the next challenge.
+/// The cross-server PVP screen: its rule, the player's standing, the cooldown to the next
+/// challenge and the fight button.
 /// </summary>
 public class MCrossServerPVPUI : MBaseUI
 {
@@ -11,10 +12,20 @@ public class MCrossServerPVPUI : MBaseUI
 	public static int mRule;
 
 	UILabel mCDTime;
+	UILabel mOrder;
+	UILabel mNum;
 
 	public static string GetRuleContent()
 	{
 		return TUITextManager.Self.GetUIText(200731);
+	}
+
+	/// <summary>
+	/// The player's order with the rule and the prize.
+	/// </summary>
+	public static string GetOrderText()
+	{
+		return string.Format(TUITextManager.Self.GetUIText(200730), GManData.mPlayer.DSPVP.PVPOrder, GetRuleContent(), GMsgPVP.mWinnings);
 	}
 
 	/// <summary>
@@ -25,6 +36,34 @@ public class MCrossServerPVPUI : MBaseUI
 	{
 		base.Awake();
 		mCDTime = this.GetComponent<UILabel>("CDTime");
+	}
+
+	public override void Init()
+	{
+		mOrder = this.GetComponent<UILabel>("Order");
+		mNum = this.GetComponent<UILabel>("Num");
+		this.SetBtn("FightBtn", "Fight", 200009);
+	}
+
+	/// <summary>
+	/// The order and the challenges left.
+	/// </summary>
+	public void ShowStanding()
+	{
+		mOrder.text = GetOrderText();
+		mNum.text = TCrossServerPVPTime.GetChallengeNum().ToString();
+	}
+
+	/// <summary>
+	/// Challenges the player the server matches, once the cooldown is over and while challenges
+	/// are left; the fight comes as a battle-record PVP, which puts this screen away.
+	/// </summary>
+	void Fight()
+	{
+		if (!TCrossServerPVPTime.mCDTimeIsZero || TCrossServerPVPTime.GetChallengeNum() <= 0)
+			return;
+		GManData.mPVPKind = (byte)EPVPKind.BattleRecord;
+		GMsgPVP.Send_CrossServerPVP_Msg(3);
 	}
 
 	/// <summary>

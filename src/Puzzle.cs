@@ -6,7 +6,7 @@ using UnityEngine;
 /// enemies of the war. Each round waits a while for a charged skill to be used, then the auto
 /// play clears each element once, the pets attack, the living enemies strike the player and the
 /// skills charge. When every enemy is down the war's bonus is asked for; when the player is down
-/// there is none; either way the lobby follows.
+/// there is none; either way the lobby follows. A boss fight tells the damage it dealt.
 /// </summary>
 public class Puzzle : MonoBehaviour
 {
@@ -299,8 +299,13 @@ public class Puzzle : MonoBehaviour
 		// The charged buttons stop glowing.
 		foreach (PuzzlePetBtn aPet in mPetBtn)
 			aPet.mSkillAct = false;
+		if (MMapChanSys.Self.mMode == ePuzzleMode.Boss)
+			GMsgPVP.Send_WorldBossDamage_Msg(GMsgWar.mBossNowHp - mEnemy[0].mHp);
 		yield return new WaitForSeconds(mBloodMoveTime);
 		bool aBonus = iWin && (MMapChanSys.Self.mMode == ePuzzleMode.PvE || MMapChanSys.Self.mMode == ePuzzleMode.SiegePvE);
+		// PVP and boss fights start from the lobby's PvE mode, in which its buttons come back.
+		if (MMapChanSys.Self.mMode != ePuzzleMode.SiegePvE)
+			MMapChanSys.Self.mMode = ePuzzleMode.PvE;
 		if (aBonus)
 		{
 			GMsgWar.Send_GetWarBonus_Msg(MMapChanSys.Self.mMode == ePuzzleMode.PvE ? TFileWar.sNowWarID : TFileWar.sNowSpecilWarID);

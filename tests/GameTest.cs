@@ -91,6 +91,8 @@ public abstract class GameTest : Scene
 	protected void StartServer()
 	{
 		mServer = new GameServer();
+		// Ten in the morning, outside the lobby's timed events, unless a test sets its own time.
+		mServer.mTimeOffset = DateTime.Today.AddHours(10) - DateTime.Now;
 		mServer.Start();
 	}
 

@@ -141,6 +141,7 @@ public class MainMenuTests : GameTest
 		StartToLobby();
 		GMark.Is(ref Player.mData.KeepData.EverMark, 3, true);
 		Player.mData.LV = CSystem.sLimitCrossServerPVPLV - 1;
+		Player.mData.PvPTeamIDX = 0;
 		GManData.mSeverTime = new TDateTime(new System.DateTime(2026, 12, 13, 21, 10, 0));
 		TActivityGiftTime.mActTime = 21.17f;
 		GMsgPVP.mDSPVPIsOpen = true;

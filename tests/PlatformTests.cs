@@ -92,8 +92,9 @@ public class PlatformTests : GameTest
 		TServerPlayer aPlayer = mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier];
 		GMark.Is(ref aPlayer.mData.KeepData.EverMark, 3, true);
 		GManData.mPlayer.KeepData.EverMark = aPlayer.mData.KeepData.EverMark;
-		TActivityGiftTime.mActTime = 12f - 2f / 3600;
-		Engine.Frame();
+		aPlayer.mData.DayMark = GManData.mPlayer.DayMark = 0;
+		TActivityGiftTime.mActTime = 12f - 2.05f / 3600;
+		Engine.RunFrames(2);
 		Assert.Equal("00:00:02", Text("ActivityBtn/Word_Time"));
 		RunFor(2.1f);
 		Assert.Equal("00:00:00", Text("ActivityBtn/Word_Time"));
@@ -122,7 +123,8 @@ public class PlatformTests : GameTest
 	{
 		StartToLobby();
 		MGameSys.DoStartCoroutine(TMainUIManger.Self.mUI.BuildCrossServerPVP());
-		RunUntil(() => TCrossServerPVPManager.Self != null && TCrossServerPVPManager.Self.mUI != null && TMainUIManger.Self.mUI.mNowUI == TCrossServerPVPManager.Self.mUI);
+		RunUntil(() => TCrossServerPVPManager.Self != null && TCrossServerPVPManager.Self.mUI != null && TMainUIManger.Self.mUI.mNowUI == TCrossServerPVPManager.Self.mUI
+			&& Text("DSPVP/Num") == "15");
 		TCrossServerPVPTime.mCDSecond = 61.5f;
 		Engine.Frame();
 		Assert.Equal("01:01", Text("DSPVP/CDTime"));

@@ -177,7 +177,7 @@ public class WarTests : GameTest
 		Assert.False(GMsgWar.mPvPResult);
 		Assert.Equal(2, GMsgWar.mEnemyTeam.Length);
 		Assert.Equal(2, GMsgWar.mPlayerTeam[1].ID);
-		GMsgPVP.Send_WorldBoss_Msg(2);
+		GMsgPVP.Send_WorldBoss_Msg(1);
 		RunUntil(() => MMapChanSys.Self.mMode == ePuzzleMode.Boss);
 		Assert.Equal(100000, GMsgWar.mBossMaxHp);
 		Assert.Equal(10, GMsgWar.mEnemyTeam[0].ID);

@@ -35,6 +35,7 @@ public partial class GameServer
 		AddShop();
 		AddSoldier();
 		AddWar();
+		AddEvent();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)

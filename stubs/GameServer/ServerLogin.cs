@@ -6,6 +6,8 @@ public partial class GameServer
 {
 	/// <summary>The seconds to the online award that a login tells.</summary>
 	public int mOnlineAwardSec = 600;
+	/// <summary>The level of a new account's player.</summary>
+	public int mNewLevel = 20;
 
 	void AddLogin()
 	{
@@ -19,7 +21,7 @@ public partial class GameServer
 		TServerPlayer aPlayer;
 		if (!mWorld.mAccountDic.TryGetValue(aAccount, out aPlayer))
 		{
-			aPlayer = mWorld.AddPlayer(aAccount, null, 20);
+			aPlayer = mWorld.AddPlayer(aAccount, null, mNewLevel);
 			aPlayer.mPassword = aPassword;
 		}
 		TPacket.Clear();
@@ -38,9 +40,10 @@ public partial class GameServer
 			TPacket.PushByte(1);
 			TPacket.PushJson(aPlayer.mData);
 			TPacket.PushDWord(aPlayer.mData.ManID);
-			TPacket.PushInt((int)DateTimeOffset.Now.ToUnixTimeSeconds());
+			TPacket.PushInt((int)new DateTimeOffset(Now).ToUnixTimeSeconds());
 			TPacket.PushInt(mOnlineAwardSec);
 			TPacket.PushInt(aPlayer.LoginAward());
+			TPacket.PushByte(mDSPVPOpen ? (byte)1 : (byte)0);
 		}
 		iClient.Send(EClient2Act.Login, GMsgLogin.cLogin);
 	}

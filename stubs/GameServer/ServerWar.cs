@@ -2,20 +2,17 @@
 // (three soldiers of the monster table, at three times the war's energy as level) or refused
 // with the error that fits: an unknown war or helper, too little energy, reputation, money or
 // diamonds; a bought clear is answered with the VIP clear state. The bonus of the war last
-// entered is given once and applied to the player, a multi-clear's at once. Siege PVP and the
-// world boss answer both teams; quick raid and reset move the player's siege war.
+// entered is given once and applied to the player, a multi-clear's at once. Siege PVP answers
+// both teams; quick raid and reset move the player's siege war.
 using System;
 using System.Collections.Generic;
 
 public partial class GameServer
 {
 	const ushort cFirstSiegeWarID = 40001;
-	const int cBossMaxHp = 100000;
 
 	/// <summary>The minutes a bought clear waits before the next.</summary>
 	public byte mVipClearCD = 5;
-	/// <summary>The world boss's HP left; at 0 it cannot be entered.</summary>
-	public int mBossHp = cBossMaxHp;
 	/// <summary>The war each player entered last, by id, until its bonus is given.</summary>
 	public readonly Dictionary<uint, int> mEnteredWarDic = new Dictionary<uint, int>();
 
@@ -34,7 +31,6 @@ public partial class GameServer
 		Add(EClient2Act.War, (byte)eNetWarMsg.SendModHE, Rec_IntoYYWar);
 		Add(EClient2Act.War, (byte)eNetWarMsg.SendSiege, Rec_IntoSiegeWar);
 		Add(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP, Rec_IntoSiegePVP);
-		Add(EClient2Act.War, (byte)eNetWarMsg.Boss, Rec_IntoBoss);
 		Add(EClient2Act.War, (byte)eNetWarMsg.GetBonus, Rec_GetWarBonus);
 		Add(EClient2Act.War, (byte)eNetWarMsg.QuickRaid, Rec_QuickRaid);
 		Add(EClient2Act.War, (byte)eNetWarMsg.Reset, Rec_ResetWar);
@@ -232,29 +228,6 @@ public partial class GameServer
 			PushFight(iClient.mPlayer.mData.LV >= aTarget.mData.LV, Team(iClient.mPlayer.mData), Team(aTarget.mData));
 		}
 		iClient.Send(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP);
-	}
-
-	/// <summary>
-	/// The world boss (soldier 10 at level 99), with its HP, defence and no skill; result 2 once
-	/// its HP is gone.
-	/// </summary>
-	void Rec_IntoBoss(TServerClient iClient, ref TNetMsg iMsg)
-	{
-		iMsg.GetMsgToByte();
-		TPacket.Clear();
-		if (mBossHp <= 0)
-		{
-			TPacket.PushByte(2);
-		}
-		else
-		{
-			PushFight(false, Team(iClient.mPlayer.mData), new[] { new TPushFightHum { ID = 10, LV = 99 } });
-			TPacket.PushInt(mBossHp);
-			TPacket.PushInt(cBossMaxHp);
-			TPacket.PushInt(100);
-			TPacket.PushByte(0);
-		}
-		iClient.Send(EClient2Act.War, (byte)eNetWarMsg.Boss);
 	}
 
 	/// <summary>

@@ -39,7 +39,9 @@ public class TServerWorld
 
 	/// <summary>
 	/// A new player of the given name and level: energy 40 of 50, money, six soldiers (the first
-	/// four in the first team), energy items, and the first two other players as friends.
+	/// four in the first team, two in the first PVP team), energy items, and the first two other
+	/// players as friends; the evaluation award taken (EverMark bit 3) and the world boss today at
+	/// noon and evening (DayMark bits 0 and 1).
 	/// </summary>
 	public TServerPlayer AddPlayer(string iAccount, string iName, int iLV)
 	{
@@ -80,12 +82,14 @@ public class TServerWorld
 				new TTeamDataType2(new ushort[5]),
 			},
 			PvPTeam = new ushort[] { 1, 2, 0, 0, 0 },
+			PvPTeamIDX = 1,
 			PvPTeam2 = new ushort[5],
 			PvPTeam3 = new ushort[5],
 			DBattleTeam = new ushort[5],
 			UGEAy = new[] { 2, 1, 1 },
 			BPSAy = new TBPSData[5],
-			KeepData = new TKeepData { Diamond = 100 },
+			KeepData = new TKeepData { Diamond = 100, EverMark = 8 },
+			DayMark = 3,
 			mFriendData = new TFriendData[0],
 			BonusLVDic = new Dictionary<int, int>(),
 		};
