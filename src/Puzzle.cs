@@ -7,7 +7,7 @@ using UnityEngine;
 /// siege, PVP and the boss waits a while instead and clears each element once), while a charged
 /// skill can be used; then the pets attack, the living enemies strike the player and the skills
 /// charge. When every enemy is down the war's bonus is asked for; when the player is down
-/// there is none; either way the lobby follows.
+/// there is none; either way the lobby follows. A boss fight tells the damage it dealt.
 /// </summary>
 public class Puzzle : MonoBehaviour
 {
@@ -437,8 +437,13 @@ public class Puzzle : MonoBehaviour
 		// The charged buttons stop glowing.
 		foreach (PuzzlePetBtn aPet in mPetBtn)
 			aPet.mSkillAct = false;
+		if (MMapChanSys.Self.mMode == ePuzzleMode.Boss)
+			GMsgPVP.Send_WorldBossDamage_Msg(GMsgWar.mBossNowHp - mEnemy[0].mHp);
 		yield return new WaitForSeconds(mBloodMoveTime);
 		bool aBonus = iWin && (MMapChanSys.Self.mMode == ePuzzleMode.PvE || MMapChanSys.Self.mMode == ePuzzleMode.SiegePvE);
+		// PVP and boss fights start from the lobby's PvE mode, in which its buttons come back.
+		if (MMapChanSys.Self.mMode != ePuzzleMode.SiegePvE)
+			MMapChanSys.Self.mMode = ePuzzleMode.PvE;
 		if (aBonus)
 		{
 			GMsgWar.Send_GetWarBonus_Msg(MMapChanSys.Self.mMode == ePuzzleMode.PvE ? TFileWar.sNowWarID : TFileWar.sNowSpecilWarID);

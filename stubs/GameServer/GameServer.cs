@@ -37,6 +37,7 @@ public partial class GameServer
 		AddSoldier();
 		AddWar();
 		AddGift();
+		AddEvent();
 	}
 
 	void Add(EClient2Act iAct, byte iMsg, THandler iHandler)

@@ -35,9 +35,9 @@ public partial class GameServer
 				aEnemyList.Add(TServerWorld.ToFriend(aPlayer));
 		TPacket.Clear();
 		TPacket.PushByte(iKind);
-		TPacket.PushInt((int)Math.Max(0, (aNext - DateTime.Now).TotalSeconds));
-		TPacket.PushInt((int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
-		TPacket.PushInt(aClaim == DateTime.Today ? 0 : (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds());
+		TPacket.PushInt((int)Math.Max(0, (aNext - Now).TotalSeconds));
+		TPacket.PushInt((int)(Now.Date.AddDays(1) - Now).TotalSeconds);
+		TPacket.PushInt(aClaim == Now.Date ? 0 : (int)new DateTimeOffset(Now.Date).ToUnixTimeSeconds());
 		TPacket.PushByte(mPVPAwardHour);
 		TPacket.PushJson(aEnemyList.ToArray());
 		iClient.Send(EClient2Act.PVP, GMsgPVP.cPVP);
@@ -52,7 +52,7 @@ public partial class GameServer
 		int aWins;
 		mPVPWinDic.TryGetValue(aManID, out aWins);
 		mPVPWinDic[aManID] = aWins + (iWin ? 1 : 0);
-		mPVPNextDic[aManID] = DateTime.Now.AddMinutes(mPVPCDMinute);
+		mPVPNextDic[aManID] = Now.AddMinutes(mPVPCDMinute);
 		SendPVP(iClient, 0);
 	}
 
@@ -66,10 +66,10 @@ public partial class GameServer
 		int aWins;
 		mPVPClaimDic.TryGetValue(aManID, out aClaim);
 		mPVPWinDic.TryGetValue(aManID, out aWins);
-		int aDiamond = aClaim == DateTime.Today ? 0 : 10 + 10 * aWins;
+		int aDiamond = aClaim == Now.Date ? 0 : 10 + 10 * aWins;
 		if (aDiamond > 0)
 		{
-			mPVPClaimDic[aManID] = DateTime.Today;
+			mPVPClaimDic[aManID] = Now.Date;
 			mPVPWinDic.Remove(aManID);
 			iClient.mPlayer.mData.KeepData.Diamond += (uint)aDiamond;
 		}
