@@ -441,6 +441,7 @@ public class Puzzle : MonoBehaviour
 			GMsgPVP.Send_WorldBossDamage_Msg(GMsgWar.mBossNowHp - mEnemy[0].mHp);
 		yield return new WaitForSeconds(mBloodMoveTime);
 		bool aBonus = iWin && (MMapChanSys.Self.mMode == ePuzzleMode.PvE || MMapChanSys.Self.mMode == ePuzzleMode.SiegePvE);
+		bool aPvP = MMapChanSys.Self.mMode == ePuzzleMode.PvP;
 		// PVP and boss fights start from the lobby's PvE mode, in which its buttons come back.
 		if (MMapChanSys.Self.mMode != ePuzzleMode.SiegePvE)
 			MMapChanSys.Self.mMode = ePuzzleMode.PvE;
@@ -450,12 +451,9 @@ public class Puzzle : MonoBehaviour
 			while (TConnectManager.Self.mUI.gameObject.activeSelf)
 				yield return null;
 		}
-		// A PVP fight, started from the lobby, tells the server's result and goes back to its mode.
-		if (MMapChanSys.Self.mMode == ePuzzleMode.PvP)
-		{
-			MMapChanSys.Self.mMode = ePuzzleMode.PvE;
+		// A PVP fight tells the server's result.
+		if (aPvP)
 			MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(GMsgWar.mPvPResult ? 200132 : 200133), string.Empty, null);
-		}
 		TMainUIManger.Self.mUI.FinishWar2();
 		if (!aBonus || !CSystem.sStandaloneFlag)
 			MGameSys.DoStartCoroutine(MMapChanSys.Self.ToLobby());

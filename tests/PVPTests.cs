@@ -22,7 +22,7 @@ public class PVPTests : GameTest
 	public void ThePVPButtonCountsDownFromTheServersCooldown()
 	{
 		StartToLobby();
-		mServer.mPVPNextDic[GManData.mPlayer.ManID] = System.DateTime.Now.AddSeconds(90.5);
+		mServer.mPVPNextDic[GManData.mPlayer.ManID] = mServer.Now.AddSeconds(90.5);
 		WarTests.ClickWhenShown("MainUi_Up/UpBtn/PVPBtn");
 		WarTests.ClickWhenShown("MainUi_Title/BackBtn");
 		RunUntil(() => Text("MainUi_Up/UpBtn/PVPBtn/Word_Time") == "00:01:29");
