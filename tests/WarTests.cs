@@ -106,6 +106,9 @@ public class WarTests : GameTest
 		Start();
 		Box(200100);
 		RunUntil(() => GManData.mPlayer.Energy == 1 && TMainUIManger.Self.mUI.mNowUI == null);
+		// The refusal asks for the player's data twice; the second answer comes too.
+		System.Threading.Thread.Sleep(300);
+		Engine.RunFrames(5);
 		MInfoBox.Self.CloseInfoBox();
 		Me.mData.Energy = GManData.mPlayer.Energy = 40;
 		Me.mData.mFriendData = new TFriendData[0];
