@@ -125,6 +125,8 @@ public class BattleTests : GameTest
 	{
 		EnterWar();
 		P.mPetBtn[0].mLeaderSkill = 12;
+		// The new stones are the same each run, so none of them falls into a further line.
+		Random.InitState(1);
 		Drag("123456/234561/456123/533245/113156", "4,3 4,2");
 		RunUntil(() => P.mState == Puzzle.eState.Atk && P.mPetBtn[0].mIsPlaying);
 		Assert.Equal(3, P.mCombo);

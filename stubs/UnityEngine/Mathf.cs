@@ -33,6 +33,8 @@ namespace UnityEngine
 	{
 		static System.Random sRandom = new System.Random();
 
+		public static void InitState(int iSeed) { sRandom = new System.Random(iSeed); }
+
 		public static float value { get { return (float)sRandom.NextDouble(); } }
 
 		public static float Range(float iMin, float iMax)
