@@ -9,6 +9,7 @@ public partial class GameServer
 
 	void AddGift()
 	{
+		mBonusTable = new TFileTable<TFileBonusPrizeDataC>("Bonus", r => r.ID);
 		Add(EClient2Act.GiftBouns, GMsgGiftBouns.cGetBonus, Rec_GetBonus);
 	}
 
@@ -16,8 +17,6 @@ public partial class GameServer
 	{
 		if (iClient.mPlayer == null)
 			return;
-		if (mBonusTable == null)
-			mBonusTable = new TFileTable<TFileBonusPrizeDataC>("Bonus", r => r.ID);
 		TFileBonusPrizeDataC aRow = mBonusTable.FindData(iMsg.GetMsgToInt());
 		TPlayerData aData = iClient.mPlayer.mData;
 		int aLV = aRow == null ? 0 : aData.BonusLVDic.GetValueOrDefault(aRow.ID);

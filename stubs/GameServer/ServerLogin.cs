@@ -37,7 +37,7 @@ public partial class GameServer
 		{
 			aPlayer.mClient = iClient;
 			iClient.mPlayer = aPlayer;
-			int aAwardDay = aPlayer.LoginAward();
+			int aAwardDay = aPlayer.LoginAward(Now.Date);
 			TPacket.PushByte(1);
 			TPacket.PushJson(aPlayer.mData);
 			TPacket.PushDWord(aPlayer.mData.ManID);

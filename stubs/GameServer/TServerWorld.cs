@@ -14,13 +14,14 @@ public class TServerPlayer
 
 	/// <summary>
 	/// At the day's first login, the award's day count with this day, and that day's award given
-	/// (texts 200702-200708 name them; the seventh day's from then on); later that day 0.
+	/// (texts 200702-200708 name them; the seventh day's from then on); later that day 0. The day
+	/// is the server's (iToday).
 	/// </summary>
-	public int LoginAward()
+	public int LoginAward(System.DateTime iToday)
 	{
-		if (mAwardDay == System.DateTime.Today)
+		if (mAwardDay == iToday)
 			return 0;
-		mAwardDay = System.DateTime.Today;
+		mAwardDay = iToday;
 		switch (System.Math.Min(++mAwardDays, 7))
 		{
 			case 1: mData.Money += 5000; break;
