@@ -2288,7 +2288,6 @@ public class MMainUI : MonoBehaviour
 
 	/// <summary>
 	/// Shows or hides the top-right action buttons for the current mode. PvE shows PVP and GoFight,
-	/// the latter only once the tutorial is done (the first GameMark bit),
 	/// while siege shows Attack and Retreat. The gift button drops in from above only when
 	/// HaveBonus reports something to claim.
 	/// </summary>
@@ -2309,7 +2308,7 @@ public class MMainUI : MonoBehaviour
 				ShowActivityGiftBtn();
 				mGiftBtn2Event.gameObject.SetActive(false);
 				mEventBtnEvent.gameObject.SetActive(false);
-				mGoFightBtnEvent.gameObject.SetActive(GMark.Is(GManData.mPlayer.GameMark, 1));
+				mGoFightBtnEvent.gameObject.SetActive(true);
 				if (GManData.mPlayer.LV >= CSystem.sLimitCastleLV)
 				{
 					mGoWarLight.SetActive(true);

@@ -7,13 +7,10 @@ using UnityEngine;
 public class MNewbieTeachUI : MBaseUI
 {
 	/// <summary>
-	/// Shows the panel once the lobby is up; a tap on it hides it.
+	/// Shows the panel once the lobby is up.
 	/// </summary>
 	public new IEnumerator Init()
 	{
-		UIButtonMessage aTap = gameObject.AddComponent<UIButtonMessage>();
-		aTap.target = gameObject;
-		aTap.functionName = "UnShowNoviceTeachWithoutAnim";
 		while (MMapChanSys.Self.mScene != EScene.Lobby)
 			yield return true;
 		Show();

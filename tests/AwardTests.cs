@@ -132,24 +132,18 @@ public class AwardTests : GameTest
 	}
 
 	[Fact]
-	public void ANewAccountsTutorialPanelShowsInTheLobbyWithoutGoFightAndHidesForTheSoldiers()
+	public void ANewAccountsTutorialPanelShowsInTheLobbyAndHidesForTheSoldiersAndABattlesEndHidesGoFight()
 	{
 		StartToTutorialPanel();
+		Assert.NotNull(Host.Find("UpBtn/GoFightBtn"));
+		TMainUIManger.Self.mUI.FinishWar2();
 		Assert.Null(Host.Find("UpBtn/GoFightBtn"));
 		Host.Click("MainUi_Down/SoldierBtn");
 		Assert.False(TNewbieTeachMgr.Self.mUI.gameObject.activeSelf);
 	}
 
 	[Fact]
-	public void ATapClosesTheTutorialPanel()
-	{
-		StartToTutorialPanel();
-		Host.Click("HowToPlay");
-		Assert.False(TNewbieTeachMgr.Self.mUI.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void TheGachaHidesTheTutorialPanelAndAfterACardPackEndsTheTutorialTheNextLoginShowsGoFight()
+	public void TheGachaHidesTheTutorialPanelAndAfterACardPackEndsTheTutorialABattlesEndKeepsGoFight()
 	{
 		StartToTutorialPanel();
 		Host.Click("MainUi_Down/KachaBtn");
@@ -160,7 +154,8 @@ public class AwardTests : GameTest
 		Host.Click("CardPackage/Frame/Pack_2/Btn");
 		RunUntil(() => GMark.Is(mServer.mWorld.mAccountDic[CSystem.cDeviceUniqueIdentifier].mData.GameMark, 1));
 		Restart();
-		Assert.NotNull(Host.Find("UpBtn/GoFightBtn"));
 		Assert.Null(TNewbieTeachMgr.Self);
+		TMainUIManger.Self.mUI.FinishWar2();
+		Assert.NotNull(Host.Find("UpBtn/GoFightBtn"));
 	}
 }

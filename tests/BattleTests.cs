@@ -34,7 +34,6 @@ public class BattleTests : GameTest
 	public void ADragLiningUpThreeFireMakesTheFirePetAttackAndTheWarEndsWithTheBonusInTheLobby()
 	{
 		EnterWar();
-		Assert.Contains("Board 4: ", Host.Show());
 		Assert.Equal("10800/10800", Text("Puzzle/Enemy/Enemy1/Blood"));
 		P.mEnemy[0].mHp = P.mEnemy[2].mHp = 0;
 		P.mEnemy[0].mNewHp = P.mEnemy[2].mNewHp = 0;

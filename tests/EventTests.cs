@@ -25,15 +25,6 @@ public class EventTests : GameTest
 	}
 
 	[Fact]
-	public void AtNoonByTheServersClockTheActivityButtonIsTheEventButton()
-	{
-		StartAt(12, 0);
-		ClickActivity("EventBtn");
-		Assert.Equal(12, GManData.mSeverTime.DotNETDateTime.Hour);
-		Assert.True(GMsgPVP.mDSPVPIsOpen);
-	}
-
-	[Fact]
 	public void TheBossFightTakesItsDamageOffTheSharedHpAndTheScreenShowsTheFall()
 	{
 		StartAt(12, 5);

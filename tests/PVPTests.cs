@@ -14,8 +14,11 @@ public class PVPTests : GameTest
 		WarTests.ClickWhenShown("PVP/Frame/Enemy_" + aZhao);
 		RunUntil(() => Puzzle.Self != null && GMsgWar.mEnemyTeam.Length == 2);
 		Puzzle.Self.mWaitDragTime = 0.1f;
+		RunUntil(() => Puzzle.Self.mState == Puzzle.eState.End, 20000);
+		bool aWon = Puzzle.Self.IsAllKill();
 		RunUntil(() => Puzzle.Self == null && MMapChanSys.Self.mScene == EScene.Lobby && MInfoBox.Self.gameObject.activeSelf && Host.Find("MainUi_Up/UpBtn/PVPBtn") != null, 20000);
-		Assert.Equal(TUITextManager.Self.GetUIText(200133), Text("InfoBox/SystemFrame/Main_Word"));
+		Assert.Equal(TUITextManager.Self.GetUIText(aWon ? 200132 : 200133), Text("InfoBox/SystemFrame/Main_Word"));
+		Assert.Equal(aWon ? 1 : 0, mServer.mPVPWinDic[GManData.mPlayer.ManID]);
 	}
 
 	[Fact]

@@ -103,12 +103,12 @@ public class WarTests : GameTest
 		StartToLobby();
 		Me.mData.Energy = 1;
 		ToConfirm("War_101", 101);
+		// The refusal asks for the player's data twice, the money kind last.
+		bool aMoneyData = false;
+		GSocketMsg.Add(EClient2Act.Common, GMsgCommon.cGetPlayerData, (ref TNetMsg iMsg) => { TNetMsg aMsg = iMsg; aMoneyData |= aMsg.GetMsgToInt() == (int)ePlayerData.Dimond; GMsgCommon.Rec_GetPlayerData_Msg(ref iMsg); });
 		Start();
 		Box(200100);
-		RunUntil(() => GManData.mPlayer.Energy == 1 && TMainUIManger.Self.mUI.mNowUI == null);
-		// The refusal asks for the player's data twice; the second answer comes too.
-		System.Threading.Thread.Sleep(300);
-		Engine.RunFrames(5);
+		RunUntil(() => aMoneyData && GManData.mPlayer.Energy == 1 && TMainUIManger.Self.mUI.mNowUI == null);
 		MInfoBox.Self.CloseInfoBox();
 		Me.mData.Energy = GManData.mPlayer.Energy = 40;
 		Me.mData.mFriendData = new TFriendData[0];
@@ -192,6 +192,11 @@ public class WarTests : GameTest
 		RunUntil(() => GManData.mPlayer.NPID == 40001);
 		GMsgWar.Send_ResetWar_Msg(1);
 		Box(200104);
+		// Past the last siege war the quick raid is refused, and the link stays.
+		Me.mData.NPID = 40004;
+		GMsgWar.Send_QuickRaid_Msg();
+		RunUntil(() => !TConnectManager.Self.mUI.gameObject.activeSelf, 100);
+		Assert.True(GSocketMsg.sIsConnect);
 	}
 
 	[Fact]
@@ -217,7 +222,6 @@ public class WarTests : GameTest
 		GMsgWar.Send_IntoSiegePVP((int)mServer.mWorld.FindByName("Zhao").mData.ManID);
 		RunUntil(() => MMapChanSys.Self.mScene == EScene.Game);
 		Assert.Equal(ePuzzleMode.PvP, MMapChanSys.Self.mMode);
-		Assert.False(GMsgWar.mPvPResult);
 		Assert.Equal(2, GMsgWar.mEnemyTeam.Length);
 		Assert.Equal(2, GMsgWar.mPlayerTeam[1].ID);
 		GMsgPVP.Send_WorldBoss_Msg(1);

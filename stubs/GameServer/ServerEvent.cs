@@ -76,7 +76,7 @@ public partial class GameServer
 			TPlayerData aOther = mWorld.mPlayerDic.Values.Where(p => p != aPlayer).OrderBy(p => Math.Abs(p.mData.LV - aPlayer.mData.LV)).First().mData;
 			mDSPVPNextDic[aPlayer.mData.ManID] = Now.AddMinutes(1);
 			aPlayer.mData.DSPVP.CHN++;
-			PushFight(aPlayer.mData.LV >= aOther.LV, Team(aPlayer.mData), Team(aOther));
+			PushFight(Wins(Team(aPlayer.mData), Team(aOther)), Team(aPlayer.mData), Team(aOther));
 			iClient.Send(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP);
 			return;
 		}

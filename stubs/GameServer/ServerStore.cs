@@ -14,6 +14,8 @@ public partial class GameServer
 	void AddStore()
 	{
 		Add(EClient2Act.Store, GMsgStore.cCapsuleToy, Rec_CapsuleToy);
+		mMonsterTable = new TFileTable<TFileMonsterDataC>("Monster", r => r.ID);
+		mEquipTable = new TFileTable<TFileEquipDataC>("Equip", r => r.ID);
 	}
 
 	static bool Pay(ref uint ioMoney, uint iCost)
@@ -68,11 +70,6 @@ public partial class GameServer
 	{
 		if (iClient.mPlayer == null)
 			return;
-		if (mMonsterTable == null)
-		{
-			mMonsterTable = new TFileTable<TFileMonsterDataC>("Monster", r => r.ID);
-			mEquipTable = new TFileTable<TFileEquipDataC>("Equip", r => r.ID);
-		}
 		TPlayerData aData = iClient.mPlayer.mData;
 		int aCount;
 		bool aEquip;

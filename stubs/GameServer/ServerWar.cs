@@ -3,7 +3,7 @@
 // with the error that fits: an unknown war or helper, too little energy, reputation, money or
 // diamonds; a bought clear is answered with the VIP clear state. The bonus of the war last
 // entered is given once and applied to the player, a multi-clear's at once. Siege PVP answers
-// both teams; quick raid and reset move the player's siege war.
+// both teams and the verdict of their fight; quick raid and reset move the player's siege war.
 using System;
 using System.Collections.Generic;
 
@@ -210,13 +210,70 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// A fight against the player of that id, won at a level as high as theirs; error 2 when
+	/// An attack of iAtk and iEle hits the first living enemy that the element beats, else the
+	/// first living one, by the element's rate less the enemy's defence, at least 1.
+	/// </summary>
+	static void Hit(int iAtk, int iEle, TFileMonsterDataC[] iEnemy, TPushFightHum[] iEnemyTeam, int[] ioHp)
+	{
+		int aIdx = -1, aRelation;
+		for (int i = 0; i < ioHp.Length; i++)
+		{
+			PuzzleHum.GetEleRate((ePuzzleElement)iEle, (ePuzzleElement)iEnemy[i].EME, out aRelation);
+			if (ioHp[i] != 0 && (aIdx == -1 || aRelation == 1))
+				aIdx = i;
+			if (ioHp[i] != 0 && aRelation == 1)
+				break;
+		}
+		if (iAtk == 0 || aIdx == -1)
+			return;
+		float aRate = PuzzleHum.GetEleRate((ePuzzleElement)iEle, (ePuzzleElement)iEnemy[aIdx].EME, out aRelation);
+		ioHp[aIdx] = Math.Max(0, ioHp[aIdx] - Math.Max(1, (int)Math.Floor(iAtk * aRate + 0.5f) - iEnemy[aIdx].DEF * iEnemyTeam[aIdx].LV));
+	}
+
+	/// <summary>
+	/// Whether iTeam beats iEnemyTeam as the game's auto play fights it: each round every soldier
+	/// in turn strikes with AutoEleNum times its attack, then its sub attack of its sub element;
+	/// all enemies down wins. Then each living enemy's attack comes off the team's HP (its
+	/// soldiers' together); at 0 it is lost. Values are the monster table's times the level.
+	/// </summary>
+	bool Wins(TPushFightHum[] iTeam, TPushFightHum[] iEnemyTeam)
+	{
+		Func<TPushFightHum, TFileMonsterDataC> aFind = h => mMonsterTable.FindData(h.ID) ?? new TFileMonsterDataC();
+		TFileMonsterDataC[] aEnemy = Array.ConvertAll(iEnemyTeam, h => aFind(h));
+		int[] aHp = new int[aEnemy.Length];
+		for (int i = 0; i < aHp.Length; i++)
+			aHp[i] = aEnemy[i].HP * iEnemyTeam[i].LV;
+		int aTeamHp = 0;
+		foreach (TPushFightHum aHum in iTeam)
+			aTeamHp += aFind(aHum).HP * aHum.LV;
+		for (int aRound = 0; aRound < 1000; aRound++)
+		{
+			foreach (TPushFightHum aHum in iTeam)
+			{
+				TFileMonsterDataC aData = aFind(aHum);
+				Hit(aData.ATK * aHum.LV * PuzzleConst.AutoEleNum, aData.EME, aEnemy, iEnemyTeam, aHp);
+				Hit(aData.SATK * aHum.LV * PuzzleConst.AutoEleNum, aData.SELE, aEnemy, iEnemyTeam, aHp);
+			}
+			if (Array.TrueForAll(aHp, h => h == 0))
+				return true;
+			for (int i = 0; i < aHp.Length; i++)
+				if (aHp[i] != 0)
+					aTeamHp -= aEnemy[i].ATK * iEnemyTeam[i].LV;
+			if (aTeamHp <= 0)
+				return false;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// A fight against the player of that id, won as the auto play would (Wins); error 2 when
 	/// there is no such player.
 	/// </summary>
 	void Rec_IntoSiegePVP(TServerClient iClient, ref TNetMsg iMsg)
 	{
 		int aPlayerID = iMsg.GetMsgToInt();
 		TServerPlayer aTarget;
+		bool aWin = false;
 		TPacket.Clear();
 		if (!mWorld.mPlayerDic.TryGetValue((uint)aPlayerID, out aTarget))
 		{
@@ -225,11 +282,12 @@ public partial class GameServer
 		}
 		else
 		{
-			PushFight(iClient.mPlayer.mData.LV >= aTarget.mData.LV, Team(iClient.mPlayer.mData), Team(aTarget.mData));
+			aWin = Wins(Team(iClient.mPlayer.mData), Team(aTarget.mData));
+			PushFight(aWin, Team(iClient.mPlayer.mData), Team(aTarget.mData));
 		}
 		iClient.Send(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP);
 		if (aTarget != null)
-			PVPFought(iClient, iClient.mPlayer.mData.LV >= aTarget.mData.LV);
+			PVPFought(iClient, aWin);
 	}
 
 	/// <summary>
@@ -297,12 +355,19 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// Raids the siege war the player is at: its bonus at once, as bonus kind 5.
+	/// Raids the siege war the player is at: its bonus at once, as bonus kind 5; result 2 past the
+	/// last siege war.
 	/// </summary>
 	void Rec_QuickRaid(TServerClient iClient, ref TNetMsg iMsg)
 	{
 		iMsg.GetMsgToByte();
 		TPacket.Clear();
+		if (!mPushWar.IsHave(iClient.mPlayer.mData.NPID))
+		{
+			TPacket.PushByte(2);
+			iClient.Send(EClient2Act.War, (byte)eNetWarMsg.GetBonus);
+			return;
+		}
 		TPacket.PushByte(1);
 		TPacket.PushByte(5);
 		TPacket.PushJson(SiegeBonus(iClient, iClient.mPlayer.mData.NPID));
