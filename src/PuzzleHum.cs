@@ -209,12 +209,20 @@ public class PuzzleHum : MonoBehaviour
 	{
 		int aRelation = 0;
 		float aRate = iCalEle ? GetEleRate(iEle, iTarget.mElement, out aRelation) : 1f;
-		int aAfter = iAtk == 0 ? 0 : Mathf.Max(1, Mathf.FloorToInt(iAtk * aRate + 0.5f) - (iCalDef ? iTarget.mDef : 0));
+		int aAfter = GetHit(iAtk, aRate, iCalDef ? iTarget.mDef : 0);
 		ioData.AtkBefore[iTarget.mIndex] = iAtk;
 		ioData.AtkAfter[iTarget.mIndex] = aAfter;
 		ioData.Relation[iTarget.mIndex] = aRelation;
 		iTarget.mHp = Mathf.Max(0, iTarget.mHp - aAfter);
 		iTarget.mNewHp = iTarget.mHp;
+	}
+
+	/// <summary>
+	/// The hit of iAtk at the element rate iRate on the defence iDef: at least 1, 0 for no attack.
+	/// </summary>
+	public static int GetHit(int iAtk, float iRate, int iDef)
+	{
+		return iAtk == 0 ? 0 : Mathf.Max(1, Mathf.FloorToInt(iAtk * iRate + 0.5f) - iDef);
 	}
 
 	public void AtkHum(int iAtk, PuzzleHum iTarget)
@@ -228,18 +236,26 @@ public class PuzzleHum : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The enemy an attack of iEle goes to: the first living one that the element beats, else the
-	/// first living one; -1 when all are down.
+	/// The enemy an attack of iEle goes to.
 	/// </summary>
 	public int GetAtkTacticIdx(ePuzzleElement iEle)
 	{
+		return GetAtkTacticIdx(iEle, Puzzle.Self.mEnemy.Length, i => Puzzle.Self.mEnemy[i].mHp != 0, i => Puzzle.Self.mEnemy[i].mElement);
+	}
+
+	/// <summary>
+	/// The enemy an attack of iEle goes to among iCount (living and of the element by place): the
+	/// first living one that the element beats, else the first living one; -1 when all are down.
+	/// </summary>
+	public static int GetAtkTacticIdx(ePuzzleElement iEle, int iCount, System.Func<int, bool> iLiving, System.Func<int, ePuzzleElement> iElement)
+	{
 		int aIdx = -1;
-		for (int i = 0; i < Puzzle.Self.mEnemy.Length; i++)
+		for (int i = 0; i < iCount; i++)
 		{
-			if (Puzzle.Self.mEnemy[i].mHp == 0)
+			if (!iLiving(i))
 				continue;
 			int aRelation;
-			GetEleRate(iEle, Puzzle.Self.mEnemy[i].mElement, out aRelation);
+			GetEleRate(iEle, iElement(i), out aRelation);
 			if (aRelation == 1)
 				return i;
 			if (aIdx == -1)

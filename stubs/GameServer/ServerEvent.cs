@@ -76,7 +76,8 @@ public partial class GameServer
 			TPlayerData aOther = mWorld.mPlayerDic.Values.Where(p => p != aPlayer).OrderBy(p => Math.Abs(p.mData.LV - aPlayer.mData.LV)).First().mData;
 			mDSPVPNextDic[aPlayer.mData.ManID] = Now.AddMinutes(1);
 			aPlayer.mData.DSPVP.CHN++;
-			PushFight(Wins(Team(aPlayer.mData), Team(aOther)), Team(aPlayer.mData), Team(aOther));
+			TPushFightHum[] aTeam = Team(aPlayer.mData), aEnemyTeam = Team(aOther);
+			PushFight(Wins(aTeam, aEnemyTeam), aTeam, aEnemyTeam);
 			iClient.Send(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP);
 			return;
 		}

@@ -215,19 +215,12 @@ public partial class GameServer
 	/// </summary>
 	static void Hit(int iAtk, int iEle, TFileMonsterDataC[] iEnemy, TPushFightHum[] iEnemyTeam, int[] ioHp)
 	{
-		int aIdx = -1, aRelation;
-		for (int i = 0; i < ioHp.Length; i++)
-		{
-			PuzzleHum.GetEleRate((ePuzzleElement)iEle, (ePuzzleElement)iEnemy[i].EME, out aRelation);
-			if (ioHp[i] != 0 && (aIdx == -1 || aRelation == 1))
-				aIdx = i;
-			if (ioHp[i] != 0 && aRelation == 1)
-				break;
-		}
+		int aIdx = PuzzleHum.GetAtkTacticIdx((ePuzzleElement)iEle, ioHp.Length, i => ioHp[i] != 0, i => (ePuzzleElement)iEnemy[i].EME);
 		if (iAtk == 0 || aIdx == -1)
 			return;
+		int aRelation;
 		float aRate = PuzzleHum.GetEleRate((ePuzzleElement)iEle, (ePuzzleElement)iEnemy[aIdx].EME, out aRelation);
-		ioHp[aIdx] = Math.Max(0, ioHp[aIdx] - Math.Max(1, (int)Math.Floor(iAtk * aRate + 0.5f) - iEnemy[aIdx].DEF * iEnemyTeam[aIdx].LV));
+		ioHp[aIdx] = Math.Max(0, ioHp[aIdx] - PuzzleHum.GetHit(iAtk, aRate, iEnemy[aIdx].DEF * iEnemyTeam[aIdx].LV));
 	}
 
 	/// <summary>
@@ -240,19 +233,19 @@ public partial class GameServer
 	{
 		Func<TPushFightHum, TFileMonsterDataC> aFind = h => mMonsterTable.FindData(h.ID) ?? new TFileMonsterDataC();
 		TFileMonsterDataC[] aEnemy = Array.ConvertAll(iEnemyTeam, h => aFind(h));
+		TFileMonsterDataC[] aTeam = Array.ConvertAll(iTeam, h => aFind(h));
 		int[] aHp = new int[aEnemy.Length];
 		for (int i = 0; i < aHp.Length; i++)
 			aHp[i] = aEnemy[i].HP * iEnemyTeam[i].LV;
 		int aTeamHp = 0;
-		foreach (TPushFightHum aHum in iTeam)
-			aTeamHp += aFind(aHum).HP * aHum.LV;
+		for (int i = 0; i < aTeam.Length; i++)
+			aTeamHp += aTeam[i].HP * iTeam[i].LV;
 		for (int aRound = 0; aRound < 1000; aRound++)
 		{
-			foreach (TPushFightHum aHum in iTeam)
+			for (int i = 0; i < aTeam.Length; i++)
 			{
-				TFileMonsterDataC aData = aFind(aHum);
-				Hit(aData.ATK * aHum.LV * PuzzleConst.AutoEleNum, aData.EME, aEnemy, iEnemyTeam, aHp);
-				Hit(aData.SATK * aHum.LV * PuzzleConst.AutoEleNum, aData.SELE, aEnemy, iEnemyTeam, aHp);
+				Hit(aTeam[i].ATK * iTeam[i].LV * PuzzleConst.AutoEleNum, aTeam[i].EME, aEnemy, iEnemyTeam, aHp);
+				Hit(aTeam[i].SATK * iTeam[i].LV * PuzzleConst.AutoEleNum, aTeam[i].SELE, aEnemy, iEnemyTeam, aHp);
 			}
 			if (Array.TrueForAll(aHp, h => h == 0))
 				return true;
@@ -282,8 +275,9 @@ public partial class GameServer
 		}
 		else
 		{
-			aWin = Wins(Team(iClient.mPlayer.mData), Team(aTarget.mData));
-			PushFight(aWin, Team(iClient.mPlayer.mData), Team(aTarget.mData));
+			TPushFightHum[] aTeam = Team(iClient.mPlayer.mData), aEnemyTeam = Team(aTarget.mData);
+			aWin = Wins(aTeam, aEnemyTeam);
+			PushFight(aWin, aTeam, aEnemyTeam);
 		}
 		iClient.Send(EClient2Act.War, (byte)eNetWarMsg.SendSiegeP);
 		if (aTarget != null)
