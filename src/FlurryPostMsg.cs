@@ -25,9 +25,6 @@ using UnityEngine;
 			}
 			// Timed events stay open until endTimedEvent is called with the same prefixed name.
 			MyFlurry.logEvent(DefineCenter.sProductName + "DPK_StartPuzzle", true);
-			// A second timed event is logged alongside the puzzle start, so each call records two
-			// events.
-			MyFlurry.logEvent(DefineCenter.sProductName + "測試中文,我登入了!", true);
 		}
 		public static void DPK_AccountLogin()
 		{

@@ -148,7 +148,7 @@ public class MCardPackageUI : MBaseUI
         // The connection overlay stays up while the draw UI loads and is closed before the panel
         // opens.
         TConnectManager.Self.Open(true, 1);
-        yield return StartCoroutine(TKachaManager.Init());
+        yield return MGameSys.DoStartCoroutine(TKachaManager.Init());
         TConnectManager.Self.Open(false, 1);
 
         OpenKacha();

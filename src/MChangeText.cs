@@ -86,6 +86,7 @@ public class MChangeText:MonoBehaviour
 				
 				mLabel.text = mShowAy[mNowIdx].Text;
 				mLabel.color = mShowAy[mNowIdx].WordColor;
+				mLabel.alpha = 0;
 		
 			mLabel.gameObject.SetActive(true);
 		}
@@ -98,8 +99,11 @@ public class MChangeText:MonoBehaviour
 	{
 		mShowAy[0] = iShow1;
 		mShowAy[1] = iShow2;
+		mNowIdx = 0;
+		mTimeCount = 0;
 		
 		mLabel.text = iShow1.Text;
 		mLabel.color = iShow1.WordColor;
+		mLabel.alpha = 0;
 	}
 }

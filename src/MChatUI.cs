@@ -837,14 +837,16 @@ public class MChatUI : MonoBehaviour
         // Drains only the entries added since the last call: mPreWorldMsgCount marks how many
         // entries of mWorldDataList are already on bubbles. AddWorldMsgData lowers it by one each
         // time the oldest entry is dropped, so that it keeps pointing at the same first new entry
-        // after the list shifts. Each entry is counted as taken, and its bubble kept in tEnd,
-        // before its picture loads, so a call that starts meanwhile goes on after it.
+        // after the list shifts. Each entry is counted as taken, and it and its bubble kept in
+        // tData and tEnd, before its picture loads, so a call that starts meanwhile goes on after
+        // it and a drop of the oldest entry meanwhile does not move it.
         for (int i = mPreWorldMsgCount; i < mWorldDataList.Count; i = mPreWorldMsgCount)
         {
             mPreWorldMsgCount = i + 1;
             // 確保取到正確的聊天泡泡
             mWorldMsgEnd = (mWorldMsgEnd + 1) % mMaxWorldChatCount;
             int tEnd = mWorldMsgEnd;
+            TChatData tData = mWorldDataList[i];
             // 尾巴超過要求時頭尾自動偏移
             if (mWorldMsgEnd == mWorldMsgStart && !mWorldMsgAy[mWorldMsgStart].bNull)
             {
@@ -904,7 +906,7 @@ public class MChatUI : MonoBehaviour
                             mWorldMsgAy[tEnd].HandleFriendEvent.FindChild("SoldierFrame").localPosition = new Vector3(0f, -8f, 75f);
 
                             // 記錄志願兵編號
-                            mWorldMsgAy[tEnd].HeadPicID = mWorldDataList[i].HeadPicID;
+                            mWorldMsgAy[tEnd].HeadPicID = tData.HeadPicID;
 
                             // The head picture that belongs to GMHeadPicID gets no plus icon.
                             // HandleFriendEvent and PrivateChatEvent also ignore bubbles that
@@ -918,6 +920,9 @@ public class MChatUI : MonoBehaviour
             mWorldMsgAy[tEnd].HandleFriendEvent.gameObject.SetActive(true);
         }
         mPreWorldMsgCount = mWorldDataList.Count;
+        // Bubbles filled after a picture loaded are placed here, on the channel they belong to.
+        if (mNowChannel == eChatChannel.World)
+            SetWorldMsgPos();
     }
 
     // 設定世界頻道位置
@@ -951,7 +956,10 @@ public class MChatUI : MonoBehaviour
 
         }
         else if (mDragLimit != null)
+        {
+            mDragLimit.transform.parent = this.FindChild("Frame");
             mDragLimit.LocalPostion(new Vector3(-259.2575f, -530f + 140 * (mWorldDataList.Count - 1), -10f));
+        }
 
         // Five bubbles fit in the frame, so dragging is only turned on once there are more than
         // five messages.
@@ -1041,7 +1049,10 @@ public class MChatUI : MonoBehaviour
 
         }
         else if (mDragLimit != null)
+        {
+            mDragLimit.transform.parent = this.FindChild("SystemFrame");
             mDragLimit.LocalPostion(new Vector3(-259.2575f, -530f + 140 * (mSystemDataList.Count - 1), -10f));
+        }
 
         if (mPreSystemMsgCount > 5)
             mSystemDragPanel.enabled = true;
@@ -1112,6 +1123,7 @@ public class MChatUI : MonoBehaviour
                 tListEnd++;
             }
         }
+        mNowPrivateMsgCount = tListEnd;
 
         int tI = 1;               // 計數器
         // This walks from oldest to newest, starting at Start. The newest matching bubble gets y =
@@ -1135,14 +1147,17 @@ public class MChatUI : MonoBehaviour
         {
             mDragLimit = new GameObject("DragLimit");
 
-            mDragLimit.transform.parent = this.FindChild("Frame");
+            mDragLimit.transform.parent = this.FindChild("PrivateFrame");
             mDragLimit.LocalScale(new Vector3(1f, 20f, 1f));
             mDragLimit.AddComponent<UILabel>();
             mDragLimit.LocalPostion(new Vector3(-259.2575f, -530f + 140 * (tListEnd - 1), -10f));
 
         }
         else if (mDragLimit != null)
+        {
+            mDragLimit.transform.parent = this.FindChild("PrivateFrame");
             mDragLimit.LocalPostion(new Vector3(-259.2575f, -530f + 140 * (tListEnd - 1), -10f));
+        }
 
         if (tListEnd > 5)
             mPrivateDragPanel.enabled = true;
@@ -1243,11 +1258,12 @@ public class MChatUI : MonoBehaviour
         if (mGroupDataList.Count == 0)
             yield break;
         // While a delete coroutine is swapping rows, a new call starts itself again after 2
-        // seconds. This call then carries on without waiting for it.
+        // seconds, and this call ends.
         if (bWaitDeleteGroupPlayer)
         {
             yield return new WaitForSeconds(2f);
             MGameSys.DoStartCoroutine(AddGroupPlayer());
+            yield break;
         }
 
         // Rows from mGroupPlayerCount up are filled in list order. Each head picture is loaded
@@ -1525,6 +1541,7 @@ public class MChatUI : MonoBehaviour
         {
             if (mLastPrivateData.Speaker != mMyName)
             {
+                mManID = mLastPrivateData.ManID;
                 OpenPrivateChatUI(mLastPrivateData.Speaker);
             }
         }

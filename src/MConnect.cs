@@ -265,10 +265,10 @@ public class MConnect:MonoBehaviour
 		GSocket.Disconnect();
 		// The first three failures retry quietly. The fourth shows a box whose message depends on
 		// the server status fetched by Poster, which is still running, so the status from an
-		// earlier fetch is used.
+		// earlier fetch is used. Poster runs on MGameSys, as Close below hides this object.
 		if(mFailCount > 3)
 		{
-			StartCoroutine(Poster());
+			MGameSys.DoStartCoroutine(Poster());
 			
 			if(mSeverKind == 1)
 			{
@@ -365,6 +365,7 @@ public class MConnect:MonoBehaviour
 		 
 		if(aWWW.text.Contains("Error") == true || aWWW.text == string.Empty)
 		{
+			aWWW.Dispose();
 			yield break;
 		}	
 		
@@ -381,5 +382,6 @@ public class MConnect:MonoBehaviour
 		catch
 		{
 		}
+		aWWW.Dispose();
 	}
 }

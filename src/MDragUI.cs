@@ -62,14 +62,14 @@ public class MDragUI:MonoBehaviour
 		if(mDragPanel.transform.localPosition.y < mUpLimit)
 		{
 			if(mScrollPic != null && mScrollPic.enabled == true)
-				mScrollPic.cachedTransform.localPosition = new Vector3(mPanelWidth/2 - 20,mScrollPosY  - mUpLimit / mSpacing * mScaleY, 0);
+				mScrollPic.cachedTransform.localPosition = new Vector3(mPanelWidth/2 - 20,mScrollPosY, 0);
 			return ;
 		}
 
 		if(mDragPanel.transform.localPosition.y > mDownLimit)
 		{
 			if(mScrollPic != null && mScrollPic.enabled == true)
-				mScrollPic.cachedTransform.localPosition = new Vector3(mPanelWidth/2 - 20,mScrollPosY - mDownLimit / mSpacing * mScaleY, 0);
+				mScrollPic.cachedTransform.localPosition = new Vector3(mPanelWidth/2 - 20,mScrollPosY - (mDownLimit - mUpLimit) / mSpacing * mScaleY, 0);
 			return ;
 		}
 		
@@ -158,8 +158,8 @@ public class MDragUI:MonoBehaviour
 		
 		if(mScrollPic != null && mScrollPic.enabled == true)
 		{
-			// Moves the thumb down by mScaleY for each mSpacing scrolled.
-			mScrollPic.cachedTransform.localPosition = new Vector3(mPanelWidth/2 - 20, mScrollPosY  - mDragPanel.GetComponent<UIPanel>().transform.localPosition.y / mSpacing * mScaleY, 0);
+			// Moves the thumb down by mScaleY for each mSpacing scrolled from the starting y.
+			mScrollPic.cachedTransform.localPosition = new Vector3(mPanelWidth/2 - 20, mScrollPosY  - (mDragPanel.GetComponent<UIPanel>().transform.localPosition.y - mUpLimit) / mSpacing * mScaleY, 0);
 		}
 	}
 	
@@ -194,11 +194,14 @@ public class MDragUI:MonoBehaviour
 			}
 		}
 
-		// The callback sits on the last active row, the slowest one. If no row is active it falls
-		// to row 0, which may have no tween.
-		TweenPosition aT = mDragContentAy[aIdx].GetComponent<TweenPosition>();
-		aT.eventReceiver = iObj;
-		aT.callWhenFinished = iFunName;
+		// The callback sits on the last active row, the slowest one; with no active row there is
+		// no tween to carry it.
+		if(aRealCount > 0)
+		{
+			TweenPosition aT = mDragContentAy[aIdx].GetComponent<TweenPosition>();
+			aT.eventReceiver = iObj;
+			aT.callWhenFinished = iFunName;
+		}
 		
 		mDragPanel.enabled = true;
 		
@@ -252,9 +255,12 @@ public class MDragUI:MonoBehaviour
 		
 		mDragPanel.enabled = true;
 		
-		TweenPosition aT = mDragContentAy[aIdx].GetComponent<TweenPosition>();
-		aT.eventReceiver = iObj;
-		aT.callWhenFinished = iFunName;
+		if(aRealCount > 0)
+		{
+			TweenPosition aT = mDragContentAy[aIdx].GetComponent<TweenPosition>();
+			aT.eventReceiver = iObj;
+			aT.callWhenFinished = iFunName;
+		}
 	}
 	
 	public void FlyOut(float iToX)

@@ -42,8 +42,7 @@ public class MFriendSearchEndUI : MBaseUI
 
         // 玩家id
         mManIDText = Extension.GetComponent<TextMesh>(this, "Word_ID");
-        // This adds the title mesh again, not mManIDText, so mManIDText is never added here.
-        TDynamicTextManager.Self.AddFont(tempTextMesh);
+        TDynamicTextManager.Self.AddFont(mManIDText);
 
         // 等級
         tempTextMesh = Extension.GetComponent<TextMesh>(this, "Frame/Word_Rank");

@@ -719,6 +719,7 @@ public class MGameSys : MonoBehaviour
         }
         if (aWWW.text.Contains("Error") || aWWW.text == string.Empty)
         {
+            aWWW.Dispose();
             yield break;
         }
 
@@ -747,6 +748,7 @@ public class MGameSys : MonoBehaviour
         {
 
         }
+        aWWW.Dispose();
     }
 
     public void OpenUpdateUrl()
@@ -959,8 +961,8 @@ public class MGameSys : MonoBehaviour
     /// </summary> 
     private void WorldBossNotification()
     {
-        // Before noon, both of today's boss times are scheduled. After noon, it schedules today at
-        // 20:00 and tomorrow at noon.
+        // Before noon, both of today's boss times are scheduled. After noon, it schedules the next
+        // 20:00 (tomorrow's from 20:00 on) and tomorrow at noon.
         if (System.DateTime.Now.Hour < 12)
         {
             mSchedule[9].NotificationID = OffLineNoitification(GetNotificationTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 12, 0, 0),
@@ -971,7 +973,8 @@ public class MGameSys : MonoBehaviour
         else
         {
             DateTime aTomorrow = System.DateTime.Now.AddDays(1);
-            mSchedule[9].NotificationID = OffLineNoitification(GetNotificationTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 20, 0, 0),
+            DateTime aEvening = System.DateTime.Now.Hour < 20 ? System.DateTime.Now : aTomorrow;
+            mSchedule[9].NotificationID = OffLineNoitification(GetNotificationTime(aEvening.Year, aEvening.Month, aEvening.Day, 20, 0, 0),
                                                                200585, 200613, 200613);
             mSchedule[10].NotificationID = OffLineNoitification(GetNotificationTime(aTomorrow.Year, aTomorrow.Month, aTomorrow.Day, 12, 0, 0),
                                                                200585, 200613, 200613);

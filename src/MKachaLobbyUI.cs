@@ -502,8 +502,7 @@ public class MKachaLobbyUI : MBaseUI
 
         // Uses icon 0 as a scratch transform. It is reset to (0,240) and rotated about this UI's
         // position by 30*i-135 degrees, so entry 0 sits at -135°, entry 9 at +135°, and they are
-        // 30° apart. The reveals later move icon 0 to its own position, so the leftover transform
-        // does not matter.
+        // 30° apart. The reveals later move icon 0 to its own position; its turn is undone below.
         for (int i = 0; i < 10; i++)
         {
             Extension.LocalPostion(mIconArray[0], new Vector3(0, 240, 0));
@@ -515,6 +514,7 @@ public class MKachaLobbyUI : MBaseUI
         Extension.LocalScale(mIconArray[10], new Vector3(2, 2, 2));
         Extension.LocalPostion(mIconArray[0], new Vector3(0, 240, 0));
         mIconArray[0].transform.RotateAround(transform.position,Vector3.back,180);
+        mIconArray[0].transform.localRotation = Quaternion.identity;
         mPosAy1[10] = new Vector3(0, 0, 0);
         mPosAy2[10] = new Vector3(0, -240, 0);
         mPosAy3[10] = new Vector3(0, -255, 0);
@@ -1339,7 +1339,7 @@ public class MKachaLobbyUI : MBaseUI
             if (mTimeCount > 5)
             {
                 // The upper bound of the integer Random.Range is exclusive.
-                int aIdx = UnityEngine.Random.Range(0, mAnimAy.Length - 1);
+                int aIdx = UnityEngine.Random.Range(0, mAnimAy.Length);
                 MGameSys.DoStartCoroutine(mAvatar.PlayAnim(mAnimAy[aIdx]));
                 mTimeCount = 0;
             }
@@ -1982,7 +1982,7 @@ public class MKachaLobbyUI : MBaseUI
             mWaitCount += Time.deltaTime;
             if (mTimeCount > 5)
             {
-                int aIdx = UnityEngine.Random.Range(0, mAnimAy.Length - 1);
+                int aIdx = UnityEngine.Random.Range(0, mAnimAy.Length);
                 MGameSys.DoStartCoroutine(mAvatar.PlayAnim(mAnimAy[aIdx]));
                 mTimeCount = 0;
             }

@@ -30,7 +30,7 @@ public class MLoginAwardUI:MBaseUI {
 		aSangoAvatar.transform.parent = transform;
 		aSangoAvatar.gameObject.SetActive(true);
 		aSangoAvatar.LocalPostion(new Vector3(179.1167f, -289.9845f, -300f));
-		aSangoAvatar.transform.rotation = new Quaternion(0, 180, 0, 1);
+		aSangoAvatar.transform.rotation = Quaternion.Euler(0, 180, 0);
 		aSangoAvatar.LocalScale(new Vector3(2, 2, 2));
 		// When none of these marks is set, no NPC ID is assigned before the talk animation starts.
 		if (GMark.Is(GManData.mPlayer.GameMark, 3)) {

@@ -456,7 +456,7 @@ public class MMainUI : MonoBehaviour
 		mGiftBtn2Event.functionName = "OpenUI";
 		mGiftBtn2Event.target = base.gameObject;
 		mGiftBtn2Event.trigger = UIButtonMessage.Trigger.OnClick;
-		tItem = mGiftBtnEvent.AddComponent<MItem>();
+		tItem = mGiftBtn2Event.AddComponent<MItem>();
 		tItem.mFuntionName = "GiftBtnEvent";
 		tItem.mLobbyState = eLobby.Gift;
 		mGiftBtn2Event.gameObject.SetActive(false);
@@ -3394,8 +3394,10 @@ public class MMainUI : MonoBehaviour
 	public void PowerMixProToYYWar()
 	{
 		TMainUIManger.sLobbyState = eLobby.War;
-		// The first war ID of the selected material chooses the YY war, and its MWN is 1-based.
-		TFileYYWarDataC tFileYYWarDataC = TFileYYWar.Self.FindWar(TFindSourceManager.Self.mUI.GetMaterialData().WarID[0]);
+		// The war ID of the material's first YY war source chooses the YY war, and its MWN is
+		// 1-based.
+		TMaterialSource aSource = TFindSourceManager.Self.mUI.GetMaterialData();
+		TFileYYWarDataC tFileYYWarDataC = TFileYYWar.Self.FindWar(aSource.WarID[aSource.Source[0] == 1 ? 0 : 1]);
 		TSecondWarManager.Self.Show(TFileYYWar.Self.mWarIDAy[0].War[tFileYYWarDataC.MWN - 1].SecondWarAy, TUITextManager.Self.GetUIText(10268), 3);
 	}
 

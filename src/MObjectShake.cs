@@ -58,6 +58,8 @@ public class MObjectShake : MonoBehaviour
 
     public void Stop()
     {
+        if (mState == 2)
+            transform.localPosition = mOriginalPos;
         mState = 0;
     }
 

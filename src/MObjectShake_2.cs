@@ -36,6 +36,7 @@ public class MObjectShake_2 : MonoBehaviour
             case 1:
                 //角色上下震動
                 StartCoroutine(DoState_1());
+                mState = 2;
                 break;
             case 2:
                 break;
@@ -76,6 +77,7 @@ public class MObjectShake_2 : MonoBehaviour
             mdegree += mShakeSpeed;
             mPosY = mOriPos.y + Mathf.Sin(3.1415926f * (mdegree / 360f)) / 10f * mShakeMargin;
             transform.localPosition = new Vector3(MNpcManager.Self.GetSelfPlayerPos().x, mPosY, mOriPos.z);
+            yield return null;
         }
 
         yield return new WaitForSeconds(mShakeTime);

@@ -32,7 +32,11 @@ public class MRotator : MonoBehaviour
 		float percent = mElapsedTime / mDuration;
 		if (percent >= 1f)
 		{
-			if (mLoop) mElapsedTime -= mDuration;
+			if (mLoop)
+			{
+				mElapsedTime -= mDuration;
+				percent = mElapsedTime / mDuration;
+			}
 			else
 			{
 				transform.localRotation = Quaternion.Euler(mTo);

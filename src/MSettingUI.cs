@@ -293,6 +293,7 @@ public class MSettingUI : MBaseUI
 
     public void SettingToCollectionMenu()
     {
+        PuzzleConst.IsWeatherOpen = TSettingManager.Self.isWeatherEffectOn();
         TMainUIManger.Self.mUI.mVersion.gameObject.SetActive(false);
         TCollectionMenuMgr.Self.mUI.gameObject.SetActive(true);
         UnShow();
@@ -456,7 +457,8 @@ public class MSettingUI : MBaseUI
 			return;
         aTempSetting.mISWeatherEffectOn = true;
         SetBtn_WeatherEffect(true);
-		// The weather flag takes effect immediately, before confirm, unlike the other toggles.
+		// The weather flag takes effect immediately, before confirm, unlike the other toggles;
+		// leaving without confirming puts it back.
 		PuzzleConst.IsWeatherOpen = aTempSetting.mISWeatherEffectOn;
     }
 	

@@ -104,8 +104,7 @@ public class PuzzlePetBtn : PuzzleHum
 		this.mAtk = 100;
 		this.mNewHit = 0;
 		this.mNewSubHit = 0;
-		// The 3D model and its collider exist only in 3D PvE. OnPress uses the model whenever 3D
-		// fight is on, so outside PvE it would be null.
+		// The 3D model and its collider exist only in 3D PvE, so OnPress swaps to it only there.
 		if ( MMapChanSys.Self.mMode == ePuzzleMode.PvE && PuzzleConst.Is3DFightNPC )
 		{
 			this.mJPPetModel = new UnityEngine.GameObject().AddComponent< SangoAvatar >();
@@ -209,7 +208,7 @@ public class PuzzlePetBtn : PuzzleHum
 					base.StartCoroutine( this.MoveBtnUp() );
 					if ( MMapChanSys.Self.mMode == ePuzzleMode.PvE && PuzzleConst.Is3DFightNPC )
 					{
-						this.JPSetModelAnim( eSangoAnim.Jump );
+						base.StartCoroutine( this.JPSetModelAnim( eSangoAnim.Jump ) );
 						this.JPSetSkillParticle( true );
 					}
 				}
@@ -482,8 +481,8 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				MInfoBox.Self.CloseInfoBox();
 			}
-			// In 3D mode, each press swaps between the portrait frame and the 3D model.
-			if ( PuzzleConst.Is3DFightNPC && aPress )
+			// In 3D PvE, each press swaps between the portrait frame and the 3D model.
+			if ( MMapChanSys.Self.mMode == ePuzzleMode.PvE && PuzzleConst.Is3DFightNPC && aPress )
 			{
 				if ( !this.mJPPetModel.gameObject.activeSelf )
 				{
@@ -725,8 +724,8 @@ public class PuzzlePetBtn : PuzzleHum
 
 	public void JumpAtkPassiveNum( float iEleAtk, float iSubEleAtk )
 	{
-		// A zero main attack shows nothing, even when there is a sub attack.
-		if ( iEleAtk == 0f )
+		// Nothing is shown when both attacks are zero.
+		if ( iEleAtk == 0f && iSubEleAtk == 0f )
 		{
 			return;
 		}
@@ -843,8 +842,7 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				aVectorY = ( PuzzleConst.JumpHitJumpPos.y - PuzzleConst.JumpHitOrigPos.y ) * Mathf.Sin( aNewAngle );
 			}
-			// In 3D mode the y offset uses the JP positions, but it is added to the non-JP origin.
-			this.mHitBlood.gameObject.transform.localPosition = PuzzleConst.JumpHitOrigPos + new UnityEngine.Vector3( 0f, aVectorY, 0f );
+			this.mHitBlood.gameObject.transform.localPosition = ( PuzzleConst.Is3DFightNPC ? PuzzleConst.JPJumpHitOrigPos : PuzzleConst.JumpHitOrigPos ) + new UnityEngine.Vector3( 0f, aVectorY, 0f );
 			this.mNewHit = Mathf.FloorToInt( aNewHit );
 			yield return null;
 		}
@@ -1029,7 +1027,7 @@ public class PuzzlePetBtn : PuzzleHum
 		{
 			if ( PuzzleConst.Is3DFightNPC )
 			{
-				this.JPSetModelAnim( eSangoAnim.SpAtk1 );
+				base.StartCoroutine( this.JPSetModelAnim( eSangoAnim.SpAtk1 ) );
 			}
 			if ( PuzzleConst.IsEleChange )
 			{
@@ -1145,7 +1143,7 @@ public class PuzzlePetBtn : PuzzleHum
 		{
 			if ( PuzzleConst.Is3DFightNPC )
 			{
-				this.JPSetModelAnim( eSangoAnim.Ready );
+				base.StartCoroutine( this.JPSetModelAnim( eSangoAnim.Ready ) );
 			}
 			yield return new WaitForSeconds( 0.3f );
 			if ( PuzzleConst.IsEleChange )
@@ -1177,7 +1175,7 @@ public class PuzzlePetBtn : PuzzleHum
 		{
 			if ( PuzzleConst.Is3DFightNPC )
 			{
-				this.JPSetModelAnim( eSangoAnim.SpAtk2 );
+				base.StartCoroutine( this.JPSetModelAnim( eSangoAnim.SpAtk2 ) );
 			}
 			if ( PuzzleConst.IsEleChange )
 			{
@@ -1277,7 +1275,7 @@ public class PuzzlePetBtn : PuzzleHum
 		{
 			if ( PuzzleConst.Is3DFightNPC )
 			{
-				this.JPSetModelAnim( eSangoAnim.Ready );
+				base.StartCoroutine( this.JPSetModelAnim( eSangoAnim.Ready ) );
 			}
 			yield return new WaitForSeconds( 0.3f );
 			if ( PuzzleConst.IsEleChange )
@@ -1401,10 +1399,9 @@ public class PuzzlePetBtn : PuzzleHum
 			// result: 100 * 1.5 = 150, then * 1.25 = 187.5, which rounds to 188.
 			aAtk = Mathf.FloorToInt( ( float )aAtk * this.GetPvEPassiveEleAtkPer( this.mElement ) * this.GetPvEPassiveCampAtk( this.mCamp ) * this.GetPvEPassiveKindAtk( this.mKind ) * this.GetPvEPassiveSexAtk( this.mSex ) * this.GetPvEPassiveKind4Atk() + 0.5f );
 			aSubAtk = Mathf.FloorToInt( ( float )aSubAtk * this.GetPvEPassiveEleAtkPer( this.mSubElement ) * this.GetPvEPassiveCampAtk( aLastCamp ) * this.GetPvEPassiveKindAtk( aLastKind ) * this.GetPvEPassiveSexAtk( this.mSex ) * this.GetPvEPassiveKind4Atk() + 0.5f );
-			// The weapon element rate is applied only to the sub attack and takes the main element
-			// as its key. JumpAtkPassiveNum instead keys slot 5 by the sub element, so the
-			// displayed number and the dealt damage can differ.
-			aSubAtk = Mathf.FloorToInt( ( float )aSubAtk * this.GetEleWeaponAtkRate( this.mElement ) + 0.5f );
+			// The weapon element rate is applied only to the sub attack and takes the sub element as
+			// its key, as slot 5 of JumpAtkPassiveNum does.
+			aSubAtk = Mathf.FloorToInt( ( float )aSubAtk * this.GetEleWeaponAtkRate( this.mSubElement ) + 0.5f );
 			// The count must be refreshed before the GetClearEleColor rates below read it.
 			this.CountClearEleColor();
 			// The byte loop runs for counts 3, 4 and 5. A count whose colour rate is exactly 1 is
@@ -1582,9 +1579,8 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				if ( MMapChanSys.Self.mMode == ePuzzleMode.PvE )
 				{
-					// Unlike the main attack, the sub attack takes mTargetIdx without checking
-					// whether that enemy's HP is 0.
-					if ( Puzzle.Self.mTargetIdx != -1 )
+					// As for the main attack, the chosen target is used only while it is alive.
+					if ( Puzzle.Self.mTargetIdx != -1 && Puzzle.Self.mEnemy[ Puzzle.Self.mTargetIdx ].mHp != 0 )
 					{
 						this.mSubAtkData.AtkIdx = Puzzle.Self.mTargetIdx;
 					}
@@ -1935,7 +1931,7 @@ public class PuzzlePetBtn : PuzzleHum
 		}
 		yield return base.StartCoroutine( this.mJPPetModel.PlayAnim( iAnim ) );
 		// The first call plays the animation, then places the model at its team slot and fits its
-		// weapon. For that reason the animation is played a second time.
+		// weapon. For that reason the first call plays the animation a second time.
 		if ( this.mJPPetModelFirst )
 		{
 			// The team index must be between 0 and 5 for the slot tables to be used.
@@ -1950,8 +1946,8 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				yield return base.StartCoroutine( this.mJPPetModel.SetWeapon( ( ushort )this.mJPWeaponID, PuzzleConst.IsWeaponLight ) );
 			}
+			yield return base.StartCoroutine( this.mJPPetModel.PlayAnim( iAnim ) );
 		}
-		yield return base.StartCoroutine( this.mJPPetModel.PlayAnim( iAnim ) );
 		yield break;
 	}
 

@@ -24,9 +24,10 @@ public class TDynamicTextManager
 		Self.mFont=Resources.Load("Font/MSJH",typeof(Font))as Font;
 		Self.mFont.textureRebuildCallback=DoOnRebuild;
 		Self.mStr=string.Empty;
-		// Pre-requests capital letters at size 512 so they are in the texture from the start.
+		// Pre-requests capital letters at the size AddFont gives the text, so they are in the
+		// texture from the start.
 		Self.mFont.RequestCharactersInTexture("ABCDEFGHIJKLMNOPQRSTUVWXYZ"
-		,512);
+		,GSystem.ViewSize > 7.0f || Screen.dpi > 200 ? 24 : 16);
 	}
 	
 	IEnumerator FontFinishData(UnityEngine.Object[] iBundle)
@@ -38,7 +39,7 @@ public class TDynamicTextManager
 		Self.mStr=string.Empty;
 		
 		Self.mFont.RequestCharactersInTexture("ABCDEFGHIJKLMNOPQRSTUVWXYZ"
-		,512);
+		,GSystem.ViewSize > 7.0f || Screen.dpi > 200 ? 24 : 16);
 	}
 	
 	public static IEnumerator Free()

@@ -51,6 +51,12 @@ public class TSettingManager
         {
             yield break;
         }
+        // The screen and its bundle are there only once InitUI has loaded them.
+        if (Self.mUI == null)
+        {
+            Self = null;
+            yield break;
+        }
 
         Self.mUI.RemoveParent();
 

@@ -42,8 +42,12 @@ public class TWarSettingManager
         {
             yield break;
         }
-        // Dereferences mUI, so Free assumes InitUI has finished; calling it after Init alone would
-        // fail.
+        // The screen and its bundle are there only once InitUI has loaded them.
+        if (Self.mUI == null)
+        {
+            Self = null;
+            yield break;
+        }
         Self.mUI.RemoveParent();
         GAltasManger.FreeAltasBundle(Self.mUI.gameObject);
         GAssetDLoad.FreeBundle(CBundle.Setting);

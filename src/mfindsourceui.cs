@@ -47,17 +47,18 @@ public class MFindSourceUI : MBaseUI
     }
 
     /// <summary>
-    /// Only the first source decides where Go jumps. Source 1 checks reputation against the war's
-    /// RLM, and source 2 jumps with no check.
+    /// The first source that is a war (1 or 2) decides where Go jumps. Source 1 checks reputation
+    /// against the war's RLM, and source 2 jumps with no check.
     /// </summary>
     private void GoEvent()
     {
-        if (mMaterialData.Source[0] == 1)
+        int aIdx = mMaterialData.Source[0] == 1 || mMaterialData.Source[0] == 2 ? 0 : 1;
+        if (mMaterialData.Source[aIdx] == 1)
         {
             this.gameObject.SetActive(false);
             // If reputation is below RLM, the panel is already closed when the message box
             // appears.
-            if (TFileYYWar.Self.FindWar(mMaterialData.WarID[0]).RLM > GManData.mPlayer.Reputation) 
+            if (TFileYYWar.Self.FindWar(mMaterialData.WarID[aIdx]).RLM > GManData.mPlayer.Reputation) 
             { 
                 MInfoBox.Self.ShowMessage(TUITextManager.Self.GetUIText(200187), string.Empty, null); 
                 return; 
@@ -66,7 +67,7 @@ public class MFindSourceUI : MBaseUI
 
             TMainUIManger.Self.mUI.RetrunBack(TMainUIManger.Self.mUI.gameObject, "PowerMixProToYYWar");
         }
-        else if (mMaterialData.Source[0] == 2)
+        else if (mMaterialData.Source[aIdx] == 2)
         {
             this.gameObject.SetActive(false);
 

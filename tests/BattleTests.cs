@@ -42,6 +42,7 @@ public class BattleTests : GameTest
 		// 3 fire of attack 1500 at one combo, times the leader's 1.5 for fire, twice on wood.
 		Assert.Equal(new[] { 3, 2 }, new[] { P.mPetBtn[0].mEleNum, P.mCombo });
 		Assert.Equal("6750", Text("Puzzle/Card/Pet0/JumpNum"));
+		Assert.Equal("SpAtk1", P.mPetBtn[0].GetComponentInChildren<SangoAvatar>().oRole.animation.playing);
 		Assert.Equal(13500, P.mPetBtn[0].mAtkData.AtkAfter[1]);
 		Assert.Equal(0, P.mPetBtn[2].mAtkData.AtkAfter[1]);
 		RunUntil(() => P == null && MMapChanSys.Self.mScene == EScene.Lobby && GMsgWar.mIsGetBonus);
@@ -110,6 +111,19 @@ public class BattleTests : GameTest
 		Assert.Equal(1, aFire.mAtkData.AtkIdx);
 		Assert.Equal(8100, aFire.mAtkData.AtkBefore[1]);
 		Assert.Equal(20000 - 16200, P.mEnemy[1].mHp);
+
+		// A chosen target that has fallen is passed over by the main and the sub attack alike.
+		PuzzlePetBtn aSub = P.mPetBtn[1];
+		Host.Click("Puzzle/Enemy/Enemy2");
+		Assert.Equal(2, P.mTargetIdx);
+		P.mEnemy[2].mHp = 0;
+		P.mEnemy[0].mHp = P.mEnemy[1].mHp = 1000000;
+		int[] aIdx = { aSub.GetAtkTacticIdx(aSub.mElement), aSub.GetAtkTacticIdx(aSub.mSubElement) };
+		aSub.RoundInit();
+		aSub.AddPvEAutoEleNum(3);
+		aSub.AddPvEAutoSubEleNum(3);
+		aSub.AtkEmeny();
+		Assert.Equal(aIdx, new[] { aSub.mAtkData.AtkIdx, aSub.mSubAtkData.AtkIdx });
 
 		aFire.mLeaderSkill = 12;
 		Assert.Equal(new[] { 1f, 2f, 2f }, new[] { aFire.GetCombosAtkRate(1, false), aFire.GetCombosAtkRate(2, false), aFire.GetCombosAtkRate(3, true) });

@@ -141,6 +141,30 @@ public class ChatTests : GameTest
 		Engine.RunFrames(5);
 		Assert.Equal(new[] { "a", "b" }, new[] { Text("Chat/Frame/0/Word_Talk"), Text("Chat/Frame/1/Word_Talk") });
 		Assert.NotNull(Host.Find("Chat/Frame/0/PlusBtn"));
+
+		// With the list full, the next line drops the oldest while the line before it loads its
+		// picture: that line keeps its own picture, not the GM's of the line after it.
+		for (int i = 0; i < 98; i++)
+			GMsgChat.Add_TChatData(new TChatData(eChatChannel.World, "Guan", "w" + i, string.Empty, 7, 0, 0, 0));
+		GMsgChat.Add_TChatData(new TChatData(eChatChannel.World, "Guan", "c", string.Empty, 7, 1, 0, 0));
+		GMsgChat.Add_TChatData(new TChatData(eChatChannel.World, "GM", "d", string.Empty, 9, 10023, 0, 0));
+		Engine.RunFrames(5);
+		Assert.Equal("c", Text("Chat/Frame/0/Word_Talk"));
+		Assert.NotNull(Host.Find("Chat/Frame/0/PlusBtn/Pic"));
+	}
+
+	[Fact]
+	public void WorldLinesWithPicturesReceivedOnAnotherChannelAreAllPlacedOnTheWorldChannel()
+	{
+		StartToLobby();
+		OpenChat();
+		Host.Click("Chat/Down/SystemBtn");
+		GMsgChat.Add_TChatData(new TChatData(eChatChannel.World, "Guan", "a", string.Empty, 7, 1, 0, 0));
+		GMsgChat.Add_TChatData(new TChatData(eChatChannel.World, "Zhang", "b", string.Empty, 8, 2, 0, 0));
+		Host.Click("Chat/Down/WorldBtn");
+		Engine.RunFrames(5);
+		Assert.Equal(new[] { -390f, -530f }, new[] { Host.Find("Chat/Frame/0").transform.localPosition.y, Host.Find("Chat/Frame/1").transform.localPosition.y });
+		Assert.Equal("b", Text("Chat/Frame/1/Word_Talk"));
 	}
 
 	[Fact]
@@ -192,6 +216,24 @@ public class ChatTests : GameTest
 		Assert.Equal("psst", Text("Chat/PrivateFrame/0/Word_Talk"));
 		Assert.Equal("back", Text("Chat/PrivateFrame/1/Word_Talk"));
 		Assert.Equal(aName, Text("Chat/SecretChat/Word_Name"));
+	}
+
+	[Fact]
+	public void ThePrivateTabOpenedOnUnreadMailAsksTheSenderForFriendship()
+	{
+		StartToLobby();
+		OpenChat();
+		string aName = Other();
+		GMsgChat.Add_TChatData(new TChatData(eChatChannel.World, "Guan", "hi", string.Empty, 7, 0, 0, 0));
+		Host.Click("Chat/Frame/0");
+		Host.Click("Chat/Down/WorldBtn");
+		OtherSays("psst", eChatChannel.Private, GManData.mPlayer.Name);
+		RunUntil(() => MChatUI.HaveNewMsg());
+		Host.Click("Chat/Down/SecretBtn");
+		Assert.Equal(aName, Text("Chat/SecretChat/Word_Name"));
+		Host.Click("Chat/Up/PlusBtn");
+		uint aOther = mServer.mWorld.mAccountDic["other"].mData.ManID;
+		RunUntil(() => mServer.mFriendAskDic.ContainsKey(aOther) && mServer.mFriendAskDic[aOther].Contains(GManData.mPlayer.ManID));
 	}
 
 	[Fact]

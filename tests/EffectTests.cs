@@ -63,6 +63,12 @@ public class EffectTests : Scene
 		Engine.Frame();
 		Assert.Equal(new[] { false, true, true, true, true, false, false, false }, Active(aRows));
 		Assert.Equal(aThumbY - 650f / 8, aThumb.transform.localPosition.y, 2);
+
+		// With no row shown, the rows fly out with no tween to carry the callback.
+		foreach (UIDragPanelContents aRow in aRows)
+			aRow.gameObject.SetActive(false);
+		aUI.FlyOut(-700f, aRoot, "OnFlown");
+		Assert.All(aRows, r => Assert.Equal(-700f, r.transform.localPosition.x));
 	}
 
 	static bool[] Active(UIDragPanelContents[] iRows)
@@ -113,16 +119,13 @@ public class EffectTests : Scene
 		MObjectShake_2 aShake = aObj.AddComponent<MObjectShake_2>();
 
 		aShake.Play(1, 2f, 0.5f, 30f);
-		List<float> aHeights = new List<float>();
-		for (int i = 0; i < 10; i++)
+		// One shake, one step of 30 degrees a frame.
+		for (int i = 1; i <= 12; i++)
 		{
 			Engine.Frame();
 			Assert.Equal(50f, aObj.transform.localPosition.x);
-			aHeights.Add(aObj.transform.localPosition.y);
+			Assert.Equal(10f + Mathf.Sin(Mathf.PI * 30f * i / 360f) / 5f, aObj.transform.localPosition.y, 3);
 		}
-		Assert.Contains(aHeights, y => y > 10.05f);
-		Assert.Contains(aHeights, y => y < 9.95f);
-		Assert.All(aHeights, y => Assert.InRange(y, 9.79f, 10.21f));
 
 		RunFor(1f);
 		Assert.True(aObj.transform.localPosition == new Vector3(50, 10, 5));

@@ -62,7 +62,7 @@ public abstract class GameTest : Scene
 			aPair.Key.SetValue(null, aPair.Value);
 	}
 
-	static int FreePort()
+	protected static int FreePort()
 	{
 		TcpListener aListener = new TcpListener(IPAddress.Loopback, 0);
 		aListener.Start();

@@ -59,6 +59,12 @@ public class InfoBoxTests : GameTest
 	{
 		StartToLobby();
 		mServer.Stop();
+		// The server's web side answers again, with the server full, while its game port stays shut.
+		int aPort = CSystem.sServerPort;
+		CSystem.sServerPort = FreePort();
+		mServer = new GameServer { mStatus = "0" };
+		mServer.Start();
+		CSystem.sServerPort = aPort;
 		RunUntil(() => !GSocketMsg.sIsConnect);
 		Debug.Lines.Clear();
 		GMsgStore.Send_AddSTA_Msg(0);
@@ -68,5 +74,8 @@ public class InfoBoxTests : GameTest
 		Assert.Equal(TUITextManager.Self.GetUIText(200063).ToNewline(28), Text("InfoBox/SystemFrame/Main_Word"));
 		Assert.Equal(3, Debug.Lines.Count(l => l == "GSocket: link failed"));
 		Assert.False(TConnectManager.Self.mUI.gameObject.activeSelf);
+		// OK tries again, and the next box tells the status that the first one fetched.
+		Host.Click("InfoBox/SystemFrame/Button_2");
+		RunUntil(() => Text("InfoBox/SystemFrame/Main_Word") == TUITextManager.Self.GetUIText(200530).ToNewline(28), 6000);
 	}
 }

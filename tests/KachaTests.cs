@@ -77,6 +77,8 @@ public class KachaTests : GameTest
 		RunUntil(() => Host.Find("Pack_1/Btn") != null);
 		Host.Click("Pack_1/Btn");
 		RunUntil(GoReady);
+		// A pack's circle layout leaves its first icon upright.
+		Assert.Equal(Quaternion.identity, TKachaLobbyManager.Self.mUI.transform.Find("Icon_0").localRotation);
 		// A card pack has no check here: the server refuses it when the diamonds are short.
 		Player.mData.KeepData.Diamond = 0;
 		Host.Click("KachaLobby/KachaBtn");

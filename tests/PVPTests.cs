@@ -13,6 +13,9 @@ public class PVPTests : GameTest
 		RunUntil(() => Text("PVP/Frame/Enemy_" + aZhao + "/Word") == "Zhao LV30");
 		WarTests.ClickWhenShown("PVP/Frame/Enemy_" + aZhao);
 		RunUntil(() => Puzzle.Self != null && GMsgWar.mEnemyTeam.Length == 2);
+		// A press on a pet in the 3D fight shows its card, as PvP has no 3D models.
+		RunUntil(() => Host.Find("Puzzle/Card/Pet0/SoldierFrame") != null);
+		Host.Click("Puzzle/Card/Pet0/SoldierFrame");
 		Puzzle.Self.mWaitDragTime = 0.1f;
 		RunUntil(() => Puzzle.Self.mState == Puzzle.eState.End, 20000);
 		bool aWon = Puzzle.Self.IsAllKill();

@@ -32,6 +32,16 @@ public class SettingTests : GameTest
 	}
 
 	[Fact]
+	public void TheSettingsFreedBeforeTheirScreensWereOpenedAreReleased()
+	{
+		StartToLobby();
+		MGameSys.DoStartCoroutine(TSettingManager.Free());
+		MGameSys.DoStartCoroutine(TWarSettingManager.Free());
+		Assert.Null(TSettingManager.Self);
+		Assert.Null(TWarSettingManager.Self);
+	}
+
+	[Fact]
 	public void ABattleSettingChangedOnItsScreenIsReadBackAfterARestart()
 	{
 		StartToLobby();

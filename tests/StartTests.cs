@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -23,10 +24,25 @@ public class StartTests : GameTest
 	{
 		StartToLobby();
 		StringWriter aOut = new StringWriter();
-		Host.Run(new StringReader("pause\nshow\nresume\nshow\n"), aOut);
+		// Paused after 20:00 (in a time zone where it is 21:00 now), every reminder is still to come.
+		string aZone = Environment.GetEnvironmentVariable("TZ");
+		int aOffset = ((21 - DateTime.UtcNow.Hour) % 24 + 24) % 24;
+		Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (aOffset > 14 ? "+" + (24 - aOffset) : "-" + aOffset));
+		TimeZoneInfo.ClearCachedData();
+		try
+		{
+			Assert.True(DateTime.Now.Hour >= 20);
+			Host.Run(new StringReader("pause\nshow\nresume\nshow\n"), aOut);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("TZ", aZone);
+			TimeZoneInfo.ClearCachedData();
+		}
 		string[] aShown = aOut.ToString().Split("UIRoot\n");
 		Assert.Equal(11, aShown[1].Split('\n').Count(l => l.StartsWith("Notification ")));
 		Assert.Contains(": " + TUITextManager.Self.GetUIText(200585) + " - ", aShown[1]);
+		Assert.DoesNotContain(": in -", aShown[1]);
 		Assert.DoesNotContain("Notification ", aShown[2]);
 	}
 
