@@ -78,8 +78,6 @@ public class MChangeText:MonoBehaviour
 			
 			mTimeCount = 0;
 			
-			mLabel.alpha = 0;		
-			
 			// The label is switched off and on again around the text change, which makes the new
 			// caption show.
 			mLabel.gameObject.SetActive(false);

@@ -3394,10 +3394,9 @@ public class MMainUI : MonoBehaviour
 	public void PowerMixProToYYWar()
 	{
 		TMainUIManger.sLobbyState = eLobby.War;
-		// The war ID of the material's first YY war source chooses the YY war, and its MWN is
-		// 1-based.
-		TMaterialSource aSource = TFindSourceManager.Self.mUI.GetMaterialData();
-		TFileYYWarDataC tFileYYWarDataC = TFileYYWar.Self.FindWar(aSource.WarID[aSource.Source[0] == 1 ? 0 : 1]);
+		// The war ID of the source Go took chooses the YY war, and its MWN is 1-based.
+		MFindSourceUI aUI = TFindSourceManager.Self.mUI;
+		TFileYYWarDataC tFileYYWarDataC = TFileYYWar.Self.FindWar(aUI.GetMaterialData().WarID[aUI.GetWarSourceIdx()]);
 		TSecondWarManager.Self.Show(TFileYYWar.Self.mWarIDAy[0].War[tFileYYWarDataC.MWN - 1].SecondWarAy, TUITextManager.Self.GetUIText(10268), 3);
 	}
 

@@ -47,12 +47,20 @@ public class MFindSourceUI : MBaseUI
     }
 
     /// <summary>
-    /// The first source that is a war (1 or 2) decides where Go jumps. Source 1 checks reputation
-    /// against the war's RLM, and source 2 jumps with no check.
+    /// The index of the material's first source that is a war (1 or 2), the one Go jumps to.
+    /// </summary>
+    public int GetWarSourceIdx()
+    {
+        return mMaterialData.Source[0] == 1 || mMaterialData.Source[0] == 2 ? 0 : 1;
+    }
+
+    /// <summary>
+    /// The first source that is a war decides where Go jumps. Source 1 checks reputation against
+    /// the war's RLM, and source 2 jumps with no check.
     /// </summary>
     private void GoEvent()
     {
-        int aIdx = mMaterialData.Source[0] == 1 || mMaterialData.Source[0] == 2 ? 0 : 1;
+        int aIdx = GetWarSourceIdx();
         if (mMaterialData.Source[aIdx] == 1)
         {
             this.gameObject.SetActive(false);
