@@ -1,6 +1,3 @@
-using System;
-using UnityEngine;
-
 /// <summary>
 /// The login: the account and password to send, and the server's answer, which fills GManData,
 /// loads the chat's saved lists and goes to the lobby.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The store module's messages: using an energy item, buying in the secret store and drawing in
 /// the gacha.
