@@ -1,4 +1,4 @@
-using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The common module's messages: player data refreshes, the status icon, the tutorial's end and
@@ -44,7 +44,7 @@ public static class GMsgCommon
 	/// </summary>
 	public static void Rec_FriendAsk(ref TNetMsg iMsg)
 	{
-		GManData.mFriendAskData = new System.Collections.Generic.List<TFMonsterInfoData>(iMsg.GetMsgToJsonType<TFMonsterInfoData[]>(false));
+		GManData.mFriendAskData = new List<TFMonsterInfoData>(iMsg.GetMsgToJsonType<TFMonsterInfoData[]>(false));
 	}
 
 	public static void Send_PlayerAction_Msg(StatusIcon iIcon)

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -420,7 +421,7 @@ public class PuzzleHum : MonoBehaviour
 	/// </summary>
 	public float GetPvEPassiveKind4Atk()
 	{
-		System.Collections.Generic.HashSet<ePuzzleNpcKind> aKindSet = new System.Collections.Generic.HashSet<ePuzzleNpcKind>();
+		HashSet<ePuzzleNpcKind> aKindSet = new HashSet<ePuzzleNpcKind>();
 		foreach (PuzzlePetBtn aPet in Puzzle.Self.mPetBtn)
 			if (aPet.mNpcID != 0)
 				aKindSet.Add(aPet.mKind);
@@ -475,7 +476,7 @@ public class PuzzleHum : MonoBehaviour
 	/// </summary>
 	public void CountClearEleColor()
 	{
-		System.Collections.Generic.HashSet<ePuzzleElement> aEleSet = new System.Collections.Generic.HashSet<ePuzzleElement>();
+		HashSet<ePuzzleElement> aEleSet = new HashSet<ePuzzleElement>();
 		foreach (PuzzlePetBtn aPet in Puzzle.Self.mPetBtn)
 		{
 			if (aPet.mEleNum != 0)

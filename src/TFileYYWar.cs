@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// The YY wars, and how they group: each main war holds its second wars.
@@ -41,7 +42,7 @@ public class TFileYYWar
 		TMainWar[] aMainAy = new TMainWar[aMax];
 		for (int m = 0; m < aMax; m++)
 		{
-			System.Collections.Generic.List<int> aList = new System.Collections.Generic.List<int>();
+			List<int> aList = new List<int>();
 			for (int i = 0; i < mWar.Count; i++)
 				if (mWar.Items(i).MWN == m + 1)
 					aList.Add(mWar.Items(i).ID);

@@ -1,5 +1,7 @@
 // Part of the game server stand-in: the common module. A player data request is answered with
 // the player's whole data; the status icon is kept; the tutorial's end sets its game mark.
+using System.Collections.Generic;
+
 public partial class GameServer
 {
 	void AddCommon()
@@ -32,7 +34,7 @@ public partial class GameServer
 	}
 
 	/// <summary>The status icon each player shows, by id.</summary>
-	public readonly System.Collections.Generic.Dictionary<uint, StatusIcon> mStatusDic = new System.Collections.Generic.Dictionary<uint, StatusIcon>();
+	public readonly Dictionary<uint, StatusIcon> mStatusDic = new Dictionary<uint, StatusIcon>();
 
 	void Rec_PlayerAction(TServerClient iClient, ref TNetMsg iMsg)
 	{
