@@ -114,7 +114,7 @@ public static class Extension
 			GameObject aPrefab = aAsset as GameObject;
 			if (aPrefab != null && aPrefab.name == iPrefabName)
 			{
-				GameObject aObj = (GameObject)Object.Instantiate(aPrefab);
+				GameObject aObj = Object.Instantiate(aPrefab);
 				aObj.name = iName;
 				return aObj;
 			}

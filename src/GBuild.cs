@@ -10,7 +10,7 @@ public static class GBuild
 	/// </summary>
 	public static GameObject BuildGameObject(GameObject iObj)
 	{
-		GameObject aObj = (GameObject)Object.Instantiate(iObj);
+		GameObject aObj = Object.Instantiate(iObj);
 		aObj.name = iObj.name;
 		if (iObj.transform.parent != null)
 		{

@@ -46,7 +46,7 @@ namespace UnityEngine
 			if (iType == typeof(GameObject) || iType == typeof(Object) || typeof(Component).IsAssignableFrom(iType))
 			{
 				GameObject aObj = GameObject.Placeholder(iName);
-				return typeof(Component).IsAssignableFrom(iType) ? (Object)aObj.GetComponent(iType) : aObj;
+				return typeof(Component).IsAssignableFrom(iType) ? aObj.GetComponent(iType) : aObj;
 			}
 			if (iType == typeof(TextAsset)) return null;
 			if (iType.IsAbstract || iType.GetConstructor(Type.EmptyTypes) == null)
