@@ -9,7 +9,7 @@ using System.Collections.Generic;
 
 public partial class GameServer
 {
-	const ushort cFirstSiegeWarID = 40001;
+	public const ushort cFirstSiegeWarID = 40001;
 
 	/// <summary>The minutes a bought clear waits before the next.</summary>
 	public byte mVipClearCD = 5;

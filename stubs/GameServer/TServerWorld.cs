@@ -73,7 +73,7 @@ public class TServerWorld
 			ADay = 3,
 			CDay = 1,
 			LeadPower = 100,
-			NPID = 40001,
+			NPID = GameServer.cFirstSiegeWarID,
 			GreetFlag = new byte[16],
 			RegardFlag = new byte[16],
 			ItemAy = new[]
