@@ -9,9 +9,9 @@ public class PuzzlePetBtn : PuzzleHum
 		// The hit-number labels, hit numbers, lights and continue labels are created once here,
 		// one set per enemy slot. Everything after this indexes them by enemy index, up to
 		// MaxEmeny or MaxContinueAtkArray.
-		UnityEngine.GameObject aPrefab = UnityEngine.Resources.Load( "Puzzle/HitNum" ) as UnityEngine.GameObject;
-		UnityEngine.GameObject aObj = UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject;
-		this.mHitBlood = aObj.GetComponent< global::UILabel >();
+		GameObject aPrefab = Resources.Load( "Puzzle/HitNum" ) as GameObject;
+		GameObject aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
+		this.mHitBlood = aObj.GetComponent< UILabel >();
 		aObj.name = "JumpNum";
 		aObj.transform.parent = base.transform;
 		if ( PuzzleConst.Is3DFightNPC )
@@ -23,8 +23,8 @@ public class PuzzlePetBtn : PuzzleHum
 			aObj.transform.localPosition = PuzzleConst.MainHitPos;
 		}
 		aObj.transform.localScale = PuzzleConst.MainHitScale;
-		aObj = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
-		this.mSubHitBlood = aObj.GetComponent< global::UILabel >();
+		aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
+		this.mSubHitBlood = aObj.GetComponent< UILabel >();
 		aObj.name = "JumpSubNum";
 		aObj.transform.parent = base.transform;
 		if ( PuzzleConst.Is3DFightNPC )
@@ -37,68 +37,68 @@ public class PuzzlePetBtn : PuzzleHum
 		}
 		aObj.transform.localScale = PuzzleConst.SubHitScale;
 		this.mEmenyHit = new PuzzleHitNum[ PuzzleConst.MaxEmeny ];
-		aPrefab = ( UnityEngine.Resources.Load( "Puzzle/HitNum" ) as UnityEngine.GameObject );
+		aPrefab = Resources.Load( "Puzzle/HitNum" ) as GameObject;
 		for ( int i = 0; i < PuzzleConst.MaxEmeny; i++ )
 		{
-			aObj = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
+			aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
 			this.mEmenyHit[ i ] = aObj.GetComponent< PuzzleHitNum >();
 			this.mEmenyHit[ i ].transform.parent = base.transform;
-			this.mEmenyHit[ i ].transform.localScale = new UnityEngine.Vector3( 30f, 30f, 0f );
+			this.mEmenyHit[ i ].transform.localScale = new Vector3( 30f, 30f, 0f );
 		}
 		this.mSubHit = new PuzzleHitNum[ PuzzleConst.MaxEmeny ];
 		for ( int j = 0; j < PuzzleConst.MaxEmeny; j++ )
 		{
-			aObj = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
+			aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
 			this.mSubHit[ j ] = aObj.GetComponent< PuzzleHitNum >();
 			this.mSubHit[ j ].transform.parent = base.transform;
-			this.mSubHit[ j ].transform.localScale = new UnityEngine.Vector3( 30f, 30f, 0f );
+			this.mSubHit[ j ].transform.localScale = new Vector3( 30f, 30f, 0f );
 		}
-		aPrefab = ( UnityEngine.Resources.Load( "Puzzle/AtkLight" ) as UnityEngine.GameObject );
+		aPrefab = Resources.Load( "Puzzle/AtkLight" ) as GameObject;
 		this.mMainHitLight = new PuzzleAtkLight[ PuzzleConst.MaxEmeny ];
 		for ( int k = 0; k < PuzzleConst.MaxEmeny; k++ )
 		{
-			aObj = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
+			aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
 			aObj.name = "mMainHitLight" + k;
 			this.mMainHitLight[ k ] = aObj.AddComponent< PuzzleAtkLight >();
 			aObj.transform.parent = base.transform;
-			aObj.transform.localScale = new UnityEngine.Vector3( 100f, 100f, 0f );
+			aObj.transform.localScale = new Vector3( 100f, 100f, 0f );
 		}
-		aPrefab = ( UnityEngine.Resources.Load( "Puzzle/AtkLight" ) as UnityEngine.GameObject );
+		aPrefab = Resources.Load( "Puzzle/AtkLight" ) as GameObject;
 		this.mSubHitLight = new PuzzleAtkLight[ PuzzleConst.MaxEmeny ];
 		for ( int l = 0; l < PuzzleConst.MaxEmeny; l++ )
 		{
-			aObj = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
+			aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
 			aObj.name = "mSubHitLight" + l;
 			this.mSubHitLight[ l ] = aObj.AddComponent< PuzzleAtkLight >();
 			aObj.transform.parent = base.transform;
-			aObj.transform.localScale = new UnityEngine.Vector3( 100f, 100f, 0f );
+			aObj.transform.localScale = new Vector3( 100f, 100f, 0f );
 		}
 		this.mContinueAtkNum = new PuzzleHitNum[ PuzzleConst.MaxContinueAtkArray ];
-		aPrefab = ( UnityEngine.Resources.Load( "Puzzle/HitNum" ) as UnityEngine.GameObject );
+		aPrefab = Resources.Load( "Puzzle/HitNum" ) as GameObject;
 		for ( int m = 0; m < PuzzleConst.MaxContinueAtkArray; m++ )
 		{
-			aObj = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
+			aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
 			aObj.name = "mContinueAtkNum" + m;
 			this.mContinueAtkNum[ m ] = aObj.GetComponent< PuzzleHitNum >();
 			this.mContinueAtkNum[ m ].transform.parent = base.transform;
-			this.mContinueAtkNum[ m ].transform.localScale = new UnityEngine.Vector3( 30f, 30f, 0f );
+			this.mContinueAtkNum[ m ].transform.localScale = new Vector3( 30f, 30f, 0f );
 		}
 		this.mContinueAtkSubNum = new PuzzleHitNum[ PuzzleConst.MaxContinueAtkArray ];
-		aPrefab = ( UnityEngine.Resources.Load( "Puzzle/HitNum" ) as UnityEngine.GameObject );
+		aPrefab = Resources.Load( "Puzzle/HitNum" ) as GameObject;
 		for ( int n = 0; n < PuzzleConst.MaxContinueAtkArray; n++ )
 		{
-			aObj = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
+			aObj = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
 			aObj.name = "mContinueAtkSubNum" + n;
 			this.mContinueAtkSubNum[ n ] = aObj.GetComponent< PuzzleHitNum >();
 			this.mContinueAtkSubNum[ n ].transform.parent = base.transform;
-			this.mContinueAtkSubNum[ n ].transform.localScale = new UnityEngine.Vector3( 30f, 30f, 0f );
+			this.mContinueAtkSubNum[ n ].transform.localScale = new Vector3( 30f, 30f, 0f );
 		}
 		// The button attaches itself under the UI's "Card" node. It resets its own transform
 		// there, so the later layout uses local positions.
 		base.transform.parent = Puzzle.Self.mUI.FindChild( "Card" ).gameObject.transform;
-		base.transform.localPosition = UnityEngine.Vector3.zero;
-		base.transform.localScale = UnityEngine.Vector3.one;
-		base.transform.localEulerAngles = UnityEngine.Vector3.zero;
+		base.transform.localPosition = Vector3.zero;
+		base.transform.localScale = Vector3.one;
+		base.transform.localEulerAngles = Vector3.zero;
 		// mAtk starts at 100. Zeroing the two numbers here also hides both labels through their
 		// setters.
 		this.mAtk = 100;
@@ -107,18 +107,18 @@ public class PuzzlePetBtn : PuzzleHum
 		// The 3D model and its collider exist only in 3D PvE, so OnPress swaps to it only there.
 		if ( MMapChanSys.Self.mMode == ePuzzleMode.PvE && PuzzleConst.Is3DFightNPC )
 		{
-			this.mJPPetModel = new UnityEngine.GameObject().AddComponent< SangoAvatar >();
+			this.mJPPetModel = new GameObject().AddComponent< SangoAvatar >();
 			this.mJPPetModel.gameObject.name = "mJPPetModel";
 			this.mJPPetModel.transform.parent = base.transform;
-			this.mJPPetModel.transform.localPosition = new UnityEngine.Vector3( -7f, -30f, -1200f );
-			this.mJPPetModel.transform.localScale = new UnityEngine.Vector3( 0.8f, 0.8f, 0.8f );
-			this.mJPPetModel.transform.localEulerAngles = new UnityEngine.Vector3( 340f, 0f, 0f );
+			this.mJPPetModel.transform.localPosition = new Vector3( -7f, -30f, -1200f );
+			this.mJPPetModel.transform.localScale = new Vector3( 0.8f, 0.8f, 0.8f );
+			this.mJPPetModel.transform.localEulerAngles = new Vector3( 340f, 0f, 0f );
 			this.mJPPetModelFirst = true;
-			UnityEngine.BoxCollider aCollider = this.mJPPetModel.AddComponent< UnityEngine.BoxCollider >();
-			aCollider.center = new UnityEngine.Vector3( 0f, 160f, -250f );
-			aCollider.size = new UnityEngine.Vector3( 80f, 120f, 0f );
-			global::UIEventListener aListener = aCollider.gameObject.AddComponent< global::UIEventListener >();
-			aListener.onPress = new global::UIEventListener.BoolDelegate( this.OnPress );
+			BoxCollider aCollider = this.mJPPetModel.AddComponent< BoxCollider >();
+			aCollider.center = new Vector3( 0f, 160f, -250f );
+			aCollider.size = new Vector3( 80f, 120f, 0f );
+			UIEventListener aListener = aCollider.gameObject.AddComponent< UIEventListener >();
+			aListener.onPress = new UIEventListener.BoolDelegate( this.OnPress );
 		}
 	}
 
@@ -170,11 +170,11 @@ public class PuzzlePetBtn : PuzzleHum
 		// Only living units get their tint reset to white.
 		if ( this.mPetPic != null && this.mHp != 0 )
 		{
-			this.mPetPic.color = new UnityEngine.Color( 1f, 1f, 1f, 1f );
+			this.mPetPic.color = new Color( 1f, 1f, 1f, 1f );
 		}
 		if ( this.mFramePic != null && this.mHp != 0 )
 		{
-			this.mFramePic.color = new UnityEngine.Color( 1f, 1f, 1f, 1f );
+			this.mFramePic.color = new Color( 1f, 1f, 1f, 1f );
 		}
 		base.StageInit();
 	}
@@ -307,13 +307,13 @@ public class PuzzlePetBtn : PuzzleHum
 		Transform aFrame = base.transform.FindChild( "SoldierFrame" );
 		if ( aFrame != null )
 		{
-			aFrame.localScale = UnityEngine.Vector3.one;
-			global::UIEventListener aListener = aFrame.gameObject.AddComponent< global::UIEventListener >();
-			aListener.onPress = new global::UIEventListener.BoolDelegate( this.OnPress );
-			aListener.onDrop = new global::UIEventListener.ObjectDelegate( this.OnDrop );
-			UnityEngine.BoxCollider aCollider = aFrame.AddComponent< UnityEngine.BoxCollider >();
-			aCollider.center = new UnityEngine.Vector3( -10f, 5f, -55f );
-			aCollider.size = new UnityEngine.Vector3( 110f, 110f, 0f );
+			aFrame.localScale = Vector3.one;
+			UIEventListener aListener = aFrame.gameObject.AddComponent< UIEventListener >();
+			aListener.onPress = new UIEventListener.BoolDelegate( this.OnPress );
+			aListener.onDrop = new UIEventListener.ObjectDelegate( this.OnDrop );
+			BoxCollider aCollider = aFrame.AddComponent< BoxCollider >();
+			aCollider.center = new Vector3( -10f, 5f, -55f );
+			aCollider.size = new Vector3( 110f, 110f, 0f );
 			this.mPetPic = aFrame.FindChild( "Soldier" ).GetComponent< UISprite >();
 			this.mFramePic = aFrame.FindChild( "Frame" ).GetComponent< UISprite >();
 			this.mBackGround = aFrame.FindChild( "BlackBg" ).GetComponent< UISprite >();
@@ -336,7 +336,7 @@ public class PuzzlePetBtn : PuzzleHum
 		// skill is ready and the unit is alive. It is hidden after that.
 		while ( this.mSkillAct && this.mHp != 0 )
 		{
-			foreach ( UnityEngine.Color aColor in FunMono.Line( new UnityEngine.Color( 1f, 1f, 1f, 1f ), new UnityEngine.Color( 1f, 1f, 1f, 0f ), 0.7f ) )
+			foreach ( Color aColor in FunMono.Line( new Color( 1f, 1f, 1f, 1f ), new Color( 1f, 1f, 1f, 0f ), 0.7f ) )
 			{
 				if ( this.mBackGround != null )
 				{
@@ -344,7 +344,7 @@ public class PuzzlePetBtn : PuzzleHum
 				}
 				yield return null;
 			}
-			foreach ( UnityEngine.Color aColor2 in FunMono.Line( new UnityEngine.Color( 1f, 1f, 1f, 0f ), new UnityEngine.Color( 1f, 1f, 1f, 1f ), 0.7f ) )
+			foreach ( Color aColor2 in FunMono.Line( new Color( 1f, 1f, 1f, 0f ), new Color( 1f, 1f, 1f, 1f ), 0.7f ) )
 			{
 				if ( this.mBackGround != null )
 				{
@@ -363,9 +363,9 @@ public class PuzzlePetBtn : PuzzleHum
 	public IEnumerator MoveBtnUp()
 	{
 		// The ready button rests 10 above its slot.
-		UnityEngine.Vector3 aDest = this.GetOrigPos() + new UnityEngine.Vector3( 0f, 10f, 0f );
-		UnityEngine.Vector3 aSour = base.transform.localPosition;
-		foreach ( UnityEngine.Vector3 aPos in FunMono.Line( aSour, aDest, 0.7f ) )
+		Vector3 aDest = this.GetOrigPos() + new Vector3( 0f, 10f, 0f );
+		Vector3 aSour = base.transform.localPosition;
+		foreach ( Vector3 aPos in FunMono.Line( aSour, aDest, 0.7f ) )
 		{
 			base.transform.localPosition = aPos;
 			yield return null;
@@ -451,7 +451,7 @@ public class PuzzlePetBtn : PuzzleHum
 		yield break;
 	}
 
-	public virtual void OnPress( UnityEngine.GameObject go, bool aPress )
+	public virtual void OnPress( GameObject go, bool aPress )
 	{
 		// While the skill is ready, only the release of a press during WaitDrag opens the confirm
 		// box. Otherwise a press shows the info box and a release closes it.
@@ -506,7 +506,7 @@ public class PuzzlePetBtn : PuzzleHum
 		}
 	}
 
-	public virtual void OnDrop( UnityEngine.GameObject go, UnityEngine.GameObject go2 )
+	public virtual void OnDrop( GameObject go, GameObject go2 )
 	{
 	}
 
@@ -552,7 +552,7 @@ public class PuzzlePetBtn : PuzzleHum
 		text = text + TUITextManager.Self.GetUIText( aSkillData.DPTID ) + "\n";
 		text = text + string.Format( TUITextManager.Self.GetUIText( 200012 ), aSkillData.FR ) + "\n";
 		text = text + TUITextManager.Self.GetUIText( 200013 ) + "\n";
-		MInfoBox.Self.ShowBox( text, TUITextManager.Self.GetUIText( 200010 ), TUITextManager.Self.GetUIText( 200014 ), new global::TOnEvent( this.DoUseSkill ) );
+		MInfoBox.Self.ShowBox( text, TUITextManager.Self.GetUIText( 200010 ), TUITextManager.Self.GetUIText( 200014 ), new TOnEvent( this.DoUseSkill ) );
 	}
 
 	public void DoUseSkill()
@@ -562,7 +562,7 @@ public class PuzzlePetBtn : PuzzleHum
 		// If the skill fails, the state is left unchanged, so the button stays ready.
 		if ( !aSuccess )
 		{
-			UnityEngine.Debug.LogError( this.mNpcID + " use skill(" + this.mSkill + ") Error" );
+			Debug.LogError( this.mNpcID + " use skill(" + this.mSkill + ") Error" );
 			return;
 		}
 		// Clearing the flag ends the FadeBtn loop, and the button moves back down.
@@ -842,7 +842,7 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				aVectorY = ( PuzzleConst.JumpHitJumpPos.y - PuzzleConst.JumpHitOrigPos.y ) * Mathf.Sin( aNewAngle );
 			}
-			this.mHitBlood.gameObject.transform.localPosition = ( PuzzleConst.Is3DFightNPC ? PuzzleConst.JPJumpHitOrigPos : PuzzleConst.JumpHitOrigPos ) + new UnityEngine.Vector3( 0f, aVectorY, 0f );
+			this.mHitBlood.gameObject.transform.localPosition = ( PuzzleConst.Is3DFightNPC ? PuzzleConst.JPJumpHitOrigPos : PuzzleConst.JumpHitOrigPos ) + new Vector3( 0f, aVectorY, 0f );
 			this.mNewHit = Mathf.FloorToInt( aNewHit );
 			yield return null;
 		}
@@ -1265,7 +1265,7 @@ public class PuzzlePetBtn : PuzzleHum
 				{
 					Puzzle.Self.StopCoroutine( "HitedPanelAppear" );
 					int iKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
-					UnityEngine.Debug.Log( "2:" + iKind );
+					Debug.Log( "2:" + iKind );
 					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, iKind ) );
 				}
 				PuzzleHum.PlayAtkSound( this.mSubElement );
@@ -1889,9 +1889,9 @@ public class PuzzlePetBtn : PuzzleHum
 		return result;
 	}
 
-	public override UnityEngine.Vector3 mPosition()
+	public override Vector3 mPosition()
 	{
-		return base.gameObject.transform.position + new UnityEngine.Vector3( 0f, 0f, -0.1f );
+		return base.gameObject.transform.position + new Vector3( 0f, 0f, -0.1f );
 	}
 
 	public virtual Vector3 GetOrigPos()
@@ -1966,13 +1966,13 @@ public class PuzzlePetBtn : PuzzleHum
 			// The particle is made only once and then reused through SetActive.
 			if ( this.mJPSkillParticle == null )
 			{
-				UnityEngine.GameObject aPrefab = UnityEngine.Resources.Load( "Puzzle/charge 01" ) as UnityEngine.GameObject;
+				GameObject aPrefab = Resources.Load( "Puzzle/charge 01" ) as GameObject;
 				// This changes the loaded prefab asset itself, not only the copy made from it.
-				aPrefab.transform.localScale = new UnityEngine.Vector3( 0.1f, 0.1f, 0.1f );
-				this.mJPSkillParticle = ( UnityEngine.Object.Instantiate( aPrefab ) as UnityEngine.GameObject );
+				aPrefab.transform.localScale = new Vector3( 0.1f, 0.1f, 0.1f );
+				this.mJPSkillParticle = UnityEngine.Object.Instantiate( aPrefab ) as GameObject;
 				this.mJPSkillParticle.transform.parent = this.mJPPetModel.transform;
-				this.mJPSkillParticle.transform.localScale = new UnityEngine.Vector3( 0.1f, 0.1f, 0.1f );
-				this.mJPSkillParticle.transform.localPosition = new UnityEngine.Vector3( 0f, 50f, 10f );
+				this.mJPSkillParticle.transform.localScale = new Vector3( 0.1f, 0.1f, 0.1f );
+				this.mJPSkillParticle.transform.localPosition = new Vector3( 0f, 50f, 10f );
 			}
 			if ( this.mJPSkillParticle != null )
 			{
@@ -2017,7 +2017,7 @@ public class PuzzlePetBtn : PuzzleHum
 
 	private bool mJPPetModelFirst = true;
 
-	private UnityEngine.GameObject mJPSkillParticle;
+	private GameObject mJPSkillParticle;
 
 	public int mJPTeamIndex = -1;
 
