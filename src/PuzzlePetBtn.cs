@@ -228,7 +228,7 @@ public class PuzzlePetBtn : PuzzleHum
 			}
 		}
 		base.SetNPCID( aItem );
-		yield return base.StartCoroutine( TSoldierPicManager.Self.SetMonterPic( base.gameObject, ( int )aItem.ID, true, false, 0, this.mWeapon.ID, aItem.FWP, aItem.EMK, aItem.Mark, 0 ) );
+		yield return base.StartCoroutine( TSoldierPicManager.Self.SetMonterPic( base.gameObject, aItem.ID, true, false, 0, this.mWeapon.ID, aItem.FWP, aItem.EMK, aItem.Mark, 0 ) );
 		this.AfterSetNpcIDProcess();
 		if ( MMapChanSys.Self.mMode == ePuzzleMode.PvE && PuzzleConst.Is3DFightNPC )
 		{
@@ -237,14 +237,14 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				aT.gameObject.SetActive( false );
 			}
-			TFileMonsterDataC aMonsterData = TFileMonster.Self.mMonster.FindData( ( int )aItem.ID );
+			TFileMonsterDataC aMonsterData = TFileMonster.Self.mMonster.FindData( aItem.ID );
 			yield return base.StartCoroutine( this.mJPPetModel.SetNPCID( aMonsterData.ID ) );
 			if ( aItem.EquipAy[ 0 ] != 0 )
 			{
 				// EquipAy holds 1-based indices into the player's item list, and 0 means no
 				// weapon.
-				TSaveEItem aWeaponEItem = GManData.mPlayer.EItemAy[ ( int )( aItem.EquipAy[ 0 ] - 1 ) ];
-				this.mJPWeaponID = ( int )aWeaponEItem.ID;
+				TSaveEItem aWeaponEItem = GManData.mPlayer.EItemAy[ aItem.EquipAy[ 0 ] - 1 ];
+				this.mJPWeaponID = aWeaponEItem.ID;
 			}
 			else
 			{
@@ -277,7 +277,7 @@ public class PuzzlePetBtn : PuzzleHum
 			TFileMonsterDataC aMonsterData = TFileMonster.Self.mMonster.FindData( iItem.ID );
 			yield return base.StartCoroutine( this.mJPPetModel.SetNPCID( aMonsterData.ID ) );
 			// For monster data the weapon is always read from the first entry of EDataAy.
-			this.mJPWeaponID = ( int )iItem.EDataAy[ 0 ].ID;
+			this.mJPWeaponID = iItem.EDataAy[ 0 ].ID;
 		}
 		yield break;
 	}
@@ -516,7 +516,7 @@ public class PuzzlePetBtn : PuzzleHum
 		TFileSkillDataC aSkillData = new TFileSkillDataC();
 		if ( this.mSkill != 0 )
 		{
-			aSkillData = TFileSkill.Self.mSkill.FindData( ( int )this.mSkill );
+			aSkillData = TFileSkill.Self.mSkill.FindData( this.mSkill );
 		}
 		string text = string.Empty;
 		string[] aEleNames = new string[]
@@ -546,7 +546,7 @@ public class PuzzlePetBtn : PuzzleHum
 
 	public void ShowSkillConfirm()
 	{
-		TFileSkillDataC aSkillData = TFileSkill.Self.mSkill.FindData( ( int )this.mSkill );
+		TFileSkillDataC aSkillData = TFileSkill.Self.mSkill.FindData( this.mSkill );
 		string text = string.Empty;
 		text = text + TUITextManager.Self.GetUIText( aSkillData.NameID ) + "\n";
 		text = text + TUITextManager.Self.GetUIText( aSkillData.DPTID ) + "\n";
@@ -557,8 +557,7 @@ public class PuzzlePetBtn : PuzzleHum
 
 	public void DoUseSkill()
 	{
-		bool aSuccess = false;
-		aSuccess = this.UseSkill( true );
+		bool aSuccess = this.UseSkill( true );
 		// If the skill fails, the state is left unchanged, so the button stays ready.
 		if ( !aSuccess )
 		{
@@ -1711,7 +1710,6 @@ public class PuzzlePetBtn : PuzzleHum
 
 	public bool CheckEleAtkBossBuff( PuzzleHum iBoss, int iPetAtk )
 	{
-		bool result = true;
 		// Outside PvE the attack is always allowed. Inside PvE the element checks run only when
 		// buff 301, 302 or 303 is present.
 		if ( MMapChanSys.Self.mMode != ePuzzleMode.PvE )
@@ -1803,12 +1801,11 @@ public class PuzzlePetBtn : PuzzleHum
 				return false;
 			}
 		}
-		return result;
+		return true;
 	}
 
 	public bool CheckSubEleAtkBossBuff( PuzzleHum iBoss, int PetSubAtk )
 	{
-		bool result = true;
 		if ( MMapChanSys.Self.mMode != ePuzzleMode.PvE )
 		{
 			return true;
@@ -1886,7 +1883,7 @@ public class PuzzlePetBtn : PuzzleHum
 			}
 			break;
 		}
-		return result;
+		return true;
 	}
 
 	public override Vector3 mPosition()
