@@ -518,7 +518,7 @@ public class PuzzlePetBtn : PuzzleHum
 		{
 			aSkillData = TFileSkill.Self.mSkill.FindData( this.mSkill );
 		}
-		string text = string.Empty;
+		string aText = string.Empty;
 		string[] aEleNames = new string[]
 		{
 			string.Empty,
@@ -528,31 +528,31 @@ public class PuzzlePetBtn : PuzzleHum
 			TUITextManager.Self.GetUIText( 200007 ),
 			TUITextManager.Self.GetUIText( 200008 )
 		};
-		text = text + TUITextManager.Self.GetUIText( aMonsterData.NameID ) + "\n";
-		text = text + TUITextManager.Self.GetUIText( 200003 ) + ":" + aEleNames[ ( int )this.mElement ] + "\n";
-		text = text + TUITextManager.Self.GetUIText( 200009 ) + ":" + this.mAtk + "\n";
+		aText = aText + TUITextManager.Self.GetUIText( aMonsterData.NameID ) + "\n";
+		aText = aText + TUITextManager.Self.GetUIText( 200003 ) + ":" + aEleNames[ ( int )this.mElement ] + "\n";
+		aText = aText + TUITextManager.Self.GetUIText( 200009 ) + ":" + this.mAtk + "\n";
 		if ( this.mSkill != 0 )
 		{
-			text = text + TUITextManager.Self.GetUIText( 200010 ) + ":" + TUITextManager.Self.GetUIText( aSkillData.NameID ) + "\n";
-			text = text + TUITextManager.Self.GetUIText( aSkillData.DPTID ) + "\n";
-			text += string.Format( TUITextManager.Self.GetUIText( 200011 ), this.mSkillRound );
+			aText = aText + TUITextManager.Self.GetUIText( 200010 ) + ":" + TUITextManager.Self.GetUIText( aSkillData.NameID ) + "\n";
+			aText = aText + TUITextManager.Self.GetUIText( aSkillData.DPTID ) + "\n";
+			aText += string.Format( TUITextManager.Self.GetUIText( 200011 ), this.mSkillRound );
 		}
 		else
 		{
-			text = text + TUITextManager.Self.GetUIText( 200010 ) + ":" + TUITextManager.Self.GetUIText( 10223 ) + "\n";
+			aText = aText + TUITextManager.Self.GetUIText( 200010 ) + ":" + TUITextManager.Self.GetUIText( 10223 ) + "\n";
 		}
-		MInfoBox.Self.ShowBox( text, string.Empty );
+		MInfoBox.Self.ShowBox( aText, string.Empty );
 	}
 
 	public void ShowSkillConfirm()
 	{
 		TFileSkillDataC aSkillData = TFileSkill.Self.mSkill.FindData( this.mSkill );
-		string text = string.Empty;
-		text = text + TUITextManager.Self.GetUIText( aSkillData.NameID ) + "\n";
-		text = text + TUITextManager.Self.GetUIText( aSkillData.DPTID ) + "\n";
-		text = text + string.Format( TUITextManager.Self.GetUIText( 200012 ), aSkillData.FR ) + "\n";
-		text = text + TUITextManager.Self.GetUIText( 200013 ) + "\n";
-		MInfoBox.Self.ShowBox( text, TUITextManager.Self.GetUIText( 200010 ), TUITextManager.Self.GetUIText( 200014 ), new TOnEvent( this.DoUseSkill ) );
+		string aText = string.Empty;
+		aText = aText + TUITextManager.Self.GetUIText( aSkillData.NameID ) + "\n";
+		aText = aText + TUITextManager.Self.GetUIText( aSkillData.DPTID ) + "\n";
+		aText = aText + string.Format( TUITextManager.Self.GetUIText( 200012 ), aSkillData.FR ) + "\n";
+		aText = aText + TUITextManager.Self.GetUIText( 200013 ) + "\n";
+		MInfoBox.Self.ShowBox( aText, TUITextManager.Self.GetUIText( 200010 ), TUITextManager.Self.GetUIText( 200014 ), new TOnEvent( this.DoUseSkill ) );
 	}
 
 	public void DoUseSkill()
@@ -1104,8 +1104,8 @@ public class PuzzlePetBtn : PuzzleHum
 					// The panel kind is this button's HP tenth, capped at 9: 75 of 100 HP gives 7,
 					// and full HP gives 10 capped to 9. If mMaxHp were 0 the division would give
 					// NaN or infinity.
-					int iKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
-					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, iKind ) );
+					int aKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
+					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, aKind ) );
 				}
 			}
 		}
@@ -1130,8 +1130,8 @@ public class PuzzlePetBtn : PuzzleHum
 				if ( MMapChanSys.Self.mMode == ePuzzleMode.SiegePvE )
 				{
 					Puzzle.Self.StopCoroutine( "HitedPanelAppear" );
-					int iKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
-					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, iKind ) );
+					int aKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
+					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, aKind ) );
 				}
 				PuzzleHum.PlayAtkSound( this.mElement );
 			}
@@ -1237,8 +1237,8 @@ public class PuzzlePetBtn : PuzzleHum
 				if ( MMapChanSys.Self.mMode == ePuzzleMode.SiegePvE )
 				{
 					Puzzle.Self.StopCoroutine( "HitedPanelAppear" );
-					int iKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
-					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, iKind ) );
+					int aKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
+					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, aKind ) );
 				}
 			}
 		}
@@ -1263,9 +1263,9 @@ public class PuzzlePetBtn : PuzzleHum
 				if ( MMapChanSys.Self.mMode == ePuzzleMode.SiegePvE )
 				{
 					Puzzle.Self.StopCoroutine( "HitedPanelAppear" );
-					int iKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
-					Debug.Log( "2:" + iKind );
-					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, iKind ) );
+					int aKind = Mathf.Min( ( int )( ( float )this.mHp / ( float )this.mMaxHp * 10f ), 9 );
+					Debug.Log( "2:" + aKind );
+					Puzzle.Self.StartCoroutine( Puzzle.Self.HitedPanelAppear( 1, Puzzle.mBloodMoveTime, aKind ) );
 				}
 				PuzzleHum.PlayAtkSound( this.mSubElement );
 			}
@@ -1496,7 +1496,7 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				for ( int i = 0; i < PuzzleConst.MaxEmeny; i++ )
 				{
-					int iPetAtk = aAtk;
+					int aPetAtk = aAtk;
 					PuzzleHum aTarget = Puzzle.Self.mEnemy[ i ];
 					// The check runs before buff 338 zeroes the damage, so a heal inside the check
 					// still uses the full aAtk. If it returns false, AtkHum is not called for that
@@ -1505,11 +1505,11 @@ public class PuzzlePetBtn : PuzzleHum
 					// When buff 338 is on the target, AtkHum still runs, but with 0 damage.
 					if ( PuzzleSkill.IsHaveBuffEff( aTarget, 338 ) )
 					{
-						iPetAtk = 0;
+						aPetAtk = 0;
 					}
 					if ( aCanAtk )
 					{
-						this.AtkHum( iPetAtk, aTarget );
+						this.AtkHum( aPetAtk, aTarget );
 					}
 				}
 			}
@@ -1541,16 +1541,16 @@ public class PuzzlePetBtn : PuzzleHum
 				}
 				if ( this.mAtkData.AtkIdx != -1 )
 				{
-					int iAtk = aAtk;
+					int aPetAtk = aAtk;
 					PuzzleHum aTarget = Puzzle.Self.mEnemy[ this.mAtkData.AtkIdx ];
 					aCanAtk = this.CheckEleAtkBossBuff( aTarget, aAtk );
 					if ( PuzzleSkill.IsHaveBuffEff( aTarget, 338 ) )
 					{
-						iAtk = 0;
+						aPetAtk = 0;
 					}
 					if ( aCanAtk )
 					{
-						this.AtkHum( iAtk, aTarget );
+						this.AtkHum( aPetAtk, aTarget );
 					}
 				}
 			}
@@ -1561,16 +1561,16 @@ public class PuzzlePetBtn : PuzzleHum
 			{
 				for ( int j = 0; j < PuzzleConst.MaxEmeny; j++ )
 				{
-					int iSubAtk = aSubAtk;
+					int aPetSubAtk = aSubAtk;
 					PuzzleHum aTarget = Puzzle.Self.mEnemy[ j ];
 					aCanAtk = this.CheckSubEleAtkBossBuff( aTarget, aSubAtk );
 					if ( PuzzleSkill.IsHaveBuffEff( aTarget, 338 ) )
 					{
-						iSubAtk = 0;
+						aPetSubAtk = 0;
 					}
 					if ( aCanAtk )
 					{
-						this.SubAtkHum( iSubAtk, aTarget );
+						this.SubAtkHum( aPetSubAtk, aTarget );
 					}
 				}
 			}
@@ -1594,16 +1594,16 @@ public class PuzzlePetBtn : PuzzleHum
 				}
 				if ( this.mSubAtkData.AtkIdx != -1 )
 				{
-					int iSubAtk = aSubAtk;
+					int aPetSubAtk = aSubAtk;
 					PuzzleHum aTarget = Puzzle.Self.mEnemy[ this.mSubAtkData.AtkIdx ];
 					aCanAtk = this.CheckSubEleAtkBossBuff( aTarget, aSubAtk );
 					if ( PuzzleSkill.IsHaveBuffEff( aTarget, 338 ) )
 					{
-						iSubAtk = 0;
+						aPetSubAtk = 0;
 					}
 					if ( aCanAtk )
 					{
-						this.SubAtkHum( iSubAtk, aTarget );
+						this.SubAtkHum( aPetSubAtk, aTarget );
 					}
 				}
 			}
@@ -1804,7 +1804,7 @@ public class PuzzlePetBtn : PuzzleHum
 		return true;
 	}
 
-	public bool CheckSubEleAtkBossBuff( PuzzleHum iBoss, int PetSubAtk )
+	public bool CheckSubEleAtkBossBuff( PuzzleHum iBoss, int iPetSubAtk )
 	{
 		if ( MMapChanSys.Self.mMode != ePuzzleMode.PvE )
 		{
@@ -1850,35 +1850,35 @@ public class PuzzlePetBtn : PuzzleHum
 		case ePuzzleElement.Wood:
 			if ( iBoss.mBuff[ 197 ] != 0f || iBoss.mBuff[ 196 ] != 0f || iBoss.mBuff[ 198 ] != 0f || iBoss.mBuff[ 199 ] != 0f )
 			{
-				iBoss.SkillHeal( true, PetSubAtk );
+				iBoss.SkillHeal( true, iPetSubAtk );
 				return false;
 			}
 			break;
 		case ePuzzleElement.Fire:
 			if ( iBoss.mBuff[ 195 ] != 0f || iBoss.mBuff[ 196 ] != 0f || iBoss.mBuff[ 198 ] != 0f || iBoss.mBuff[ 199 ] != 0f )
 			{
-				iBoss.SkillHeal( true, PetSubAtk );
+				iBoss.SkillHeal( true, iPetSubAtk );
 				return false;
 			}
 			break;
 		case ePuzzleElement.Water:
 			if ( iBoss.mBuff[ 195 ] != 0f || iBoss.mBuff[ 197 ] != 0f || iBoss.mBuff[ 198 ] != 0f || iBoss.mBuff[ 199 ] != 0f )
 			{
-				iBoss.SkillHeal( true, PetSubAtk );
+				iBoss.SkillHeal( true, iPetSubAtk );
 				return false;
 			}
 			break;
 		case ePuzzleElement.Dark:
 			if ( iBoss.mBuff[ 195 ] != 0f || iBoss.mBuff[ 197 ] != 0f || iBoss.mBuff[ 196 ] != 0f || iBoss.mBuff[ 199 ] != 0f )
 			{
-				iBoss.SkillHeal( true, PetSubAtk );
+				iBoss.SkillHeal( true, iPetSubAtk );
 				return false;
 			}
 			break;
 		case ePuzzleElement.Bright:
 			if ( iBoss.mBuff[ 195 ] != 0f || iBoss.mBuff[ 197 ] != 0f || iBoss.mBuff[ 196 ] != 0f || iBoss.mBuff[ 198 ] != 0f )
 			{
-				iBoss.SkillHeal( true, PetSubAtk );
+				iBoss.SkillHeal( true, iPetSubAtk );
 				return false;
 			}
 			break;
