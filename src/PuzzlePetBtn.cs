@@ -808,7 +808,7 @@ public class PuzzlePetBtn : PuzzleHum
 		// at its start height.
 		float aBloodVelocity = ( float )( aDestHit - this.mNewHit ) / Puzzle.Self.mJumpHitTime;
 		float aTime = 0f;
-		float aAngleVelocity = 3.1415927f / Puzzle.Self.mJumpHitTime;
+		float aAngleVelocity = Mathf.PI / Puzzle.Self.mJumpHitTime;
 		float aNewAngle = 0f;
 		float aNewHit = ( float )this.mNewHit;
 		this.mNewHit = Mathf.FloorToInt( aNewHit );
