@@ -223,7 +223,7 @@ public class MGameSys : MonoBehaviour
         // This forces a full garbage collection roughly every 30 s of play.
         if (mCollectCount > 30.0f)
         {
-            System.GC.Collect();
+            GC.Collect();
             mCollectCount = 0.0f;
         }
 		
@@ -258,7 +258,7 @@ public class MGameSys : MonoBehaviour
 	
     void OnDestroy()
     {
-        UnityEngine.Debug.Log("OutGame");
+        Debug.Log("OutGame");
         if (DefineCenter.sTalkingGame)
         {
             TalkingDataGA.OnEnd();
@@ -367,12 +367,12 @@ public class MGameSys : MonoBehaviour
         //partitrack
         if (DefineCenter.sDefineKind == eDefineKind.Puzle_IOS_TW)
         {
-            UnityEngine.Debug.Log("start party");
+            Debug.Log("start party");
             Partytrack.start(0, "YOUR_PARTYTRACK_IOS_APP_KEY");
         }
         else if (DefineCenter.sDefineKind == eDefineKind.Puzzle_Android_TWGooglePlay)
         {
-            UnityEngine.Debug.Log("start party");
+            Debug.Log("start party");
             Partytrack.start(0, "YOUR_PARTYTRACK_ANDROID_APP_KEY");
         }
 
@@ -806,13 +806,11 @@ public class MGameSys : MonoBehaviour
     {
         // Returns the ID handed out by Etcetera. Callers store it in their slot for cancelling
         // later.
-        int aNotificationID = 0;
-        aNotificationID = EtceteraAndroid.scheduleNotification(iSecond,
+        return EtceteraAndroid.scheduleNotification(iSecond,
             TUITextManager.Self.GetUIText(iTitleTextID),
             TUITextManager.Self.GetUIText(iSubTitleTextID),
             TUITextManager.Self.GetUIText(iFirstShowTextID),
             string.Empty);
-        return aNotificationID;
     }
 
     /// <summary> 清除本機通知. </summary> 
@@ -963,17 +961,17 @@ public class MGameSys : MonoBehaviour
     {
         // Before noon, both of today's boss times are scheduled. After noon, it schedules the next
         // 20:00 (tomorrow's from 20:00 on) and tomorrow at noon.
-        if (System.DateTime.Now.Hour < 12)
+        if (DateTime.Now.Hour < 12)
         {
-            mSchedule[9].NotificationID = OffLineNoitification(GetNotificationTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 12, 0, 0),
+            mSchedule[9].NotificationID = OffLineNoitification(GetNotificationTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 12, 0, 0),
                                                                200585, 200613, 200613);
-            mSchedule[10].NotificationID = OffLineNoitification(GetNotificationTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 20, 0, 0),
+            mSchedule[10].NotificationID = OffLineNoitification(GetNotificationTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 20, 0, 0),
                                                                200585, 200613, 200613);
         }
         else
         {
-            DateTime aTomorrow = System.DateTime.Now.AddDays(1);
-            DateTime aEvening = System.DateTime.Now.Hour < 20 ? System.DateTime.Now : aTomorrow;
+            DateTime aTomorrow = DateTime.Now.AddDays(1);
+            DateTime aEvening = DateTime.Now.Hour < 20 ? DateTime.Now : aTomorrow;
             mSchedule[9].NotificationID = OffLineNoitification(GetNotificationTime(aEvening.Year, aEvening.Month, aEvening.Day, 20, 0, 0),
                                                                200585, 200613, 200613);
             mSchedule[10].NotificationID = OffLineNoitification(GetNotificationTime(aTomorrow.Year, aTomorrow.Month, aTomorrow.Day, 12, 0, 0),
@@ -987,8 +985,7 @@ public class MGameSys : MonoBehaviour
     /// </summary> 
     private void FestivalNotification()
     {
-        int aSeconds = 0;
-        aSeconds = GetNotificationTime(2013,12,25,12,0,0);
+        int aSeconds = GetNotificationTime(2013,12,25,12,0,0);
         // A date is scheduled only while it is still in the future. A slot whose date has passed
         // keeps its previous ID.
         if (aSeconds > 0)
