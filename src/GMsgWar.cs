@@ -82,8 +82,6 @@ public class GMsgWar
 
     public static void Send_IntoNormalWar_Msg(int iWarID, bool BuyClear = false)
     {
-        DayOfWeek WeekDay = GManData.mSeverTime.DotNETDateTime.DayOfWeek;
-
         // The element-change rule is skipped when buying a clear.
         if ((!BuyClear && !CheckEleChange(iWarID)))
         {
@@ -209,7 +207,7 @@ public class GMsgWar
             case 1:
 
                 // 正常進入關卡
-                GMsgWar.mData = iMsg.GetMsgToJsonType<TMissonResultType>();
+                mData = iMsg.GetMsgToJsonType<TMissonResultType>();
                 MGameSys.Self.StartCoroutine(MMapChanSys.Self.ToGame());
                 break;
 
@@ -378,9 +376,9 @@ public class GMsgWar
                 case 1:
                     mBonusData = iMsg.GetMsgToJsonType<TMissonResultSave>();
 
-                    Debug.Log("Money:" + GMsgWar.mBonusData.MN);
-                    Debug.Log("exp:" + GMsgWar.mBonusData.EXP);
-                    Debug.Log("Money:" + GMsgWar.mBonusData.WID);
+                    Debug.Log("Money:" + mBonusData.MN);
+                    Debug.Log("exp:" + mBonusData.EXP);
+                    Debug.Log("Money:" + mBonusData.WID);
 
                     TFileWar.Self.Clearance();
 
@@ -418,13 +416,13 @@ public class GMsgWar
                     break;
 
                 case 2:
-                    GMsgWar.mSiegeBonusData = iMsg.GetMsgToJsonType<TPMissonResult>();
+                    mSiegeBonusData = iMsg.GetMsgToJsonType<TPMissonResult>();
 
                     // NPID2 only ever moves forward. A reward for an earlier siege stage leaves it
                     // unchanged.
-                    if (GManData.mPlayer.NPID2 < GMsgWar.mSiegeBonusData.WID)
+                    if (GManData.mPlayer.NPID2 < mSiegeBonusData.WID)
                     {
-                        GManData.mPlayer.NPID2 = (ushort)GMsgWar.mSiegeBonusData.WID;
+                        GManData.mPlayer.NPID2 = (ushort)mSiegeBonusData.WID;
                     }
 
                     TFileWar.Self.SpecilClearance();
@@ -434,13 +432,13 @@ public class GMsgWar
                     break;
 
                 case 3: // 添加援軍
-                    GMsgWar.mBonusData = iMsg.GetMsgToJsonType<TMissonResultSave>();
+                    mBonusData = iMsg.GetMsgToJsonType<TMissonResultSave>();
 
-                    Debug.Log("Money:" + GMsgWar.mBonusData.MN);
-                    Debug.Log("exp:" + GMsgWar.mBonusData.EXP);
-                    Debug.Log("Money:" + GMsgWar.mBonusData.WID);
+                    Debug.Log("Money:" + mBonusData.MN);
+                    Debug.Log("exp:" + mBonusData.EXP);
+                    Debug.Log("Money:" + mBonusData.WID);
 
-                    TFileYYWarDataC FileYYWarDataC = TFileYYWar.Self.mWar.FindData(GMsgWar.mBonusData.WID);
+                    TFileYYWarDataC FileYYWarDataC = TFileYYWar.Self.mWar.FindData(mBonusData.WID);
 
                     // ManID values below 4 are treated as the money-paid helper. For any other
                     // ManID, gems are charged and the use count YHSPNum goes up.
@@ -497,13 +495,13 @@ public class GMsgWar
                     // The clear count comes before the JSON body and must be read first.
                     byte counting = iMsg.GetMsgToByte();
 
-                    GMsgWar.mBonusData = iMsg.GetMsgToJsonType<TMissonResultSave>();
+                    mBonusData = iMsg.GetMsgToJsonType<TMissonResultSave>();
 
-                    Debug.Log("Money:" + GMsgWar.mBonusData.MN);
-                    Debug.Log("exp:" + GMsgWar.mBonusData.EXP);
-                    Debug.Log("Money:" + GMsgWar.mBonusData.WID);
+                    Debug.Log("Money:" + mBonusData.MN);
+                    Debug.Log("exp:" + mBonusData.EXP);
+                    Debug.Log("Money:" + mBonusData.WID);
 
-                    int EnergyNeed = TFileWar.Self.mWar.FindData(GMsgWar.mBonusData.WID).ENG;
+                    int EnergyNeed = TFileWar.Self.mWar.FindData(mBonusData.WID).ENG;
 
                     // Energy is floored at zero rather than allowed to wrap. For example, energy
                     // 10 with EnergyNeed 6 and counting 2 gives 10 - 12 = -2, which is not > 0, so
@@ -517,25 +515,25 @@ public class GMsgWar
                         GManData.mPlayer.Energy = 0;
                     }
 
-                    int Levle = GManData.mPlayer.LV;
+                    int aLevel = GManData.mPlayer.LV;
 
                     // At most one level-up is applied per reward. For example, a level threshold
                     // of 100 with current exp 90 and reward 30 gives LV + 1 and exp (30 + 90) -
                     // 100 = 20. A reward large enough to cross two thresholds still adds only one
                     // level.
-                    if (TPlayerStateAddData.Self.GetData(Levle).EXP > (GMsgWar.mBonusData.EXP + GManData.mPlayer.EXP))
+                    if (TPlayerStateAddData.Self.GetData(aLevel).EXP > (mBonusData.EXP + GManData.mPlayer.EXP))
                     {
-                        GManData.mPlayer.EXP += (uint)GMsgWar.mBonusData.EXP;
+                        GManData.mPlayer.EXP += (uint)mBonusData.EXP;
                     }
                     else
                     {
                         GManData.mPlayer.LV += 1;
                         // The threshold is read for the level saved before the increment, not for
                         // the new level.
-                        GManData.mPlayer.EXP = (uint)((GMsgWar.mBonusData.EXP + GManData.mPlayer.EXP) - TPlayerStateAddData.Self.GetData(Levle).EXP);
+                        GManData.mPlayer.EXP = (uint)((mBonusData.EXP + GManData.mPlayer.EXP) - TPlayerStateAddData.Self.GetData(aLevel).EXP);
                     }
 
-                    GManData.mPlayer.Money += GMsgWar.mBonusData.MN;
+                    GManData.mPlayer.Money += mBonusData.MN;
 
                     TFileMissonBonusTimeC WarBonusTimeData = TFileMBonusTime.Self.mData.FindData(TFileWar.sNowWarID);
                     // UseIDX is 1-based in the bonus-time table, so 1 maps to BPSAy[0]. A UseIDX
@@ -549,11 +547,11 @@ public class GMsgWar
 
                 case 5:
                     mQuickRaid = true;
-                    GMsgWar.mSiegeBonusData = iMsg.GetMsgToJsonType<TPMissonResult>();
+                    mSiegeBonusData = iMsg.GetMsgToJsonType<TPMissonResult>();
 
                     // NPID is taken from the push-war table entry for the returned WID, not from
                     // the WID itself.
-                    GManData.mPlayer.NPID = (ushort)TFilePushWar.Self.mData.FindData(GMsgWar.mSiegeBonusData.WID).NID;
+                    GManData.mPlayer.NPID = (ushort)TFilePushWar.Self.mData.FindData(mSiegeBonusData.WID).NID;
 
                     TPVPTeamBuildManager.Self.mUI.UnShow();
                     TMainUIManger.Self.mUI.RetrunBack(TMainUIManger.Self.mUI.gameObject, "OpenClearRewardUI");
@@ -648,7 +646,7 @@ public class GMsgWar
 
         if (result == 1)
         {
-            GMsgWar.mSiegeWarData = iMsg.GetMsgToJsonType<TMissonResultType>();
+            mSiegeWarData = iMsg.GetMsgToJsonType<TMissonResultType>();
 
             if (TPVPTeamBuildManager.Self != null)
             {
@@ -845,7 +843,7 @@ public class GMsgWar
             case 1:
 
                 // 正常進入關卡
-                GMsgWar.mData = iMsg.GetMsgToJsonType<TMissonResultType>();
+                mData = iMsg.GetMsgToJsonType<TMissonResultType>();
                 MGameSys.Self.StartCoroutine(MMapChanSys.Self.ToGame());
                 break;
 
@@ -1007,8 +1005,8 @@ public class GMsgWar
                     // random draw here would change the replayed outcome.
                     GRandSeed.SetRandSeed(seed1, seed2, seed3);
 
-                    GMsgWar.mPlayerTeam = PlayerInitData;
-                    GMsgWar.mEnemyTeam = EnemyInitData;
+                    mPlayerTeam = PlayerInitData;
+                    mEnemyTeam = EnemyInitData;
 
                     MMapChanSys.Self.mMode = ePuzzleMode.PvP;
                     GManData.bIsPVPFight = true;
@@ -1028,7 +1026,7 @@ public class GMsgWar
 
                     MGameSys.Self.StartCoroutine(MMapChanSys.Self.ToGame());
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     Debug.Log("Rec_IntoSiegePVP Error:" + ex);
                 }
@@ -1117,7 +1115,7 @@ public class GMsgWar
 
                     MGameSys.Self.StartCoroutine(MMapChanSys.Self.ToGame());
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     Debug.Log("Rec_IntoSiegePVP Error:" + ex);
                 }
