@@ -99,7 +99,7 @@ public class MConnect:MonoBehaviour
 			// link step runs again.
 			if(mHaveFriendTime > 3.0f)
 			{
-				mLimtTime = MConnect.cLimitTime;
+				mLimtTime = cLimitTime;
 				mHaveFriendFailFlag = false;
 				mHaveFriendTime = 0;
 				
@@ -111,7 +111,7 @@ public class MConnect:MonoBehaviour
 
 	public void Init()
 	{
-		mLimtTime = MConnect.cLimitTime;
+		mLimtTime = cLimitTime;
 		
 		mPanel = GetComponent<UIPanel>();
 		mBackObj = this.GetComponent<UISprite>("Bg/BlackFrame");
@@ -335,7 +335,7 @@ public class MConnect:MonoBehaviour
 		mHaveFriendFailFlag = true;
 		mHaveFriendTime = 0;
 		
-		mLimtTime = MConnect.cLimtHavePlayerTime;
+		mLimtTime = cLimtHavePlayerTime;
 	}
 	
 	public IEnumerator Poster()
@@ -349,7 +349,7 @@ public class MConnect:MonoBehaviour
 		 if (aWWW.error!=null && aWWW.error != string.Empty)
 		 {
 			Debug.Log(aWWW.url);
-		   string aError=aWWW.error as string;
+		   string aError=aWWW.error;
 			Debug.Log(aError);
 		   
 			try
