@@ -21,23 +21,23 @@ public class TActivityGiftTime
         {
             // Decrement and clamp are separate tests so a tick that crosses zero still clamps in
             // the same frame.
-            if (TActivityGiftTime.mSecond > 0.0f)
+            if (mSecond > 0.0f)
             {
-                TActivityGiftTime.bTimeZero = false;
-                TActivityGiftTime.mSecond -= UnityEngine.Time.deltaTime;
+                bTimeZero = false;
+                mSecond -= UnityEngine.Time.deltaTime;
             }
-            if (TActivityGiftTime.mSecond <= 0.0f)
+            if (mSecond <= 0.0f)
             {
-                TActivityGiftTime.mSecond = 0.0f;
-                TActivityGiftTime.bTimeZero = true;
+                mSecond = 0.0f;
+                bTimeZero = true;
             }
-            SetActivityTime(TActivityGiftTime.mSecond);
+            SetActivityTime(mSecond);
             ShowActivityBtn();
         }
         //拿到是否測評任務
         else if (GetAwardMode() == eAwardMode.Evaluate)
         {
-            TActivityGiftTime.bTimeZero = true;
+            bTimeZero = true;
             SetActivityTime(0.0f);
             ShowActivityBtn();
         }
@@ -46,35 +46,35 @@ public class TActivityGiftTime
         {
             // Noon window runs 11.5 to 13 hours and evening window 19.5 to 21, with mActTime in
             // fractional hours.
-            if ((TActivityGiftTime.mActTime >= 11.5f && TActivityGiftTime.mActTime <= 13f) ||
-                (TActivityGiftTime.mActTime >= 19.5f && TActivityGiftTime.mActTime <= 21f))
+            if ((mActTime >= 11.5f && mActTime <= 13f) ||
+                (mActTime >= 19.5f && mActTime <= 21f))
             {
-                if (TActivityGiftTime.mActTime >= 11.5f && TActivityGiftTime.mActTime <= 12f)
+                if (mActTime >= 11.5f && mActTime <= 12f)
                 {
                     // Countdown to the window start in seconds; e.g. mActTime 11.75 gives (12 -
                     // 11.75) * 3600 = 900.
-                    TActivityGiftTime.mActSec = (12 - TActivityGiftTime.mActTime) * 3600;
-                    TActivityGiftTime.bTimeZero = false;
+                    mActSec = (12 - mActTime) * 3600;
+                    bTimeZero = false;
                 }
-                else if (TActivityGiftTime.mActTime >= 19.5f && TActivityGiftTime.mActTime <= 20f)
+                else if (mActTime >= 19.5f && mActTime <= 20f)
                 {
-                    TActivityGiftTime.mActSec = (20 - TActivityGiftTime.mActTime) * 3600;
-                    TActivityGiftTime.bTimeZero = false;
+                    mActSec = (20 - mActTime) * 3600;
+                    bTimeZero = false;
                 }
                 else
                 {
                     // Past the half-hour lead-in but still inside the window, so the countdown
                     // shows zero and the gift is ready.
-                    TActivityGiftTime.mActSec = 0.0f;
-                    TActivityGiftTime.bTimeZero = true;
+                    mActSec = 0.0f;
+                    bTimeZero = true;
                 }
-                SetActivityTime(TActivityGiftTime.mActSec);
+                SetActivityTime(mActSec);
                 ShowActivityBtn();
             }
             else if (GManData.mSeverTime.DotNETDateTime.Hour == 21 &&
                     (GManData.mSeverTime.DotNETDateTime.Minute >= 5 && GManData.mSeverTime.DotNETDateTime.Minute < 30))
             {
-                TActivityGiftTime.bTimeZero = true;
+                bTimeZero = true;
                 SetActivityTime(0.0f);
                 ShowActivityBtn();
                 //DS勝殺
@@ -96,7 +96,7 @@ public class TActivityGiftTime
             }
             // Advances the clock by frame time converted to hours, so 3600 seconds of frames add
             // 1.0.
-            TActivityGiftTime.mActTime += UnityEngine.Time.deltaTime / 3600;
+            mActTime += UnityEngine.Time.deltaTime / 3600;
         }
     }
     //設定UI上秒數
@@ -157,63 +157,63 @@ public class TActivityGiftTime
             case 17:
                 // Each bit of mDSPVPStartMsgMark is set once it fires, so the same minute or
                 // second across many frames posts only once.
-                if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 0) == false)
+                if (GMark.Is(mDSPVPStartMsgMark, 0) == false)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 0, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 0, true);
                     // Minutes 16 and 17 share bit 0, so this request goes out once across both
                     // minutes.
                     GMsgCommon.Send_GetPlayerData_Msg(4);
                 }
                 break;
             case 18:
-                if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 1) == false)
+                if (GMark.Is(mDSPVPStartMsgMark, 1) == false)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 1, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 1, true);
                     tSendString = TUITextManager.Self.GetUIText(220222);
                     tSendString = string.Format(tSendString, 2);
                 }
                 break;
             case 19:
-                if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 2) == false)
+                if (GMark.Is(mDSPVPStartMsgMark, 2) == false)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 2, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 2, true);
                     tSendString = TUITextManager.Self.GetUIText(220222);
                     tSendString = string.Format(tSendString, 1);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 3) == false &&
+                else if (GMark.Is(mDSPVPStartMsgMark, 3) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second >= 50 && GManData.mSeverTime.DotNETDateTime.Second <= 54)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 3, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 3, true);
                     tSendString = TUITextManager.Self.GetUIText(220228);
                     // The value passed is the seconds left until the next minute, e.g. second 55
                     // gives 5.
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 4) == false &&
+                else if (GMark.Is(mDSPVPStartMsgMark, 4) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second >= 55 && GManData.mSeverTime.DotNETDateTime.Second <= 56)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 4, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 4, true);
                     tSendString = TUITextManager.Self.GetUIText(220228);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 5) == false &&
+                else if (GMark.Is(mDSPVPStartMsgMark, 5) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second == 57)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 5, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 5, true);
                     tSendString = TUITextManager.Self.GetUIText(220228);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 6) == false &&
+                else if (GMark.Is(mDSPVPStartMsgMark, 6) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second == 58)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 6, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 6, true);
                     tSendString = TUITextManager.Self.GetUIText(220228);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPStartMsgMark, 7) == false &&
+                else if (GMark.Is(mDSPVPStartMsgMark, 7) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second == 59)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPStartMsgMark, 7, true);
+                    GMark.Is(ref mDSPVPStartMsgMark, 7, true);
                     tSendString = TUITextManager.Self.GetUIText(220228);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
@@ -221,51 +221,51 @@ public class TActivityGiftTime
             case 28:
                 // End-of-event messages use a separate mark byte, so start and end bits never
                 // collide.
-                if (GMark.Is(TActivityGiftTime.mDSPVPEndMsgMark, 0) == false)
+                if (GMark.Is(mDSPVPEndMsgMark, 0) == false)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPEndMsgMark, 0, true);
+                    GMark.Is(ref mDSPVPEndMsgMark, 0, true);
                     GMsgCommon.Send_GetPlayerData_Msg(4);
                 }
                 break;
             case 29:
-                if (GMark.Is(TActivityGiftTime.mDSPVPEndMsgMark, 1) == false)
+                if (GMark.Is(mDSPVPEndMsgMark, 1) == false)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPEndMsgMark, 1, true);
+                    GMark.Is(ref mDSPVPEndMsgMark, 1, true);
                     tSendString = TUITextManager.Self.GetUIText(220225);
                     tSendString = string.Format(tSendString, 1);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPEndMsgMark, 2) == false &&
+                else if (GMark.Is(mDSPVPEndMsgMark, 2) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second >= 50 && GManData.mSeverTime.DotNETDateTime.Second <= 54)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPEndMsgMark, 2, true);
+                    GMark.Is(ref mDSPVPEndMsgMark, 2, true);
                     tSendString = TUITextManager.Self.GetUIText(220229);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPEndMsgMark, 3) == false &&
+                else if (GMark.Is(mDSPVPEndMsgMark, 3) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second >= 55 && GManData.mSeverTime.DotNETDateTime.Second <= 56)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPEndMsgMark, 3, true);
+                    GMark.Is(ref mDSPVPEndMsgMark, 3, true);
                     tSendString = TUITextManager.Self.GetUIText(220229);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPEndMsgMark, 4) == false &&
+                else if (GMark.Is(mDSPVPEndMsgMark, 4) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second == 57)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPEndMsgMark, 4, true);
+                    GMark.Is(ref mDSPVPEndMsgMark, 4, true);
                     tSendString = TUITextManager.Self.GetUIText(220229);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPEndMsgMark, 5) == false &&
+                else if (GMark.Is(mDSPVPEndMsgMark, 5) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second == 58)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPEndMsgMark, 5, true);
+                    GMark.Is(ref mDSPVPEndMsgMark, 5, true);
                     tSendString = TUITextManager.Self.GetUIText(220229);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
-                else if (GMark.Is(TActivityGiftTime.mDSPVPEndMsgMark, 6) == false &&
+                else if (GMark.Is(mDSPVPEndMsgMark, 6) == false &&
                     GManData.mSeverTime.DotNETDateTime.Second == 59)
                 {
-                    GMark.Is(ref TActivityGiftTime.mDSPVPEndMsgMark, 6, true);
+                    GMark.Is(ref mDSPVPEndMsgMark, 6, true);
                     tSendString = TUITextManager.Self.GetUIText(220229);
                     tSendString = string.Format(tSendString, 60 - GManData.mSeverTime.DotNETDateTime.Second);
                 }
