@@ -18,7 +18,7 @@ public class MBaseUI:MonoBehaviour
 	{
 		// Every move takes 0.2 seconds; the finish callback is set on the tween after Begin has
 		// added it.
-		TweenPosition.Begin(this.gameObject , 0.2f, iEndPos);            
+		TweenPosition.Begin(gameObject , 0.2f, iEndPos);            
 		gameObject.GetComponent<TweenPosition>().eventReceiver = iTarget;
 		gameObject.GetComponent<TweenPosition>().callWhenFinished = iFunName;
 	}
