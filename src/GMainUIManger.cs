@@ -56,7 +56,7 @@ public class TMainUIManger
         yield return true;
         // Detach and release atlases and the bundle before freeing the UI component, then drop
         // Self so the next Init reloads.
-        Extension.RemoveParent(Self.mUI);
+        Self.mUI.RemoveParent();
         GAltasManger.FreeAltasBundle(Self.mUI.gameObject);
         GAssetDLoad.FreeBundle(CBundle.MainMenu);
         Self.mUI.Free();
@@ -67,7 +67,7 @@ public class TMainUIManger
     {
         yield return true;
         //拿到檔案資料
-        UnityEngine.GameObject aMainObj = Extension.Build(iBundle, "MainMenu", "MainMenu");
+        UnityEngine.GameObject aMainObj = iBundle.Build("MainMenu", "MainMenu");
         //加入UI
         mUI = aMainObj.AddComponent<MMainUI>();
         yield return MGameSys.Self.StartCoroutine(GAltasManger.PlugBackAlta(aMainObj));
@@ -75,8 +75,8 @@ public class TMainUIManger
         // after PlugBackAlta restores them.
         mUI.mRightBtn2Bg.atlas = mUI.mRightBtnBg.atlas;
         mUI.mRight2Title.font = mUI.mRightTitle.font;
-        Extension.AddChild(MGameSys.Self.Anchor2D, mUI.gameObject);
-        Extension.LocalScale(mUI, UnityEngine.Vector3.one);
+        MGameSys.Self.Anchor2D.AddChild(mUI.gameObject);
+        mUI.LocalScale(UnityEngine.Vector3.one);
         mUI.Init();
     }
     public void BackBtn(string iFunctionName, UnityEngine.GameObject iTargetObj, string iTitle)
@@ -96,7 +96,7 @@ public class TMainUIManger
         mUI.mBackBtnEvent.functionName = iFunctionName;
         mUI.mBackBtnEvent.target = iTargetObj;
         mUI.mBackBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
-        Extension.SetActiveRecursively(mUI.mBackBtnEvent, true);
+        mUI.mBackBtnEvent.SetActiveRecursively(true);
         //設定Title
         mUI.mTilte.text = iTitle;
         mUI.SetRightBtn(iTargetObj2, iFunctionName2, iTitile2, iRightBgKind);
