@@ -200,7 +200,7 @@ public class TSettingManager
     {
         yield return true;
 
-        GameObject aObj = Extension.Build(iBundle, "Setting", "Setting");
+        GameObject aObj = iBundle.Build("Setting", "Setting");
 
         mUI = aObj.AddComponent<MSettingUI>();
         // Built offscreen and active so atlases can plug back, then deactivated after Init; Show
@@ -209,8 +209,8 @@ public class TSettingManager
         aObj.SetActive(true);
         yield return MGameSys.Self.StartCoroutine(GAltasManger.PlugBackAlta(aObj));
 
-        Extension.AddChild(MGameSys.Self.Anchor2D, mUI.gameObject);
-        Extension.LocalScale(mUI, Vector3.one);
+        MGameSys.Self.Anchor2D.AddChild(mUI.gameObject);
+        mUI.LocalScale(Vector3.one);
 
         mUI.mOrinPos = new Vector3(0, 0, -100);
         mUI.HidePos = new Vector3(1000, 0, -100);
