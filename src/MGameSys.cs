@@ -857,7 +857,7 @@ public class MGameSys : MonoBehaviour
         // Seconds until energy is full, counting 300 s per missing point after the one now
         // ticking. Example: max 50, energy 45, 120 s left on the current tick gives 4*300+120 =
         // 1320 s.
-        int aSendTime = (GManData.mPlayer.MaxEnergy - GManData.mPlayer.Energy - 1) * 300 + (int)Self.mEngeryTime.mNowShowTime.TotalSeconds;
+        int aSendTime = (GManData.mPlayer.MaxEnergy - GManData.mPlayer.Energy - 1) * TEngeryTime.cEnergySecond + (int)Self.mEngeryTime.mNowShowTime.TotalSeconds;
         // Returns 0 when energy is already full, when there is no energy timer, or when there is
         // no player.
         if (aSendTime <= 0)
