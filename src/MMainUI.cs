@@ -235,7 +235,7 @@ public class MMainUI : MonoBehaviour
 
 	private int mBannerKind;
 
-	private bool mAllBannerClose;
+	private bool mAnyBannerOpen;
 
 	private int mBannerMaxCount;
 
@@ -557,18 +557,17 @@ public class MMainUI : MonoBehaviour
 		mPVPBtnPic = mPVPBtnEvent.GetComponent<UISlicedSprite>("Background");
 		mBannerTime = 0f;
 		mBannerKind = 8;
-		mAllBannerClose = false;
+		mAnyBannerOpen = false;
 		// Banner kinds are walked as 8..12 and then 15..19, which is ten kinds, so a bound of 10
 		// visits each kind at most once. Kinds 13 and 14 are skipped, and 20 wraps back to 8.
 		mBannerMaxCount = 10;
 		for (int k = 0; k < mBannerMaxCount; k++)
 		{
 			// Stops at the first open kind so the rotating banner starts on it. If no kind is
-			// open, mAllBannerClose stays false and the banner is hidden. Despite its name,
-			// mAllBannerClose is true when at least one banner is open.
+			// open, mAnyBannerOpen stays false and the banner is hidden.
 			if (TFileWeb.Self.IsOpen(mBannerKind))
 			{
-				mAllBannerClose = true;
+				mAnyBannerOpen = true;
 				ChangeBanner();
 				break;
 			}
@@ -582,7 +581,7 @@ public class MMainUI : MonoBehaviour
 				mBannerKind = 8;
 			}
 		}
-		if (!mAllBannerClose)
+		if (!mAnyBannerOpen)
 		{
 			mBannerBtn.gameObject.SetActive(false);
 		}
@@ -620,9 +619,9 @@ public class MMainUI : MonoBehaviour
 		tMItem = mDiamondBtnEvent.AddComponent<MItem>();
 		tMItem.mFuntionName = "DiamondBtnEvent";
 		tMItem.mLobbyState = eLobby.Store;
-		BoxCollider JewelBC = this.AddComponent<BoxCollider>("MainUi_Up/UpFrame/Coin");
-		JewelBC.center = new Vector3(0f, 0f, 0f);
-		JewelBC.size = new Vector3(240f, 50f, 1f);
+		BoxCollider tCoinBox = this.AddComponent<BoxCollider>("MainUi_Up/UpFrame/Coin");
+		tCoinBox.center = new Vector3(0f, 0f, 0f);
+		tCoinBox.size = new Vector3(240f, 50f, 1f);
 		if (CSystem.cLanguage == "EN")
 		{
 			mRightTitle.LocalScale(new Vector3(30f, 30f, 1f));
@@ -695,7 +694,7 @@ public class MMainUI : MonoBehaviour
 	public void Update()
 	{
 		PlayerDataInit();
-		if (!mAllBannerClose)
+		if (!mAnyBannerOpen)
 		{
 			return;
 		}
@@ -2467,9 +2466,9 @@ public class MMainUI : MonoBehaviour
 
 	private void OpenRestWar()
 	{
-		int mWarID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).MWarNameID;
-		int sWarID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).SWarNameID;
-		string warName = TUITextManager.Self.GetUIText(200303) + "\n" + TUITextManager.Self.GetUIText(mWarID) + "," + TUITextManager.Self.GetUIText(sWarID) + "\n";
+		int tMainWarNameID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).MWarNameID;
+		int tSecondWarNameID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).SWarNameID;
+		string warName = TUITextManager.Self.GetUIText(200303) + "\n" + TUITextManager.Self.GetUIText(tMainWarNameID) + "," + TUITextManager.Self.GetUIText(tSecondWarNameID) + "\n";
 		// This NPID triggers a separate message before any reset cost is checked.
 		if (GManData.mPlayer.NPID == 40001)
 		{
@@ -2787,21 +2786,21 @@ public class MMainUI : MonoBehaviour
 		bool result = false;
 		bool bPvP = false;
 		string tString = string.Empty;
-		int num = 0;
+		int tPower = 0;
 		for (int i = 0; i < GManData.mPlayer.TeamDataAy.Length; i++)
 		{
-			num = 0;
+			tPower = 0;
 			for (int j = 0; j < GManData.mPlayer.TeamDataAy[i].DataAy.Length; j++)
 			{
 				if (GManData.mPlayer.TeamDataAy[i].DataAy[j] != 0)
 				{
 					// Team slots hold 1-based positions in ItemAy, and 0 means an empty slot.
-					TSaveItem iData = GManData.mPlayer.ItemAy[GManData.mPlayer.TeamDataAy[i].DataAy[j] - 1];
-					TFileMonsterDataC tFileMonsterDataC = TFileMonster.Self.mMonster.FindData(iData.ID);
-					num += tFileMonsterDataC.GVR;
+					TSaveItem tItem = GManData.mPlayer.ItemAy[GManData.mPlayer.TeamDataAy[i].DataAy[j] - 1];
+					TFileMonsterDataC tMonster = TFileMonster.Self.mMonster.FindData(tItem.ID);
+					tPower += tMonster.GVR;
 				}
 			}
-			if (num > GManData.mPlayer.LeadPower)
+			if (tPower > GManData.mPlayer.LeadPower)
 			{
 				tString = tString + TUITextManager.Self.GetUIText(200229) + (i + 1) + ",";
 				result = true;
@@ -2821,47 +2820,47 @@ public class MMainUI : MonoBehaviour
 		// to the message.
 		for (int k = 0; k < 3; k++)
 		{
-			ushort[] pvPTeam;
+			ushort[] tTeam;
 			if (k == 1)
 			{
-				pvPTeam = GManData.mPlayer.PvPTeam2;
+				tTeam = GManData.mPlayer.PvPTeam2;
 			}
 			else if (k == 2)
 			{
-				pvPTeam = GManData.mPlayer.PvPTeam3;
+				tTeam = GManData.mPlayer.PvPTeam3;
 			}
 			else
 			{
-				pvPTeam = GManData.mPlayer.PvPTeam;
+				tTeam = GManData.mPlayer.PvPTeam;
 			}
-			num = 0;
-			for (int l = 0; l < pvPTeam.Length; l++)
+			tPower = 0;
+			for (int l = 0; l < tTeam.Length; l++)
 			{
-				if (pvPTeam[l] != 0)
+				if (tTeam[l] != 0)
 				{
-					TSaveItem iData2 = GManData.mPlayer.ItemAy[pvPTeam[l] - 1];
-					TFileMonsterDataC tFileMonsterDataC2 = TFileMonster.Self.mMonster.FindData(iData2.ID);
-					num += tFileMonsterDataC2.GVR;
+					TSaveItem tItem = GManData.mPlayer.ItemAy[tTeam[l] - 1];
+					TFileMonsterDataC tMonster = TFileMonster.Self.mMonster.FindData(tItem.ID);
+					tPower += tMonster.GVR;
 				}
 			}
-			if (num > GManData.mPlayer.LeadPower)
+			if (tPower > GManData.mPlayer.LeadPower)
 			{
 				tString = tString + TUITextManager.Self.GetUIText(200216) + ",";
 				result = true;
 				bPvP = true;
 			}
 		}
-		num = 0;
+		tPower = 0;
 		for (int m = 0; m < GManData.mPlayer.DBattleTeam.Length; m++)
 		{
 			if (GManData.mPlayer.DBattleTeam[m] != 0)
 			{
-				TSaveItem iData3 = GManData.mPlayer.ItemAy[GManData.mPlayer.DBattleTeam[m] - 1];
-				TFileMonsterDataC tFileMonsterDataC3 = TFileMonster.Self.mMonster.FindData(iData3.ID);
-				num += tFileMonsterDataC3.GVR;
+				TSaveItem tItem = GManData.mPlayer.ItemAy[GManData.mPlayer.DBattleTeam[m] - 1];
+				TFileMonsterDataC tMonster = TFileMonster.Self.mMonster.FindData(tItem.ID);
+				tPower += tMonster.GVR;
 			}
 		}
-		if (num > GManData.mPlayer.LeadPower)
+		if (tPower > GManData.mPlayer.LeadPower)
 		{
 			tString = tString + TUITextManager.Self.GetUIText(200217) + ",";
 			result = true;
