@@ -867,7 +867,7 @@ public class MMainUI : MonoBehaviour
 				mGreenBar.AddChild(mStarAy[i]);
 				mStarAy[i].LocalScale(new Vector3(26.6682f, 26.6682f, 1f));
 			}
-			mStarAy[i].LocalPostion(new Vector3(-242.3618f + 29.5f * (float)i, 21.70914f, -89.89558f));
+			mStarAy[i].LocalPostion(new Vector3(-242.3618f + 29.5f * i, 21.70914f, -89.89558f));
 			mStarAy[i].SetActive(false);
 		}
 		// Keeps a copy of the current fight team. ShowNpc can then tell through TeamCompare
@@ -963,25 +963,25 @@ public class MMainUI : MonoBehaviour
 		mBannerCount = 0;
 		// The first pass only counts open kinds, so the array can be sized exactly. The second
 		// pass must walk the kinds in the same order so that k lines up with the count.
-		int ttKind = 8;
+		int tKind = 8;
 		for (int j = 0; j < mBannerMaxCount; j++)
 		{
-			if (TFileWeb.Self.IsOpen(ttKind))
+			if (TFileWeb.Self.IsOpen(tKind))
 			{
 				mBannerCount++;
 			}
-			ttKind++;
-			if (ttKind == 13)
+			tKind++;
+			if (tKind == 13)
 			{
-				ttKind = 15;
+				tKind = 15;
 			}
 		}
 		mBannerBtnEvent = new UIButtonMessage[mBannerCount];
 		int k = 0;
-		ttKind = 8;
+		tKind = 8;
 		for (int l = 0; l < mBannerMaxCount; l++)
 		{
-			if (TFileWeb.Self.IsOpen(ttKind))
+			if (TFileWeb.Self.IsOpen(tKind))
 			{
 				mBannerBtnEvent[k] = GBuild.BuildGameObject(mBannerBtn.gameObject).GetComponent<UIButtonMessage>();
 				mBannerBtnEvent[k].transform.parent = this.FindChild("MainUi_Up/UpBtn");
@@ -1005,11 +1005,11 @@ public class MMainUI : MonoBehaviour
 				// 6 goes in the second column at y = -169.92487 - 93 = -262.92487.
 				if (k <= 4)
 				{
-					mBannerBtnEvent[k].LocalPostion(new Vector3(-276.2026f, -169.92487f - 93f * (float)k, 100.9306f));
+					mBannerBtnEvent[k].LocalPostion(new Vector3(-276.2026f, -169.92487f - 93f * k, 100.9306f));
 				}
 				else
 				{
-					mBannerBtnEvent[k].LocalPostion(new Vector3(-107.291f, -169.92487f - 93f * ((float)k - 5f), 100.9306f));
+					mBannerBtnEvent[k].LocalPostion(new Vector3(-107.291f, -169.92487f - 93f * (k - 5f), 100.9306f));
 				}
 				// The sprite is chosen by kind index l, not by slot k, so a banner keeps its
 				// picture even when earlier kinds are closed.
@@ -1060,14 +1060,14 @@ public class MMainUI : MonoBehaviour
 				}
 				k++;
 			}
-			ttKind++;
-			if (ttKind == 13)
+			tKind++;
+			if (tKind == 13)
 			{
-				ttKind = 15;
+				tKind = 15;
 			}
-			if (ttKind >= 20)
+			if (tKind >= 20)
 			{
-				ttKind = 8;
+				tKind = 8;
 			}
 		}
 		SetFriendGreetNum();
@@ -1204,10 +1204,10 @@ public class MMainUI : MonoBehaviour
 		}
 		// Every button routed here must carry an MItem. Awake adds one to each of them, and
 		// OpenDownloadSettingUI relies on the one on the Other button.
-		MItem component = iObj.GetComponent<MItem>();
+		MItem tItem = iObj.GetComponent<MItem>();
 		// Clicking the section that is already open does nothing, and so does clicking while on
 		// the welcome or gacha-room state. This keeps a section from being opened twice.
-		if (TMainUIManger.sLobbyState == component.mLobbyState || TMainUIManger.sLobbyState == eLobby.Welcome || TMainUIManger.sLobbyState == eLobby.KachaRoom)
+		if (TMainUIManger.sLobbyState == tItem.mLobbyState || TMainUIManger.sLobbyState == eLobby.Welcome || TMainUIManger.sLobbyState == eLobby.KachaRoom)
 		{
 			return;
 		}
@@ -1218,7 +1218,7 @@ public class MMainUI : MonoBehaviour
 		mGreenBar.gameObject.SetActive(true);
 		// Chat records the state it was opened from before sLobbyState is overwritten two lines
 		// below. Moving this after that line would record Chat itself.
-		if (component.mLobbyState == eLobby.Chat)
+		if (tItem.mLobbyState == eLobby.Chat)
 		{
 			TChatMgr.mLastState = TMainUIManger.sLobbyState;
 		}
@@ -1236,8 +1236,8 @@ public class MMainUI : MonoBehaviour
 		{
 			GMsgCommon.Send_PlayerAction_Msg(StatusIcon.None);
 		}
-		TMainUIManger.sLobbyState = component.mLobbyState;
-		string funName = component.mFuntionName;
+		TMainUIManger.sLobbyState = tItem.mLobbyState;
+		string funName = tItem.mFuntionName;
 		if (MNpcManager.Self != null)
 		{
 			MNpcManager.Self.Visible(false);
@@ -1321,20 +1321,19 @@ public class MMainUI : MonoBehaviour
 	private void BannerListBtnEvent(GameObject iObj)
 	{
 		// The MItem ID holds the banner kind that Init set. The URL lookup depends on it.
-		int info = iObj.GetComponent<MItem>().mID;
+		int tKind = iObj.GetComponent<MItem>().mID;
 		// An inline page opens in a web view covering the top 84% of the screen. The block and the
 		// close button are shown with it so input cannot reach the lobby underneath.
 		// CloseBannerInlineWebView hides all three together.
-		if (TFileWeb.Self.IsInlineOpen(info))
+		if (TFileWeb.Self.IsInlineOpen(tKind))
 		{
-			string text1 = TFileWeb.Self.GetWebUrl(info);
-			WebViewMgr.instance.OpenWebView(text1, 0f, 0f, 1f, 0.84f);
+			WebViewMgr.instance.OpenWebView(TFileWeb.Self.GetWebUrl(tKind), 0f, 0f, 1f, 0.84f);
 			mCloseInlineWebBtn.gameObject.SetActive(true);
 			mInlineWebBlock.gameObject.SetActive(true);
 		}
 		else
 		{
-			GEtcetraMgr.OpenWeb(TFileWeb.Self.GetWebUrl(info));
+			GEtcetraMgr.OpenWeb(TFileWeb.Self.GetWebUrl(tKind));
 		}
 		CloseBannerList();
 	}
@@ -2045,16 +2044,16 @@ public class MMainUI : MonoBehaviour
 		}
 		else
 		{
-			int num = 0;
+			int tBitCount = 0;
 			// Counts the set bits in the low 8 bits of iEMK. Example: 0b00001011 shows "(+3)".
 			for (int j = 0; j < 8; j++)
 			{
 				if (GMark.Is(iEMK, j))
 				{
-					num++;
+					tBitCount++;
 				}
 			}
-			mFWPNum.text = "(+" + num + ")";
+			mFWPNum.text = "(+" + tBitCount + ")";
 			mFWPNum.gameObject.SetActive(true);
 			// iStar must not exceed mStarAy.Length, which is 10. Larger values index past the
 			// array.
@@ -2173,8 +2172,7 @@ public class MMainUI : MonoBehaviour
 			mNowTeam = new TTeamDataType2(tTeamDataType.DataAy);
 			return true;
 		}
-		int num = tTeamDataType.DataAy.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < tTeamDataType.DataAy.Length; i++)
 		{
 			if (mNowTeam.DataAy[i] != tTeamDataType.DataAy[i])
 			{
@@ -2190,15 +2188,15 @@ public class MMainUI : MonoBehaviour
 	/// </summary>
 	public void PlayerDataInit()
 	{
-		uint eXP = TPlayerStateAddData.Self.GetData(GManData.mPlayer.LV).EXP;
+		uint tLvEXP = TPlayerStateAddData.Self.GetData(GManData.mPlayer.LV).EXP;
 		// The EXP bar is the player's EXP divided by the EXP value listed for the current level.
-		mEXPBar.sliderValue = (float)GManData.mPlayer.EXP / (float)eXP;
+		mEXPBar.sliderValue = (float)GManData.mPlayer.EXP / (float)tLvEXP;
 		mSTABar.sliderValue = (float)GManData.mPlayer.Energy / (float)GManData.mPlayer.MaxEnergy;
 		mCoinNum.text = GManData.mPlayer.Money.ToString();
 		mJewelNum.text = GManData.mPlayer.KeepData.Diamond.ToString();
 		mRankNum.text = GManData.mPlayer.LV.ToString();
 		mSTANum.text = GManData.mPlayer.Energy + "/" + GManData.mPlayer.MaxEnergy;
-		mPlayerName.text = (string)GManData.mPlayer.Name;
+		mPlayerName.text = GManData.mPlayer.Name;
 		if (GManData.mPlayer.Energy >= GManData.mPlayer.MaxEnergy)
 		{
 			mTimeNum.gameObject.SetActive(false);
@@ -2604,11 +2602,10 @@ public class MMainUI : MonoBehaviour
 		{
 			return true;
 		}
-		bool result = false;
 		// The last three bonus rows are never checked. When the table has three rows or fewer, the
 		// loop does not run and the result is false.
-		int num = TFileBonus.Self.mData.Count - 3;
-		for (int i = 0; i < num; i++)
+		int tRowCount = TFileBonus.Self.mData.Count - 3;
+		for (int i = 0; i < tRowCount; i++)
 		{
 			TFileBonusPrizeDataC tFileBonusPrizeDataC = TFileBonus.Self.mData.Items(i);
 			int bonusLevel = MAwardUI.GetBonusLevel(tFileBonusPrizeDataC);
@@ -2650,7 +2647,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 4u:
-				if ((long)(ulong)GManData.mPlayer.KeepData.AddDia < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.KeepData.AddDia < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2697,7 +2694,7 @@ public class MMainUI : MonoBehaviour
 			case 9u:
 				continue;
 			case 10u:
-				if ((long)(ulong)GManData.mPlayer.Reputation < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.Reputation < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2749,7 +2746,7 @@ public class MMainUI : MonoBehaviour
 				continue;
 			}
 		}
-		return result;
+		return false;
 	}
 
 	public void SwitchAllBtn(bool iSwitch)
@@ -3446,7 +3443,7 @@ public class MMainUI : MonoBehaviour
 		// Both the duration and the end point grow with the Big5 length of the text, so longer
 		// messages scroll further at a steady pace. Example: a length of 20 gives 7 + 2.2 = 9.2
 		// seconds and an end x of -323.1282 - 200 = -523.1282.
-		TweenPosition.Begin(mMarqueeText.gameObject, 7f + 0.11f * (float)big5Len, new Vector3(-323.1282f - 10f * (float)big5Len, -15.55209f, 23.01641f));
+		TweenPosition.Begin(mMarqueeText.gameObject, 7f + 0.11f * big5Len, new Vector3(-323.1282f - 10f * big5Len, -15.55209f, 23.01641f));
 		mMarqueeColor.enabled = true;
 		mMarqueeTweenPos.callWhenFinished = "FinishImportantMsg";
 		mMarqueeTweenPos.eventReceiver = base.gameObject;
