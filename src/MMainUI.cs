@@ -282,7 +282,7 @@ public class MMainUI : MonoBehaviour
 	/// </summary>
 	public GameObject mGameMenuGameObject
 	{
-		get { return base.gameObject; }
+		get { return gameObject; }
 	}
 
 	/// <summary>
@@ -323,7 +323,7 @@ public class MMainUI : MonoBehaviour
 		mRightBtn.LocalPostion(new Vector3(180.3703f, 3.81958f, -8.950562f));
 		mRightBtn.GetComponent<UISprite>("New").gameObject.SetActive(false);
 		GameObject tObj = GBuild.BuildGameObject(mRightBtn.gameObject);
-		base.gameObject.FindChild("MainUi_Title").AddChild(tObj.gameObject);
+		gameObject.FindChild("MainUi_Title").AddChild(tObj.gameObject);
 		tObj.gameObject.LocalScale(mRightBtn.gameObject.transform.localScale);
 		tObj.gameObject.LocalPostion(mRightBtn.gameObject.transform.localPosition - new Vector3(115f, 0f, 0f));
 		mRightBtn2 = tObj.AddComponent<UIButtonMessage>();
@@ -333,9 +333,9 @@ public class MMainUI : MonoBehaviour
 		mRightBtn2Bg.LocalScale(new Vector3(130f, 60f, 1f));
 		mRightBtn2.GetComponent<UISprite>("New").gameObject.SetActive(false);
 		mRightBtn2.gameObject.SetActive(false);
-		mGoWarLight = base.gameObject.FindChild("MainUi_Up/UpBtn/GoFightBtn/Light").gameObject;
+		mGoWarLight = gameObject.FindChild("MainUi_Up/UpBtn/GoFightBtn/Light").gameObject;
 		mForcePic = this.GetComponent<UISprite>("MainUi_Up/UpFrame/PlayerName/Mark");
-		mMainUIBtnObj = base.gameObject.FindChild("MainUi_Btn_2").gameObject;
+		mMainUIBtnObj = gameObject.FindChild("MainUi_Btn_2").gameObject;
 		mFWPNum = this.GetComponent<UILabel>("MainUi_Title/Word_Sort");
 		mFWPNum.color = new Color(0.9254902f, 0.49803922f, 0f, 1f);
 		mSoldierNo = this.GetComponent<UILabel>("MainUi_Title/Word_Array");
@@ -352,7 +352,7 @@ public class MMainUI : MonoBehaviour
 		mHorseLight = this.GetComponent<TextMesh>("MainUi_System/Word");
 		TDynamicTextManager.Self.AddFont(mHorseLight);
 		mHorseLight.text = TUITextManager.Self.GetUIText(200015);
-		mSystemFrame = base.gameObject.FindChild("MainUi_System").gameObject;
+		mSystemFrame = gameObject.FindChild("MainUi_System").gameObject;
 		mChatInfoFrame = mSystemFrame.FindChild("InfoFrame").gameObject;
 		mChatIcon = mSystemFrame.FindChild("ChatIcon").gameObject;
 		mMaxMarqueeLine = 3;
@@ -385,12 +385,12 @@ public class MMainUI : MonoBehaviour
 		mTweenPos = mWordAy[0].gameObject.AddComponent<TweenPosition>();
 		mTweenPos.enabled = false;
 		mTweenPos.method = UITweener.Method.Linear;
-		mChatLight = base.gameObject.FindChild("MainUi_System/Light").gameObject;
-		mBlackFrame = base.gameObject.FindChild("BlackFrame").gameObject;
+		mChatLight = gameObject.FindChild("MainUi_System/Light").gameObject;
+		mBlackFrame = gameObject.FindChild("BlackFrame").gameObject;
 		// The collider is offset by half a unit so that it covers a top-left anchored frame.
 		mBlackFrame.AddComponent<BoxCollider>().center = new Vector3(0.5f, -0.5f, 0f);
 		mBlackFrame.LocalPostion(new Vector3(-454.7236f, 670.0883f, 0f));
-		mAllBtn = base.gameObject.FindChild("MainUi_Down").gameObject;
+		mAllBtn = gameObject.FindChild("MainUi_Down").gameObject;
 		mEXPBar = this.GetComponent<UISlider>("MainUi_Up/UpFrame/EXP/EXPBar");
 		mSTABar = this.GetComponent<UISlider>("MainUi_Up/UpFrame/STA/STABar");
 		mCoinNum = this.GetComponent<UILabel>("MainUi_Up/UpFrame/Coin/Word_Coin_Num");
@@ -400,7 +400,7 @@ public class MMainUI : MonoBehaviour
 		mTimeNum = this.GetComponent<UILabel>("MainUi_Up/UpFrame/STA/Word_Time_Num");
 		mPlayerName = this.GetComponent<TextMesh>("MainUi_Up/UpFrame/PlayerName/Word_PlayerName");
 		TDynamicTextManager.Self.AddFont(mPlayerName);
-		mBackPicObj = base.gameObject.FindChild("MainUi/WhiteFrame").gameObject;
+		mBackPicObj = gameObject.FindChild("MainUi/WhiteFrame").gameObject;
 		mBackBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Title/BackBtn");
 		mBackBtnEvent.FindChild("Background").localScale = new Vector3(100f, 60f, 1f);
 		mGreenBar = this.AddComponent<TweenPosition>("MainUi_Title");
@@ -408,45 +408,45 @@ public class MMainUI : MonoBehaviour
 		mWarBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Down/FightBtn");
 		mSoldierEvent = this.AddComponent<UIButtonMessage>("MainUi_Down/SoldierBtn");
 		mStarAy = new GameObject[10];
-		mStarAy[0] = base.gameObject.FindChild("MainUi_Title/Star").gameObject;
+		mStarAy[0] = gameObject.FindChild("MainUi_Title/Star").gameObject;
 		mTilte = this.GetComponent<UILabel>("MainUi_Title/Word_Title");
 		mTilte.LocalPostion(new Vector3(-40f, 4.798859f, -60f));
 		mWarBtnEvent.functionName = "OpenUI";
-		mWarBtnEvent.target = base.gameObject;
+		mWarBtnEvent.target = gameObject;
 		mWarBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		MItem tItem = mWarBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "WarBtnEvent";
 		tItem.mLobbyState = eLobby.War;
 		mSoldierEvent.functionName = "OpenUI";
-		mSoldierEvent.target = base.gameObject;
+		mSoldierEvent.target = gameObject;
 		mSoldierEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mSoldierEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "SoldierBtnEvent";
 		tItem.mLobbyState = eLobby.Soldier;
-		mFriendBtnEvnet = base.gameObject.FindChild("MainUi_Down/FriendBtn").AddComponent<UIButtonMessage>();
+		mFriendBtnEvnet = gameObject.FindChild("MainUi_Down/FriendBtn").AddComponent<UIButtonMessage>();
 		mFriendBtnEvnet.functionName = "OpenUI";
-		mFriendBtnEvnet.target = base.gameObject;
+		mFriendBtnEvnet.target = gameObject;
 		mFriendBtnEvnet.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mFriendBtnEvnet.AddComponent<MItem>();
 		tItem.mFuntionName = "FriendBtnEvent";
 		tItem.mLobbyState = eLobby.Friend;
-		mKachaBtnEvent = base.gameObject.FindChild("MainUi_Down/KachaBtn").AddComponent<UIButtonMessage>();
+		mKachaBtnEvent = gameObject.FindChild("MainUi_Down/KachaBtn").AddComponent<UIButtonMessage>();
 		mKachaBtnEvent.functionName = "OpenUI";
-		mKachaBtnEvent.target = base.gameObject;
+		mKachaBtnEvent.target = gameObject;
 		mKachaBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mKachaBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "KachaBtnEvent";
 		tItem.mLobbyState = eLobby.Kacha;
-		mOtherBtnEvent = base.gameObject.FindChild("MainUi_Up/UpFrame/Other/OtherBtn").AddComponent<UIButtonMessage>();
+		mOtherBtnEvent = gameObject.FindChild("MainUi_Up/UpFrame/Other/OtherBtn").AddComponent<UIButtonMessage>();
 		mOtherBtnEvent.functionName = "OpenUI";
-		mOtherBtnEvent.target = base.gameObject;
+		mOtherBtnEvent.target = gameObject;
 		mOtherBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mOtherBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "OtherBtnEvent";
 		tItem.mLobbyState = eLobby.Other;
 		mGiftBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/GiftBtn");
 		mGiftBtnEvent.functionName = "OpenUI";
-		mGiftBtnEvent.target = base.gameObject;
+		mGiftBtnEvent.target = gameObject;
 		mGiftBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mGiftBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "GiftBtnEvent";
@@ -454,7 +454,7 @@ public class MMainUI : MonoBehaviour
 		mGiftBtnEvent.LocalPostion(new Vector3(173.6274f, -124.1946f, 83.81359f));
 		mGiftBtn2Event = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/GiftBtn2");
 		mGiftBtn2Event.functionName = "OpenUI";
-		mGiftBtn2Event.target = base.gameObject;
+		mGiftBtn2Event.target = gameObject;
 		mGiftBtn2Event.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mGiftBtn2Event.AddComponent<MItem>();
 		tItem.mFuntionName = "GiftBtnEvent";
@@ -462,12 +462,12 @@ public class MMainUI : MonoBehaviour
 		mGiftBtn2Event.gameObject.SetActive(false);
 		mGoFightBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/GoFightBtn");
 		mGoFightBtnEvent.LocalPostion(new Vector3(-47.29077f, -124.1946f, 83.81359f));
-		mGoFightBtnEvent.target = base.gameObject;
+		mGoFightBtnEvent.target = gameObject;
 		mGoFightBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mGoFightBtnEvent.functionName = "ChangeWar";
 		mAttackBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/AttackBtn");
 		mAttackBtnEvent.functionName = "OpenUI";
-		mAttackBtnEvent.target = base.gameObject;
+		mAttackBtnEvent.target = gameObject;
 		mAttackBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mAttackBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "WarBtnEvent";
@@ -475,12 +475,12 @@ public class MMainUI : MonoBehaviour
 		mAttackBtnEvent.LocalPostion(new Vector3(286.585f, -124.1946f, 83.81359f));
 		mRetreatBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/RetreatBtn");
 		mRetreatBtnEvent.LocalPostion(new Vector3(-47.29077f, -124.1946f, 83.81359f));
-		mRetreatBtnEvent.target = base.gameObject;
+		mRetreatBtnEvent.target = gameObject;
 		mRetreatBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mRetreatBtnEvent.functionName = "ChangeWar";
 		mPVPBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/PVPBtn");
 		mPVPBtnEvent.functionName = "PVPBtnEvent";
-		mPVPBtnEvent.target = base.gameObject;
+		mPVPBtnEvent.target = gameObject;
 		mPVPBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mPVPBtnEvent.LocalPostion(new Vector3(286.585f, -124.1946f, 83.81359f));
 		mPVPCDTimeWord = mPVPBtnEvent.GetComponent<UILabel>("Word_Time");
@@ -490,7 +490,7 @@ public class MMainUI : MonoBehaviour
 		mEventBtnEvent.gameObject.SetActive(false);
 		mStoreBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Down/StoreBtn");
 		mStoreBtnEvent.functionName = "OpenUI";
-		mStoreBtnEvent.target = base.gameObject;
+		mStoreBtnEvent.target = gameObject;
 		mStoreBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mStoreBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "StoreBtnEvent";
@@ -499,15 +499,15 @@ public class MMainUI : MonoBehaviour
 		mMarqueeBox = mMarqueeBtnEvent.AddComponent<BoxCollider>();
 		MarqueeOriginalSize();
 		mMarqueeBtnEvent.functionName = "ChatBtnEvent";
-		mMarqueeBtnEvent.target = base.gameObject;
+		mMarqueeBtnEvent.target = gameObject;
 		mMarqueeBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mSTABtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpFrame/STA/STABtn");
 		mSTABtnEvent.functionName = "STABtnEvent";
-		mSTABtnEvent.target = base.gameObject;
+		mSTABtnEvent.target = gameObject;
 		mSTABtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mBannerBtn = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/Banner");
 		mBannerBtn.functionName = "BannerBtnEvent";
-		mBannerBtn.target = base.gameObject;
+		mBannerBtn.target = gameObject;
 		mBannerBtn.trigger = UIButtonMessage.Trigger.OnClick;
 		BoxCollider bannerBox = mBannerBtn.AddComponent<BoxCollider>();
 		bannerBox.size = new Vector3(160f, 80f, 1f);
@@ -518,39 +518,39 @@ public class MMainUI : MonoBehaviour
 		// font so it matches.
 		mActivityGiftBtnEvent = GBuild.BuildGameObject(mPVPBtnEvent.gameObject).GetComponent<UIButtonMessage>();
 		mActivityGiftBtnEvent.name = "ActivityBtn";
-		mActivityGiftBtnEvent.transform.parent = base.gameObject.FindChild("MainUi_Up/UpBtn");
+		mActivityGiftBtnEvent.transform.parent = gameObject.FindChild("MainUi_Up/UpBtn");
 		mActivityGiftBtnEvent.LocalScale(Vector3.one);
 		mActivityGiftBtnEvent.LocalPostion(new Vector3(63.6254f, -124.1946f, 83.81359f));
 		mActivityGiftBtnEvent.functionName = "ActivityGiftBtnEvent";
-		mActivityGiftBtnEvent.target = base.gameObject;
+		mActivityGiftBtnEvent.target = gameObject;
 		mActivityGiftBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mActivityGiftTime = mActivityGiftBtnEvent.GetComponent<UILabel>("Word_Time");
 		mActivityGiftShine = mActivityGiftBtnEvent.FindChild("Light").gameObject;
 		mActivityGiftBtnEvent.gameObject.SetActive(false);
 		mActGiftBtnBG = mActivityGiftBtnEvent.GetComponent<UISlicedSprite>("Background");
 		mMainWarIdx = 0;
-		mFightNumFrame = base.gameObject.FindChild("MainUi_Down/FightBtn/NumFrame").gameObject;
+		mFightNumFrame = gameObject.FindChild("MainUi_Down/FightBtn/NumFrame").gameObject;
 		mFightNum = this.GetComponent<UILabel>("MainUi_Down/FightBtn/Word_1");
 		mFightNum.pivot = UIWidget.Pivot.Center;
 		mFightNum.LocalPostion(new Vector3(57.61861f, 24.20834f, -17.34638f));
-		mFriendNumFrame = base.gameObject.FindChild("MainUi_Down/FriendBtn/NumFrame").gameObject;
+		mFriendNumFrame = gameObject.FindChild("MainUi_Down/FriendBtn/NumFrame").gameObject;
 		mFriendNum = this.GetComponent<UILabel>("MainUi_Down/FriendBtn/Word_1");
 		mFriendNum.pivot = UIWidget.Pivot.Center;
 		mFriendNum.LocalPostion(new Vector3(46.66245f, 24.20834f, -17.34638f));
-		mOtherNumFrame = base.gameObject.FindChild("MainUi_Down/KachaBtn/NumFrame").gameObject;
+		mOtherNumFrame = gameObject.FindChild("MainUi_Down/KachaBtn/NumFrame").gameObject;
 		mOtherNum = this.GetComponent<UILabel>("MainUi_Down/KachaBtn/Word_1");
 		mOtherNum.pivot = UIWidget.Pivot.Center;
 		mOtherNum.LocalPostion(new Vector3(52.77439f, 24.20834f, -17.34638f));
-		mSoldierNumFrame = base.gameObject.FindChild("MainUi_Down/SoldierBtn/NumFrame").gameObject;
+		mSoldierNumFrame = gameObject.FindChild("MainUi_Down/SoldierBtn/NumFrame").gameObject;
 		mSoldierNum = this.GetComponent<UILabel>("MainUi_Down/SoldierBtn/Word_1");
 		mSoldierNum.pivot = UIWidget.Pivot.Center;
 		mSoldierNum.LocalPostion(new Vector3(55.06232f, 24.20834f, -17.34638f));
-		mStoreNumFrame = base.gameObject.FindChild("MainUi_Down/StoreBtn/NumFrame").gameObject;
+		mStoreNumFrame = gameObject.FindChild("MainUi_Down/StoreBtn/NumFrame").gameObject;
 		mStoreNum = this.GetComponent<UILabel>("MainUi_Down/StoreBtn/Word_1");
 		mStoreNum.pivot = UIWidget.Pivot.Center;
 		mStoreNum.LocalPostion(new Vector3(51.74512f, 24.20834f, -17.34638f));
 		// The full-screen blocker starts disabled. ActivityGiftBtnEvent turns it on.
-		mActMaskBox = base.gameObject.AddComponent<BoxCollider>();
+		mActMaskBox = gameObject.AddComponent<BoxCollider>();
 		mActMaskBox.enabled = false;
 		mActMaskBox.size = new Vector3(700f, 1200f, 1f);
 		mActMaskBox.center = new Vector3(0f, 0f, -200f);
@@ -591,30 +591,30 @@ public class MMainUI : MonoBehaviour
 		UIEventListener tUIEventListener = jewelUISprite.gameObject.AddComponent<UIEventListener>();
 		tUIEventListener.onClick = ChgDebug;
 		// The stamina effect is optional. The callback is only hooked up when that child exists.
-		Transform tSTA = this.transform.FindChild("MainUi_Up/UpFrame/STAPlus");
+		Transform tSTA = transform.FindChild("MainUi_Up/UpFrame/STAPlus");
 		if (tSTA != null)
 		{
 			mSTAParticle = tSTA.gameObject;
 			mSTABar.onValueChange = SetSTAParticle;
 		}
-		Transform tPlayerName = this.transform.FindChild("MainUi_Up/UpFrame/PlayerName");
+		Transform tPlayerName = transform.FindChild("MainUi_Up/UpFrame/PlayerName");
 		BoxCollider tPlayerNameBox = tPlayerName.gameObject.AddComponent<BoxCollider>();
 		tPlayerNameBox.size = new Vector3(200f, 45f, 1f);
 		mPlayerIDInfoBtnEvent = tPlayerName.gameObject.AddComponent<UIButtonMessage>();
-		mPlayerIDInfoBtnEvent.target = base.gameObject;
+		mPlayerIDInfoBtnEvent.target = gameObject;
 		mPlayerIDInfoBtnEvent.functionName = "OnPlayerIDInfoEvent";
 		mFriendHeart = this.GetComponent<UISprite>("MainUi_Down/FriendBtn/Heart");
 		mRecieveFriendGreetCount = this.GetComponent<UILabel>("MainUi_Down/FriendBtn/Word_3");
 		mIsDiamondEvent = false;
 		mMoneyBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpFrame/Coin");
 		mMoneyBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
-		mMoneyBtnEvent.target = base.gameObject;
+		mMoneyBtnEvent.target = gameObject;
 		mMoneyBtnEvent.functionName = "OpenUI";
 		MItem tMItem = mMoneyBtnEvent.AddComponent<MItem>();
 		tMItem.mFuntionName = "WarPrizeBtnEvent";
 		tMItem.mLobbyState = eLobby.Trophy;
 		mDiamondBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpFrame/Jewel");
-		mDiamondBtnEvent.target = base.gameObject;
+		mDiamondBtnEvent.target = gameObject;
 		mDiamondBtnEvent.functionName = "OpenUI";
 		tMItem = mDiamondBtnEvent.AddComponent<MItem>();
 		tMItem.mFuntionName = "DiamondBtnEvent";
@@ -881,7 +881,7 @@ public class MMainUI : MonoBehaviour
 		SetOtherNum(true);
 		TMainUIManger.Self.mUI.mBlackFrame.SetActive(false);
 		mBackPicObj.SetActive(false);
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		mBackBtnEvent.gameObject.SetActive(false);
 		TMainUIManger.sLobbyState = eLobby.None;
 		if (mNowUI != null)
@@ -986,7 +986,7 @@ public class MMainUI : MonoBehaviour
 				mBannerBtnEvent[k] = GBuild.BuildGameObject(mBannerBtn.gameObject).GetComponent<UIButtonMessage>();
 				mBannerBtnEvent[k].transform.parent = this.FindChild("MainUi_Up/UpBtn");
 				mBannerBtnEvent[k].trigger = UIButtonMessage.Trigger.OnClick;
-				mBannerBtnEvent[k].target = base.gameObject;
+				mBannerBtnEvent[k].target = gameObject;
 				mBannerBtnEvent[k].functionName = "BannerListBtnEvent";
 				// Turns the loop index back into a banner kind. Indices 0..4 map to kinds 8..12
 				// and indices 5..9 map to kinds 15..19, which skips 13 and 14 just as the rotation
@@ -1072,15 +1072,15 @@ public class MMainUI : MonoBehaviour
 		}
 		SetFriendGreetNum();
 		mInlineWebBlock = GBuild.BuildGameObject(mBlackFrame);
-		mInlineWebBlock.transform.parent = base.transform;
+		mInlineWebBlock.transform.parent = transform;
 		mInlineWebBlock.LocalPostion(new Vector3(-455f, 670f, -200f));
 		mInlineWebBlock.LocalScale(mBlackFrame.transform.localScale);
 		mCloseInlineWebBtn = GBuild.BuildGameObject(mBackBtnEvent.gameObject).GetComponent<UIButtonMessage>();
-		mCloseInlineWebBtn.transform.parent = base.transform;
+		mCloseInlineWebBtn.transform.parent = transform;
 		mCloseInlineWebBtn.LocalPostion(new Vector3(0f, -425f, -250f));
 		mCloseInlineWebBtn.LocalScale(new Vector3(1f, 1f, 1f));
 		mCloseInlineWebBtn.trigger = UIButtonMessage.Trigger.OnClick;
-		mCloseInlineWebBtn.target = base.gameObject;
+		mCloseInlineWebBtn.target = gameObject;
 		mCloseInlineWebBtn.functionName = "CloseBannerInlineWebView";
 		UISlicedSprite backSprite = mCloseInlineWebBtn.GetComponent<UISlicedSprite>("Background");
 		backSprite.LocalScale(new Vector3(135f, 90f, 1f));
@@ -1126,7 +1126,7 @@ public class MMainUI : MonoBehaviour
 		// finish callback set here applies to the same tween. This makes the ticker loop through
 		// ResetMarqueePos until StopRunMarquee disables the tween.
 		mTweenPos.callWhenFinished = "ResetMarqueePos";
-		mTweenPos.eventReceiver = base.gameObject;
+		mTweenPos.eventReceiver = gameObject;
 	}
 
 	private void ResetMarqueePos()
@@ -1161,7 +1161,7 @@ public class MMainUI : MonoBehaviour
 
 	public void UnInit()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		ReSetUI();
 	}
 
@@ -1178,7 +1178,7 @@ public class MMainUI : MonoBehaviour
 	public void Free()
 	{
 		mNowUI = null;
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public void OpenUI(GameObject iObj)
@@ -1248,7 +1248,7 @@ public class MMainUI : MonoBehaviour
 		if (mNowUI != null)
 		{
 			mNowUI.UnShow();
-			RetrunBack(base.gameObject, funName);
+			RetrunBack(gameObject, funName);
 		}
 		else
 		{
@@ -1798,7 +1798,7 @@ public class MMainUI : MonoBehaviour
 		mNowUI = TSoldierMenuManager.Self.mUI;
 		TSoldierMenuManager.Self.Visible(true);
 		RetrunBack(null, null);
-		TMainUIManger.Self.BackBtn("ToLobby", base.gameObject, TUITextManager.Self.GetUIText(10002));
+		TMainUIManger.Self.BackBtn("ToLobby", gameObject, TUITextManager.Self.GetUIText(10002));
 		if (!GMark.Is(GManData.mPlayer.GameMark, 1))
 		{
 			TSoldierMenuManager.Self.mUI.GetComponent<UIDraggablePanel>("Frame").enabled = false;
@@ -2011,7 +2011,7 @@ public class MMainUI : MonoBehaviour
 		// back to idle at once.
 		if (mGreenBar.gameObject.activeSelf)
 		{
-			RetrunBack(base.gameObject, "ShowNpc");
+			RetrunBack(gameObject, "ShowNpc");
 		}
 		else
 		{
@@ -3446,7 +3446,7 @@ public class MMainUI : MonoBehaviour
 		TweenPosition.Begin(mMarqueeText.gameObject, 7f + 0.11f * big5Len, new Vector3(-323.1282f - 10f * big5Len, -15.55209f, 23.01641f));
 		mMarqueeColor.enabled = true;
 		mMarqueeTweenPos.callWhenFinished = "FinishImportantMsg";
-		mMarqueeTweenPos.eventReceiver = base.gameObject;
+		mMarqueeTweenPos.eventReceiver = gameObject;
 	}
 
 	/// <summary>
