@@ -12,7 +12,7 @@ public class MFriendMenuUI : MBaseUI
     private bool mDragTrigger = false;
     private Vector3 mSetUpCheckPoint;
     private GameObject mFriendInvitation;
-    private UILocalize _mLanguageConvert;
+    private UILocalize mLanguageConvert;
 
     private TextMesh mMySelfInfo;
 
@@ -20,21 +20,21 @@ public class MFriendMenuUI : MBaseUI
     {
         UIButtonMessage aSearchFriendBtn;
 
-        mPanel = Extension.GetComponent<UIPanel>(this, "Frame");
+        mPanel = this.GetComponent<UIPanel>("Frame");
 
-        aSearchFriendBtn = Extension.AddComponent<UIButtonMessage>(this, "Frame/SearchBtn");
+        aSearchFriendBtn = this.AddComponent<UIButtonMessage>("Frame/SearchBtn");
         aSearchFriendBtn.target = gameObject;
         aSearchFriendBtn.functionName = "FriendMenuToFriendSearch";
 
         // Dragging of the frame is turned off so the menu stays where it is placed.
-        Extension.GetComponent<UIDragObject>(this, "Frame").enabled = false;
-        _mLanguageConvert = Extension.GetComponent<UILocalize>(this, "Frame/SearchBtn/Brush");
-        mMySelfInfo = Extension.GetComponent<TextMesh>(this, "Frame/Scroll View/Label");
-        mDragPanel = Extension.GetComponent<UIDraggablePanel>(this, "Frame/Scroll View");
+        this.GetComponent<UIDragObject>("Frame").enabled = false;
+        mLanguageConvert = this.GetComponent<UILocalize>("Frame/SearchBtn/Brush");
+        mMySelfInfo = this.GetComponent<TextMesh>("Frame/Scroll View/Label");
+        mDragPanel = this.GetComponent<UIDraggablePanel>("Frame/Scroll View");
     }
     public void Free()
     {
-        UnityEngine.Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
     public void ToFriendMenu()
     {
@@ -44,19 +44,19 @@ public class MFriendMenuUI : MBaseUI
         ShowYourselfATop((uint)GManData.mPlayer.mFriendData.Length);
     }
 
-    public void ShowYourselfATop(uint aMaxNum)
+    public void ShowYourselfATop(uint iMaxNum)
     {
         uint aOwnRank = 100;
-        uint aowndRate = 100;
+        uint aTopRate = 100;
         // This scans for the highest friend win rate, starting from 100, so rates below 100 never
-        // change aowndRate.
+        // change aTopRate.
         for (int i = 0; i < GManData.mPlayer.mFriendData.Length; ++i)
-            if (GManData.mPlayer.mFriendData[i].WinRate >= aowndRate)
-                aowndRate = GManData.mPlayer.mFriendData[i].WinRate;
+            if (GManData.mPlayer.mFriendData[i].WinRate >= aTopRate)
+                aTopRate = GManData.mPlayer.mFriendData[i].WinRate;
 
-        if (aowndRate > GManData.mPlayer.WinRate)
-            aOwnRank = aowndRate + 1;
-        mMySelfInfo.text = string.Format(TUITextManager.Self.GetUIText(200080), aMaxNum, aOwnRank);
+        if (aTopRate > GManData.mPlayer.WinRate)
+            aOwnRank = aTopRate + 1;
+        mMySelfInfo.text = string.Format(TUITextManager.Self.GetUIText(200080), iMaxNum, aOwnRank);
     }
 
     public void FriendMenuToGameMenu()

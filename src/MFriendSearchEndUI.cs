@@ -23,54 +23,54 @@ public class MFriendSearchEndUI : MBaseUI
     public void Init()
     {
         // 抓出基本資訊的UI
-        mName = Extension.GetComponent<TextMesh>(this, "Frame/Word_PlayerName");
+        mName = this.GetComponent<TextMesh>("Frame/Word_PlayerName");
         TDynamicTextManager.Self.AddFont(mName);
 
-        TextMesh tempTextMesh = Extension.GetComponent<TextMesh>(this, "Word_ID_Num");
+        TextMesh tempTextMesh = this.GetComponent<TextMesh>("Word_ID_Num");
         // The ID number label is removed from the layout, so the result never shows the numeric
         // ID.
         Object.Destroy(tempTextMesh.gameObject);
 
         // 等級數字
-        mLvNum = Extension.GetComponent<TextMesh>(this, "Frame/Word_Rank_Num");
+        mLvNum = this.GetComponent<TextMesh>("Frame/Word_Rank_Num");
         TDynamicTextManager.Self.AddFont(mLvNum);
 
         // 名牌
-        tempTextMesh = Extension.GetComponent<TextMesh>(this, "Title_Word");
+        tempTextMesh = this.GetComponent<TextMesh>("Title_Word");
         tempTextMesh.text = TUITextManager.Self.GetUIText(200191).ToHtmlColor("#000000");
         TDynamicTextManager.Self.AddFont(tempTextMesh);
 
         // 玩家id
-        mManIDText = Extension.GetComponent<TextMesh>(this, "Word_ID");
+        mManIDText = this.GetComponent<TextMesh>("Word_ID");
         TDynamicTextManager.Self.AddFont(mManIDText);
 
         // 等級
-        tempTextMesh = Extension.GetComponent<TextMesh>(this, "Frame/Word_Rank");
+        tempTextMesh = this.GetComponent<TextMesh>("Frame/Word_Rank");
         tempTextMesh.text = (TUITextManager.Self.GetUIText(200162) + ":").ToHtmlColor("#66ffff");
         TDynamicTextManager.Self.AddFont(tempTextMesh);
 
-        tempTextMesh = Extension.GetComponent<TextMesh>(this, "Word");
+        tempTextMesh = this.GetComponent<TextMesh>("Word");
         tempTextMesh.text = TUITextManager.Self.GetUIText(200192).ToHtmlColor("#990000");
         TDynamicTextManager.Self.AddFont(tempTextMesh);
 
         UIButtonMessage aFriend;
 
-        tempTextMesh = Extension.GetComponent<TextMesh>(this, "CancelBtn/Word");
+        tempTextMesh = this.GetComponent<TextMesh>("CancelBtn/Word");
         tempTextMesh.text = TUITextManager.Self.GetUIText(10);
         TDynamicTextManager.Self.AddFont(tempTextMesh);
 
-        tempTextMesh = Extension.GetComponent<TextMesh>(this, "OkBtn/Word");
+        tempTextMesh = this.GetComponent<TextMesh>("OkBtn/Word");
         tempTextMesh.text = TUITextManager.Self.GetUIText(200014);
         TDynamicTextManager.Self.AddFont(tempTextMesh);
 
-        tempTextMesh = Extension.GetComponent<TextMesh>(this, "Frame/Word_Friend");
+        tempTextMesh = this.GetComponent<TextMesh>("Frame/Word_Friend");
         TDynamicTextManager.Self.AddFont(tempTextMesh);
         tempTextMesh.gameObject.SetActive(false);
-        tempTextMesh = Extension.GetComponent<TextMesh>(this, "Frame/Word_Firend_Num");
+        tempTextMesh = this.GetComponent<TextMesh>("Frame/Word_Firend_Num");
         TDynamicTextManager.Self.AddFont(tempTextMesh);
         tempTextMesh.gameObject.SetActive(false);
 
-        aFriend = Extension.AddComponent<UIButtonMessage>(this, "OkBtn");
+        aFriend = this.AddComponent<UIButtonMessage>("OkBtn");
         aFriend.trigger = UIButtonMessage.Trigger.OnClick;
         aFriend.target = gameObject;
         aFriend.functionName = "OkBtnEvent";
@@ -79,7 +79,7 @@ public class MFriendSearchEndUI : MBaseUI
         aFriend.GetComponent<UIButtonOffset>().enabled = false;
 
         UIButtonMessage aco;
-        aco = Extension.AddComponent<UIButtonMessage>(this, "CancelBtn");
+        aco = this.AddComponent<UIButtonMessage>("CancelBtn");
         aco.trigger = UIButtonMessage.Trigger.OnClick;
         aco.target = gameObject;
         aco.functionName = "CancelBtnEvent";
@@ -87,7 +87,7 @@ public class MFriendSearchEndUI : MBaseUI
         aco.GetComponent<UIButtonOffset>().enabled = false;
 
         mRivalPic = new GameObject("Rival");
-        Extension.FindChild(this, "Frame").gameObject.transform.AddChild(mRivalPic);
+        this.FindChild("Frame").gameObject.transform.AddChild(mRivalPic);
         mRivalPic.LocalScale(Vector3.one);
         mRivalPic.LocalPostion(new Vector3(-202.0f, -8, 0.0f));
 

@@ -23,40 +23,40 @@ public class MFriendSearchUI : MBaseUI
 
     public void Init()
     {
-        mYourIDWord = Extension.GetComponent<TextMesh>(this, "Frame/Word_YourID");
+        mYourIDWord = this.GetComponent<TextMesh>("Frame/Word_YourID");
         mYourIDWord.text = GManData.mPlayer.ManID.ToString().ToHtmlColor("#990000");
         TDynamicTextManager.Self.AddFont(mYourIDWord);
 
-        mInput = Extension.GetComponent<UIInput>(this, "Frame/Input");
+        mInput = this.GetComponent<UIInput>("Frame/Input");
         // This caps input at 20 characters; in ID mode MyValidate lets only digits through.
         mInput.maxChars = 20;
         mInput.validator = MyValidate;
-        mInputText = Extension.GetComponent<TextMesh>(mInput, "Word");
+        mInputText = mInput.GetComponent<TextMesh>("Word");
         mInputText.text = string.Empty;
         TDynamicTextManager.Self.AddFont(mInputText);
 
-        SearchBtn = Extension.AddComponent<UIButtonMessage>(this, "Frame/SearchBtn");
+        SearchBtn = this.AddComponent<UIButtonMessage>("Frame/SearchBtn");
         SearchBtn.target = gameObject;
         SearchBtn.functionName = "SendSearchBtnEvent";
-        TextMesh tempBtnWord = Extension.GetComponent<TextMesh>(this, "Frame/SearchBtn/Word");
+        TextMesh tempBtnWord = this.GetComponent<TextMesh>("Frame/SearchBtn/Word");
         tempBtnWord.text = TUITextManager.Self.GetUIText(10184);
         TDynamicTextManager.Self.AddFont(tempBtnWord);
 
-        mTitleWord = Extension.GetComponent<TextMesh>(this, "Frame/Title_Word");
+        mTitleWord = this.GetComponent<TextMesh>("Frame/Title_Word");
         mTitleWord.text = TUITextManager.Self.GetUIText(200037).ToHtmlColor("#000000");
         TDynamicTextManager.Self.AddFont(mTitleWord);
 
-        mWord_1 = Extension.GetComponent<TextMesh>(this, "Frame/Word_1");
+        mWord_1 = this.GetComponent<TextMesh>("Frame/Word_1");
         mWord_1.text = TUITextManager.Self.GetUIText(200038);
         TDynamicTextManager.Self.AddFont(mWord_1);
 
-        mSearchWord = Extension.GetComponent<TextMesh>(this, "Frame/Word_2");
+        mSearchWord = this.GetComponent<TextMesh>("Frame/Word_2");
         mSearchWord.text = TUITextManager.Self.GetUIText(200039);
         TDynamicTextManager.Self.AddFont(mSearchWord);
 
         // This looks up "SearchBtn" by name from the root and hides it. If the lookup returns the
         // same object as Frame/SearchBtn above, the main search button is hidden too.
-        MoreSearchBtn = Extension.FindChild(gameObject, "SearchBtn").gameObject;
+        MoreSearchBtn = gameObject.FindChild("SearchBtn").gameObject;
         MoreSearchBtn.SetActive(false);
 
         GameObject aInputLabelObj = new GameObject("InputLabel");
@@ -115,7 +115,7 @@ public class MFriendSearchUI : MBaseUI
      */
     public void Free()
     {
-        UnityEngine.Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
     /*
      * 換場by動畫
@@ -152,7 +152,7 @@ public class MFriendSearchUI : MBaseUI
         // An empty field sends nothing.
         if (mInput.text != string.Empty)
         {
-            string aOwnName = (string)GManData.mPlayer.Name;
+            string aOwnName = GManData.mPlayer.Name;
             string aInput = mInput.text;
             string aName = string.Empty;
             int aID = 0;
@@ -196,7 +196,7 @@ public class MFriendSearchUI : MBaseUI
             mInputkind = 2;
             mInputKindName = TUITextManager.Self.GetUIText(10270);
 
-            mYourIDWord.text = ((string)GManData.mPlayer.Name).ToHtmlColor("#990000");
+            mYourIDWord.text = GManData.mPlayer.Name.ToHtmlColor("#990000");
             mTitleWord.text = TUITextManager.Self.GetUIText(200368).ToHtmlColor("#000000");
             mWord_1.text = (TUITextManager.Self.GetUIText(200367));
             mSearchWord.text = (TUITextManager.Self.GetUIText(200369));
