@@ -108,7 +108,7 @@ public class MAddFriendUI : MBaseUI
 
     public void Free()
     {
-        GameObject.Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 
     public void SetContent()

@@ -123,13 +123,13 @@ public class MPlayerIDInfoUI : MBaseUI
 		// The OK button sends its message to OnOkBtnEvent on this object, so that method name must
 		// stay in step with the string.
 		Event_OkBtn = this.AddComponent<UIButtonMessage>("OkBtn");
-		Event_OkBtn.target = base.gameObject;
+		Event_OkBtn.target = gameObject;
 		Event_OkBtn.functionName = "OnOkBtnEvent";
 	}
 
 	public void Free()
 	{
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 
 	public override void Show()
@@ -139,7 +139,7 @@ public class MPlayerIDInfoUI : MBaseUI
 		// Moves the shared black frame forward in z to sit behind this panel; UnShow moves it back
 		// to its other z.
 		TMainUIManger.Self.mUI.mBlackFrame.LocalPostion(new Vector3(-454.7236f, 670.0883f, -144.5728f));
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -173,7 +173,7 @@ public class MPlayerIDInfoUI : MBaseUI
 		// Restores the frame's x and y with its resting z, so both methods must use the same x and
 		// y.
 		TMainUIManger.Self.mUI.mBlackFrame.LocalPostion(new Vector3(-454.7236f, 670.0883f, 2.06274f));
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void OnOkBtnEvent()

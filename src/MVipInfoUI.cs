@@ -54,15 +54,14 @@ public class MVipInfoUI : MBaseUI {
 
     public void Free()
     {
-        GameObject.Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 
     public void StoreToVipInfo()
     {
         TMainUIManger.Self.mUI.mNowUI = this;
         Show();
-        string aBackText = TUITextManager.Self.GetUIText(10140);
-        TMainUIManger.Self.BackBtn("VipInfoToStore", this.gameObject, aBackText);
+        TMainUIManger.Self.BackBtn("VipInfoToStore", gameObject, TUITextManager.Self.GetUIText(10140));
     }
 
     public void VipInfoToStore()

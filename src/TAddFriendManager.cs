@@ -34,7 +34,7 @@ public class TAddFriendManager
         Self = null;
     }
 
-    private IEnumerator AddFriendFinishData(UnityEngine.Object[] iBundle)
+    private IEnumerator AddFriendFinishData(Object[] iBundle)
     {
         yield return true;
         GameObject aMainObj = iBundle.Build("AddHelpFriend", "AddHelpFriend");

@@ -20,7 +20,7 @@ public class TPlayerIDInfoManager
 	public static IEnumerator Init()
 	{
 		// Init does nothing while Self is set, so there is never more than one panel.
-		if (!(Self != null))
+		if (Self == null)
 		{
 			Self = new TPlayerIDInfoManager();
 			yield return MGameSys.Self.StartCoroutine(GAssetDLoad.LoadAsset(CBundle.PlayerIDInfo, Self.PlayerIDInfoFinishData));
@@ -33,7 +33,7 @@ public class TPlayerIDInfoManager
 		{
 			yield break;
 		}
-		((MBaseUI)Self.mUI).RemoveParent();
+		Self.mUI.RemoveParent();
 		// Detached first, then one frame passes before the atlas, bundle and panel are freed.
 		yield return true;
 		GAltasManger.FreeAltasBundle(Self.mUI.gameObject);
@@ -53,7 +53,7 @@ public class TPlayerIDInfoManager
 		yield return MGameSys.Self.StartCoroutine(GAltasManger.PlugBackAlta(mObj));
 		mUI = mObj.AddComponent<MPlayerIDInfoUI>();
 		MGameSys.Self.Anchor2D.AddChild(mUI.gameObject);
-		((MBaseUI)mUI).LocalScale(Vector3.one);
+		mUI.LocalScale(Vector3.one);
 		mUI.mOrinPos = new Vector3(0f, 0f, -168.7473f);
 		mUI.HidePos = new Vector3(0f, 0f, -168.7473f);
 		mUI.Init();
