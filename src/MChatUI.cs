@@ -1453,7 +1453,7 @@ public class MChatUI : MonoBehaviour
     /// </summary>
     private void BackBtnEvent()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         MGameSys.Self.mChatRoot.SetActive(false);
         MGameSys.Self.SetInfoBox();
         if (TMainUIManger.Self != null)
@@ -1790,7 +1790,7 @@ public class MChatUI : MonoBehaviour
         {
             return;
         }
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         if (MMapChanSys.Self.mScene == EScene.Lobby)
         {
             mMainUiBtn.SetActive(false);
@@ -1811,7 +1811,7 @@ public class MChatUI : MonoBehaviour
         }
         mData = TFileMonster.Self.mMonster.FindData((ushort)mSystemMsgAy[int.Parse(iObj.name)].ItemID);
         mTFMonsterData = new TFMonsterData
-            (mData.ID, (byte)1, 0, 0, 0, 0, 0, 0, 0);
+            (mData.ID, 1, 0, 0, 0, 0, 0, 0, 0);
         // Only Mark 2 is carried over to the detail view. Every other mark stays 0.
         if (mSystemMsgAy[int.Parse(iObj.name)].Mark == 2)
             mTFMonsterData.Mark = 2;
@@ -1867,7 +1867,7 @@ public class MChatUI : MonoBehaviour
         MGameSys.Self.mChatRoot.SetActive(true);
         MGameSys.Self.SetInfoBox();
 
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         TMainUIManger.Self.mUI.RetrunBack(this.gameObject, "ToOriginalUIandChatUI");
     }
 
