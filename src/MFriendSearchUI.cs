@@ -1,14 +1,12 @@
 using UnityEngine;
 
-/// <summary>
 // 搜尋玩家暱稱介面
+/// <summary>
+/// Search screen; mInputkind 1 searches by numeric ID and 2 by nickname, and chginputkind
+/// switches between them.
 /// </summary>
 public class MFriendSearchUI : MBaseUI
 {
-    /// <summary>
-    /// Search screen; mInputkind 1 searches by numeric ID and 2 by nickname, and chginputkind
-    /// switches between them.
-    /// </summary>
     private string mInputKindName;
     private TextMesh mYourIDWord;
     private UIButtonMessage SearchBtn;
