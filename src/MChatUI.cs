@@ -346,23 +346,23 @@ public class MChatUI : MonoBehaviour
         mSecretTalkObj = this.FindChild("SecretChat").gameObject;
         mSecretTalkObj.SetActive(false);
 
-        UISlicedSprite mBackGround = this.GetComponent<UISlicedSprite>("SecretChat/FriendBtn/Background");
-        mBackGround.gameObject.LocalScale(new Vector3(150f, 80f, 1f));
+        UISlicedSprite tBackGround = this.GetComponent<UISlicedSprite>("SecretChat/FriendBtn/Background");
+        tBackGround.gameObject.LocalScale(new Vector3(150f, 80f, 1f));
         // 密頻名稱
         mTitleName = this.GetComponent<TextMesh>("SecretChat/Word_Name");
         TDynamicTextManager.Self.AddFont(mTitleName);
         mTitleName.gameObject.LocalPostion(new Vector3(-23.60782f, 268.909f, -133.2195f));
         mTitleName.text = string.Empty;
         // 與字
-        TextMesh mTextWord = this.GetComponent<TextMesh>("SecretChat/Word_With");
-        TDynamicTextManager.Self.AddFont(mTextWord);
-        mTextWord.gameObject.LocalPostion(new Vector3(-158.6792f, 268.909f, -133.2195f));
-        mTextWord.text = TUITextManager.Self.GetUIText(200691).ToHtmlColor("#000000");
+        TextMesh tTextWord = this.GetComponent<TextMesh>("SecretChat/Word_With");
+        TDynamicTextManager.Self.AddFont(tTextWord);
+        tTextWord.gameObject.LocalPostion(new Vector3(-158.6792f, 268.909f, -133.2195f));
+        tTextWord.text = TUITextManager.Self.GetUIText(200691).ToHtmlColor("#000000");
         // tx頻道
-        TextMesh mTalkWord = this.GetComponent<TextMesh>("SecretChat/Word_Chating");
-        TDynamicTextManager.Self.AddFont(mTalkWord);
-        mTalkWord.gameObject.LocalPostion(new Vector3(119.2549f, 268.909f, -133.2195f));
-        mTalkWord.text = TUITextManager.Self.GetUIText(200692).ToHtmlColor("#000000");
+        TextMesh tTalkWord = this.GetComponent<TextMesh>("SecretChat/Word_Chating");
+        TDynamicTextManager.Self.AddFont(tTalkWord);
+        tTalkWord.gameObject.LocalPostion(new Vector3(119.2549f, 268.909f, -133.2195f));
+        tTalkWord.text = TUITextManager.Self.GetUIText(200692).ToHtmlColor("#000000");
 
         // 設定UI按鈕事件
         mBackBtnEvent = gameObject.AddComponent<UIButtonMessage>("Up/BackBtn");
@@ -529,16 +529,16 @@ public class MChatUI : MonoBehaviour
         BoxCollider tCol = tParentInput.AddComponent<BoxCollider>();
         tCol.size = new Vector3(500.0181f, 55.35001f, 1f);
         // 底線
-        GameObject mMarkObj = new GameObject("InputLabel");
-        mMarkObj.transform.parent = this.FindChild("Up/InputWord");
-        UILabel mMarkLabel = mMarkObj.AddComponent<UILabel>();
-        mMarkObj.LocalPostion(new Vector3(-245.6862f, 0.0f, 36.88261f));
-        mMarkObj.LocalScale(new Vector3(50.0f, 50.00f, 1f));
-        mMarkLabel.font = this.GetComponent<UILabel>("Up/BackBtn/Word").font;
-        mMarkLabel.lineWidth = 500;
-        mMarkLabel.maxLineCount = 1;
-        mMarkLabel.pivot = UIWidget.Pivot.Left;
-        mMarkLabel.LocalPostion(new Vector3(10000f, 10000f, 0f));
+        GameObject tMarkObj = new GameObject("InputLabel");
+        tMarkObj.transform.parent = this.FindChild("Up/InputWord");
+        UILabel tMarkLabel = tMarkObj.AddComponent<UILabel>();
+        tMarkObj.LocalPostion(new Vector3(-245.6862f, 0.0f, 36.88261f));
+        tMarkObj.LocalScale(new Vector3(50.0f, 50.00f, 1f));
+        tMarkLabel.font = this.GetComponent<UILabel>("Up/BackBtn/Word").font;
+        tMarkLabel.lineWidth = 500;
+        tMarkLabel.maxLineCount = 1;
+        tMarkLabel.pivot = UIWidget.Pivot.Left;
+        tMarkLabel.LocalPostion(new Vector3(10000f, 10000f, 0f));
     }
 
     /// <summary>
