@@ -2607,8 +2607,8 @@ public class MMainUI : MonoBehaviour
 		int tRowCount = TFileBonus.Self.mData.Count - 3;
 		for (int i = 0; i < tRowCount; i++)
 		{
-			TFileBonusPrizeDataC tFileBonusPrizeDataC = TFileBonus.Self.mData.Items(i);
-			int bonusLevel = MAwardUI.GetBonusLevel(tFileBonusPrizeDataC);
+			TFileBonusPrizeDataC tData = TFileBonus.Self.mData.Items(i);
+			int bonusLevel = MAwardUI.GetBonusLevel(tData);
 			// A negative bonus level is skipped because there is no tier left to claim for that
 			// row.
 			if (bonusLevel < 0)
@@ -2617,10 +2617,10 @@ public class MMainUI : MonoBehaviour
 			}
 			// Each RKind compares one player stat with the required value for the current tier.
 			// The first claimable row returns true. Kind 9 and unknown kinds never count.
-			switch (tFileBonusPrizeDataC.RKind)
+			switch (tData.RKind)
 			{
 			case 1u:
-				if (GManData.mPlayer.ADay < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.ADay < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2629,7 +2629,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 2u:
-				if (GManData.mPlayer.CDay < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.CDay < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2638,7 +2638,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 3u:
-				if (GManData.mPlayer.LV < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.LV < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2647,7 +2647,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 4u:
-				if (GManData.mPlayer.KeepData.AddDia < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.KeepData.AddDia < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2656,7 +2656,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 5u:
-				if (GManData.mPlayer.NFID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.NFID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2665,7 +2665,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 6u:
-				if (GManData.mPlayer.KeepData.VIP < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.KeepData.VIP < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2674,7 +2674,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 7u:
-				if (GManData.mPlayer.NowFNum < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.NowFNum < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2683,7 +2683,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 8u:
-				if (GManData.SCollectNum() < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.SCollectNum() < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2694,7 +2694,7 @@ public class MMainUI : MonoBehaviour
 			case 9u:
 				continue;
 			case 10u:
-				if (GManData.mPlayer.Reputation < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.Reputation < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2703,7 +2703,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 11u:
-				if (GManData.mPlayer.NPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.NPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2712,7 +2712,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 12u:
-				if (GManData.mPlayer.SPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.SPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2721,7 +2721,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 13u:
-				if (GManData.mPlayer.HPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.HPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2730,7 +2730,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 14u:
-				if (GManData.mPlayer.HPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.HPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -3392,8 +3392,8 @@ public class MMainUI : MonoBehaviour
 		TMainUIManger.sLobbyState = eLobby.War;
 		// The war ID of the source Go took chooses the YY war, and its MWN is 1-based.
 		MFindSourceUI aUI = TFindSourceManager.Self.mUI;
-		TFileYYWarDataC tFileYYWarDataC = TFileYYWar.Self.FindWar(aUI.GetMaterialData().WarID[aUI.GetWarSourceIdx()]);
-		TSecondWarManager.Self.Show(TFileYYWar.Self.mWarIDAy[0].War[tFileYYWarDataC.MWN - 1].SecondWarAy, TUITextManager.Self.GetUIText(10268), 3);
+		TFileYYWarDataC tYYWar = TFileYYWar.Self.FindWar(aUI.GetMaterialData().WarID[aUI.GetWarSourceIdx()]);
+		TSecondWarManager.Self.Show(TFileYYWar.Self.mWarIDAy[0].War[tYYWar.MWN - 1].SecondWarAy, TUITextManager.Self.GetUIText(10268), 3);
 	}
 
 	public void PowerMixProToSpecilWar()
