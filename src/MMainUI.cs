@@ -323,9 +323,9 @@ public class MMainUI : MonoBehaviour
 		mRightBtn.LocalPostion(new Vector3(180.3703f, 3.81958f, -8.950562f));
 		mRightBtn.GetComponent<UISprite>("New").gameObject.SetActive(false);
 		GameObject tObj = GBuild.BuildGameObject(mRightBtn.gameObject);
-		gameObject.FindChild("MainUi_Title").AddChild(tObj.gameObject);
-		tObj.gameObject.LocalScale(mRightBtn.gameObject.transform.localScale);
-		tObj.gameObject.LocalPostion(mRightBtn.gameObject.transform.localPosition - new Vector3(115f, 0f, 0f));
+		gameObject.FindChild("MainUi_Title").AddChild(tObj);
+		tObj.LocalScale(mRightBtn.gameObject.transform.localScale);
+		tObj.LocalPostion(mRightBtn.gameObject.transform.localPosition - new Vector3(115f, 0f, 0f));
 		mRightBtn2 = tObj.AddComponent<UIButtonMessage>();
 		mRight2Title = tObj.GetComponent<UILabel>("Word");
 		mRightBtn2Bg = tObj.GetComponent<UISprite>("Background");
@@ -682,7 +682,7 @@ public class MMainUI : MonoBehaviour
 		mBossSkillRound = GUI.TextField(new Rect(250f, 340f, 50f, 30f), mBossSkillRound);
 	}
 
-	public void ChgDebug(GameObject go)
+	public void ChgDebug(GameObject iObj)
 	{
 		if (!DefineCenter.sDebugMode)
 		{
@@ -1086,7 +1086,7 @@ public class MMainUI : MonoBehaviour
 		backSprite.LocalScale(new Vector3(135f, 90f, 1f));
 		UILabel backWord = mCloseInlineWebBtn.GetComponent<UILabel>("Word");
 		backWord.text = TUITextManager.Self.GetUIText(5);
-		mInlineWebBlock.gameObject.SetActive(false);
+		mInlineWebBlock.SetActive(false);
 		mCloseInlineWebBtn.gameObject.SetActive(false);
 		mDownloadSettingUI.NeedOpen = false;
 		// The settings object is replaced by whatever is loaded from XML. The NeedOpen flag set
@@ -1329,7 +1329,7 @@ public class MMainUI : MonoBehaviour
 		{
 			WebViewMgr.instance.OpenWebView(TFileWeb.Self.GetWebUrl(tKind), 0f, 0f, 1f, 0.84f);
 			mCloseInlineWebBtn.gameObject.SetActive(true);
-			mInlineWebBlock.gameObject.SetActive(true);
+			mInlineWebBlock.SetActive(true);
 		}
 		else
 		{
@@ -1990,19 +1990,19 @@ public class MMainUI : MonoBehaviour
 	public void HideMainUIObj()
 	{
 		this.FindChild("MainUi_Up").gameObject.SetActive(false);
-		mAllBtn.gameObject.SetActive(false);
+		mAllBtn.SetActive(false);
 		TMainUIManger.sLobbyState = eLobby.None;
 		mGreenBar.gameObject.SetActive(false);
 		RightTopThreeBtn(false);
-		mSystemFrame.gameObject.LocalPostion(new Vector3(-17.49684f, -456.7974f, -97.67616f));
-		mSystemFrame.gameObject.SetActive(true);
+		mSystemFrame.LocalPostion(new Vector3(-17.49684f, -456.7974f, -97.67616f));
+		mSystemFrame.SetActive(true);
 	}
 
 	public void ToLobby()
 	{
 		// Player data is requested every time the lobby returns.
 		GMsgCommon.Send_GetPlayerData_Msg(4, 3, true);
-		mBackPicObj.gameObject.SetActive(false);
+		mBackPicObj.SetActive(false);
 		if (mNowUI != null)
 		{
 			mNowUI.UnShow();
@@ -2448,8 +2448,8 @@ public class MMainUI : MonoBehaviour
 	public IEnumerator BossBackToLobbyProcess()
 	{
 		this.FindChild("MainUi_Up").gameObject.SetActive(true);
-		mAllBtn.gameObject.SetActive(true);
-		mSystemFrame.gameObject.LocalPostion(new Vector3(-17.49684f, -355.4789f, -97.67616f));
+		mAllBtn.SetActive(true);
+		mSystemFrame.LocalPostion(new Vector3(-17.49684f, -355.4789f, -97.67616f));
 		yield return MGameSys.Self.StartCoroutine(MLobbyMap.Self.ChangeMap(eMap.Lobby));
 		if (TCameraColorMgr.Self.GetCameraColorUI())
 		{
@@ -3296,7 +3296,7 @@ public class MMainUI : MonoBehaviour
 		}
 	}
 
-	private void SetSTAParticle(float aValue)
+	private void SetSTAParticle(float iValue)
 	{
 		// The low-stamina effect shows at 15 energy or below. It is checked on every stamina-bar
 		// change, not only when the value is set.
@@ -3360,7 +3360,7 @@ public class MMainUI : MonoBehaviour
 	private void CloseBannerInlineWebView()
 	{
 		WebViewMgr.instance.CloseWebView();
-		mInlineWebBlock.gameObject.SetActive(false);
+		mInlineWebBlock.SetActive(false);
 		mCloseInlineWebBtn.gameObject.SetActive(false);
 	}
 
