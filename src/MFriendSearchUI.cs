@@ -196,8 +196,8 @@ public class MFriendSearchUI : MBaseUI
 
             mYourIDWord.text = GManData.mPlayer.Name.ToHtmlColor("#990000");
             mTitleWord.text = TUITextManager.Self.GetUIText(200368).ToHtmlColor("#000000");
-            mWord_1.text = (TUITextManager.Self.GetUIText(200367));
-            mSearchWord.text = (TUITextManager.Self.GetUIText(200369));
+            mWord_1.text = TUITextManager.Self.GetUIText(200367);
+            mSearchWord.text = TUITextManager.Self.GetUIText(200369);
         }
         else
         {
@@ -206,8 +206,8 @@ public class MFriendSearchUI : MBaseUI
 
             mYourIDWord.text = GManData.mPlayer.ManID.ToString().ToHtmlColor("#990000");
             mTitleWord.text = TUITextManager.Self.GetUIText(200037).ToHtmlColor("#000000");
-            mWord_1.text = (TUITextManager.Self.GetUIText(200038));
-            mSearchWord.text = (TUITextManager.Self.GetUIText(200039));
+            mWord_1.text = TUITextManager.Self.GetUIText(200038);
+            mSearchWord.text = TUITextManager.Self.GetUIText(200039);
         }
 
         // The field is cleared on every switch, so text typed in one mode is never searched in the
