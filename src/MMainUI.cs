@@ -235,7 +235,7 @@ public class MMainUI : MonoBehaviour
 
 	private int mBannerKind;
 
-	private bool mAllBannerClose;
+	private bool mAnyBannerOpen;
 
 	private int mBannerMaxCount;
 
@@ -282,7 +282,7 @@ public class MMainUI : MonoBehaviour
 	/// </summary>
 	public GameObject mGameMenuGameObject
 	{
-		get { return base.gameObject; }
+		get { return gameObject; }
 	}
 
 	/// <summary>
@@ -323,9 +323,9 @@ public class MMainUI : MonoBehaviour
 		mRightBtn.LocalPostion(new Vector3(180.3703f, 3.81958f, -8.950562f));
 		mRightBtn.GetComponent<UISprite>("New").gameObject.SetActive(false);
 		GameObject tObj = GBuild.BuildGameObject(mRightBtn.gameObject);
-		base.gameObject.FindChild("MainUi_Title").AddChild(tObj.gameObject);
-		tObj.gameObject.LocalScale(mRightBtn.gameObject.transform.localScale);
-		tObj.gameObject.LocalPostion(mRightBtn.gameObject.transform.localPosition - new Vector3(115f, 0f, 0f));
+		gameObject.FindChild("MainUi_Title").AddChild(tObj);
+		tObj.LocalScale(mRightBtn.gameObject.transform.localScale);
+		tObj.LocalPostion(mRightBtn.gameObject.transform.localPosition - new Vector3(115f, 0f, 0f));
 		mRightBtn2 = tObj.AddComponent<UIButtonMessage>();
 		mRight2Title = tObj.GetComponent<UILabel>("Word");
 		mRightBtn2Bg = tObj.GetComponent<UISprite>("Background");
@@ -333,9 +333,9 @@ public class MMainUI : MonoBehaviour
 		mRightBtn2Bg.LocalScale(new Vector3(130f, 60f, 1f));
 		mRightBtn2.GetComponent<UISprite>("New").gameObject.SetActive(false);
 		mRightBtn2.gameObject.SetActive(false);
-		mGoWarLight = base.gameObject.FindChild("MainUi_Up/UpBtn/GoFightBtn/Light").gameObject;
+		mGoWarLight = gameObject.FindChild("MainUi_Up/UpBtn/GoFightBtn/Light").gameObject;
 		mForcePic = this.GetComponent<UISprite>("MainUi_Up/UpFrame/PlayerName/Mark");
-		mMainUIBtnObj = base.gameObject.FindChild("MainUi_Btn_2").gameObject;
+		mMainUIBtnObj = gameObject.FindChild("MainUi_Btn_2").gameObject;
 		mFWPNum = this.GetComponent<UILabel>("MainUi_Title/Word_Sort");
 		mFWPNum.color = new Color(0.9254902f, 0.49803922f, 0f, 1f);
 		mSoldierNo = this.GetComponent<UILabel>("MainUi_Title/Word_Array");
@@ -352,7 +352,7 @@ public class MMainUI : MonoBehaviour
 		mHorseLight = this.GetComponent<TextMesh>("MainUi_System/Word");
 		TDynamicTextManager.Self.AddFont(mHorseLight);
 		mHorseLight.text = TUITextManager.Self.GetUIText(200015);
-		mSystemFrame = base.gameObject.FindChild("MainUi_System").gameObject;
+		mSystemFrame = gameObject.FindChild("MainUi_System").gameObject;
 		mChatInfoFrame = mSystemFrame.FindChild("InfoFrame").gameObject;
 		mChatIcon = mSystemFrame.FindChild("ChatIcon").gameObject;
 		mMaxMarqueeLine = 3;
@@ -385,12 +385,12 @@ public class MMainUI : MonoBehaviour
 		mTweenPos = mWordAy[0].gameObject.AddComponent<TweenPosition>();
 		mTweenPos.enabled = false;
 		mTweenPos.method = UITweener.Method.Linear;
-		mChatLight = base.gameObject.FindChild("MainUi_System/Light").gameObject;
-		mBlackFrame = base.gameObject.FindChild("BlackFrame").gameObject;
+		mChatLight = gameObject.FindChild("MainUi_System/Light").gameObject;
+		mBlackFrame = gameObject.FindChild("BlackFrame").gameObject;
 		// The collider is offset by half a unit so that it covers a top-left anchored frame.
 		mBlackFrame.AddComponent<BoxCollider>().center = new Vector3(0.5f, -0.5f, 0f);
 		mBlackFrame.LocalPostion(new Vector3(-454.7236f, 670.0883f, 0f));
-		mAllBtn = base.gameObject.FindChild("MainUi_Down").gameObject;
+		mAllBtn = gameObject.FindChild("MainUi_Down").gameObject;
 		mEXPBar = this.GetComponent<UISlider>("MainUi_Up/UpFrame/EXP/EXPBar");
 		mSTABar = this.GetComponent<UISlider>("MainUi_Up/UpFrame/STA/STABar");
 		mCoinNum = this.GetComponent<UILabel>("MainUi_Up/UpFrame/Coin/Word_Coin_Num");
@@ -400,7 +400,7 @@ public class MMainUI : MonoBehaviour
 		mTimeNum = this.GetComponent<UILabel>("MainUi_Up/UpFrame/STA/Word_Time_Num");
 		mPlayerName = this.GetComponent<TextMesh>("MainUi_Up/UpFrame/PlayerName/Word_PlayerName");
 		TDynamicTextManager.Self.AddFont(mPlayerName);
-		mBackPicObj = base.gameObject.FindChild("MainUi/WhiteFrame").gameObject;
+		mBackPicObj = gameObject.FindChild("MainUi/WhiteFrame").gameObject;
 		mBackBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Title/BackBtn");
 		mBackBtnEvent.FindChild("Background").localScale = new Vector3(100f, 60f, 1f);
 		mGreenBar = this.AddComponent<TweenPosition>("MainUi_Title");
@@ -408,45 +408,45 @@ public class MMainUI : MonoBehaviour
 		mWarBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Down/FightBtn");
 		mSoldierEvent = this.AddComponent<UIButtonMessage>("MainUi_Down/SoldierBtn");
 		mStarAy = new GameObject[10];
-		mStarAy[0] = base.gameObject.FindChild("MainUi_Title/Star").gameObject;
+		mStarAy[0] = gameObject.FindChild("MainUi_Title/Star").gameObject;
 		mTilte = this.GetComponent<UILabel>("MainUi_Title/Word_Title");
 		mTilte.LocalPostion(new Vector3(-40f, 4.798859f, -60f));
 		mWarBtnEvent.functionName = "OpenUI";
-		mWarBtnEvent.target = base.gameObject;
+		mWarBtnEvent.target = gameObject;
 		mWarBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		MItem tItem = mWarBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "WarBtnEvent";
 		tItem.mLobbyState = eLobby.War;
 		mSoldierEvent.functionName = "OpenUI";
-		mSoldierEvent.target = base.gameObject;
+		mSoldierEvent.target = gameObject;
 		mSoldierEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mSoldierEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "SoldierBtnEvent";
 		tItem.mLobbyState = eLobby.Soldier;
-		mFriendBtnEvnet = base.gameObject.FindChild("MainUi_Down/FriendBtn").AddComponent<UIButtonMessage>();
+		mFriendBtnEvnet = gameObject.FindChild("MainUi_Down/FriendBtn").AddComponent<UIButtonMessage>();
 		mFriendBtnEvnet.functionName = "OpenUI";
-		mFriendBtnEvnet.target = base.gameObject;
+		mFriendBtnEvnet.target = gameObject;
 		mFriendBtnEvnet.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mFriendBtnEvnet.AddComponent<MItem>();
 		tItem.mFuntionName = "FriendBtnEvent";
 		tItem.mLobbyState = eLobby.Friend;
-		mKachaBtnEvent = base.gameObject.FindChild("MainUi_Down/KachaBtn").AddComponent<UIButtonMessage>();
+		mKachaBtnEvent = gameObject.FindChild("MainUi_Down/KachaBtn").AddComponent<UIButtonMessage>();
 		mKachaBtnEvent.functionName = "OpenUI";
-		mKachaBtnEvent.target = base.gameObject;
+		mKachaBtnEvent.target = gameObject;
 		mKachaBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mKachaBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "KachaBtnEvent";
 		tItem.mLobbyState = eLobby.Kacha;
-		mOtherBtnEvent = base.gameObject.FindChild("MainUi_Up/UpFrame/Other/OtherBtn").AddComponent<UIButtonMessage>();
+		mOtherBtnEvent = gameObject.FindChild("MainUi_Up/UpFrame/Other/OtherBtn").AddComponent<UIButtonMessage>();
 		mOtherBtnEvent.functionName = "OpenUI";
-		mOtherBtnEvent.target = base.gameObject;
+		mOtherBtnEvent.target = gameObject;
 		mOtherBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mOtherBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "OtherBtnEvent";
 		tItem.mLobbyState = eLobby.Other;
 		mGiftBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/GiftBtn");
 		mGiftBtnEvent.functionName = "OpenUI";
-		mGiftBtnEvent.target = base.gameObject;
+		mGiftBtnEvent.target = gameObject;
 		mGiftBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mGiftBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "GiftBtnEvent";
@@ -454,7 +454,7 @@ public class MMainUI : MonoBehaviour
 		mGiftBtnEvent.LocalPostion(new Vector3(173.6274f, -124.1946f, 83.81359f));
 		mGiftBtn2Event = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/GiftBtn2");
 		mGiftBtn2Event.functionName = "OpenUI";
-		mGiftBtn2Event.target = base.gameObject;
+		mGiftBtn2Event.target = gameObject;
 		mGiftBtn2Event.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mGiftBtn2Event.AddComponent<MItem>();
 		tItem.mFuntionName = "GiftBtnEvent";
@@ -462,12 +462,12 @@ public class MMainUI : MonoBehaviour
 		mGiftBtn2Event.gameObject.SetActive(false);
 		mGoFightBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/GoFightBtn");
 		mGoFightBtnEvent.LocalPostion(new Vector3(-47.29077f, -124.1946f, 83.81359f));
-		mGoFightBtnEvent.target = base.gameObject;
+		mGoFightBtnEvent.target = gameObject;
 		mGoFightBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mGoFightBtnEvent.functionName = "ChangeWar";
 		mAttackBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/AttackBtn");
 		mAttackBtnEvent.functionName = "OpenUI";
-		mAttackBtnEvent.target = base.gameObject;
+		mAttackBtnEvent.target = gameObject;
 		mAttackBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mAttackBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "WarBtnEvent";
@@ -475,12 +475,12 @@ public class MMainUI : MonoBehaviour
 		mAttackBtnEvent.LocalPostion(new Vector3(286.585f, -124.1946f, 83.81359f));
 		mRetreatBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/RetreatBtn");
 		mRetreatBtnEvent.LocalPostion(new Vector3(-47.29077f, -124.1946f, 83.81359f));
-		mRetreatBtnEvent.target = base.gameObject;
+		mRetreatBtnEvent.target = gameObject;
 		mRetreatBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mRetreatBtnEvent.functionName = "ChangeWar";
 		mPVPBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/PVPBtn");
 		mPVPBtnEvent.functionName = "PVPBtnEvent";
-		mPVPBtnEvent.target = base.gameObject;
+		mPVPBtnEvent.target = gameObject;
 		mPVPBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mPVPBtnEvent.LocalPostion(new Vector3(286.585f, -124.1946f, 83.81359f));
 		mPVPCDTimeWord = mPVPBtnEvent.GetComponent<UILabel>("Word_Time");
@@ -490,7 +490,7 @@ public class MMainUI : MonoBehaviour
 		mEventBtnEvent.gameObject.SetActive(false);
 		mStoreBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Down/StoreBtn");
 		mStoreBtnEvent.functionName = "OpenUI";
-		mStoreBtnEvent.target = base.gameObject;
+		mStoreBtnEvent.target = gameObject;
 		mStoreBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		tItem = mStoreBtnEvent.AddComponent<MItem>();
 		tItem.mFuntionName = "StoreBtnEvent";
@@ -499,15 +499,15 @@ public class MMainUI : MonoBehaviour
 		mMarqueeBox = mMarqueeBtnEvent.AddComponent<BoxCollider>();
 		MarqueeOriginalSize();
 		mMarqueeBtnEvent.functionName = "ChatBtnEvent";
-		mMarqueeBtnEvent.target = base.gameObject;
+		mMarqueeBtnEvent.target = gameObject;
 		mMarqueeBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mSTABtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpFrame/STA/STABtn");
 		mSTABtnEvent.functionName = "STABtnEvent";
-		mSTABtnEvent.target = base.gameObject;
+		mSTABtnEvent.target = gameObject;
 		mSTABtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mBannerBtn = this.AddComponent<UIButtonMessage>("MainUi_Up/UpBtn/Banner");
 		mBannerBtn.functionName = "BannerBtnEvent";
-		mBannerBtn.target = base.gameObject;
+		mBannerBtn.target = gameObject;
 		mBannerBtn.trigger = UIButtonMessage.Trigger.OnClick;
 		BoxCollider bannerBox = mBannerBtn.AddComponent<BoxCollider>();
 		bannerBox.size = new Vector3(160f, 80f, 1f);
@@ -518,57 +518,56 @@ public class MMainUI : MonoBehaviour
 		// font so it matches.
 		mActivityGiftBtnEvent = GBuild.BuildGameObject(mPVPBtnEvent.gameObject).GetComponent<UIButtonMessage>();
 		mActivityGiftBtnEvent.name = "ActivityBtn";
-		mActivityGiftBtnEvent.transform.parent = base.gameObject.FindChild("MainUi_Up/UpBtn");
+		mActivityGiftBtnEvent.transform.parent = gameObject.FindChild("MainUi_Up/UpBtn");
 		mActivityGiftBtnEvent.LocalScale(Vector3.one);
 		mActivityGiftBtnEvent.LocalPostion(new Vector3(63.6254f, -124.1946f, 83.81359f));
 		mActivityGiftBtnEvent.functionName = "ActivityGiftBtnEvent";
-		mActivityGiftBtnEvent.target = base.gameObject;
+		mActivityGiftBtnEvent.target = gameObject;
 		mActivityGiftBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
 		mActivityGiftTime = mActivityGiftBtnEvent.GetComponent<UILabel>("Word_Time");
 		mActivityGiftShine = mActivityGiftBtnEvent.FindChild("Light").gameObject;
 		mActivityGiftBtnEvent.gameObject.SetActive(false);
 		mActGiftBtnBG = mActivityGiftBtnEvent.GetComponent<UISlicedSprite>("Background");
 		mMainWarIdx = 0;
-		mFightNumFrame = base.gameObject.FindChild("MainUi_Down/FightBtn/NumFrame").gameObject;
+		mFightNumFrame = gameObject.FindChild("MainUi_Down/FightBtn/NumFrame").gameObject;
 		mFightNum = this.GetComponent<UILabel>("MainUi_Down/FightBtn/Word_1");
 		mFightNum.pivot = UIWidget.Pivot.Center;
 		mFightNum.LocalPostion(new Vector3(57.61861f, 24.20834f, -17.34638f));
-		mFriendNumFrame = base.gameObject.FindChild("MainUi_Down/FriendBtn/NumFrame").gameObject;
+		mFriendNumFrame = gameObject.FindChild("MainUi_Down/FriendBtn/NumFrame").gameObject;
 		mFriendNum = this.GetComponent<UILabel>("MainUi_Down/FriendBtn/Word_1");
 		mFriendNum.pivot = UIWidget.Pivot.Center;
 		mFriendNum.LocalPostion(new Vector3(46.66245f, 24.20834f, -17.34638f));
-		mOtherNumFrame = base.gameObject.FindChild("MainUi_Down/KachaBtn/NumFrame").gameObject;
+		mOtherNumFrame = gameObject.FindChild("MainUi_Down/KachaBtn/NumFrame").gameObject;
 		mOtherNum = this.GetComponent<UILabel>("MainUi_Down/KachaBtn/Word_1");
 		mOtherNum.pivot = UIWidget.Pivot.Center;
 		mOtherNum.LocalPostion(new Vector3(52.77439f, 24.20834f, -17.34638f));
-		mSoldierNumFrame = base.gameObject.FindChild("MainUi_Down/SoldierBtn/NumFrame").gameObject;
+		mSoldierNumFrame = gameObject.FindChild("MainUi_Down/SoldierBtn/NumFrame").gameObject;
 		mSoldierNum = this.GetComponent<UILabel>("MainUi_Down/SoldierBtn/Word_1");
 		mSoldierNum.pivot = UIWidget.Pivot.Center;
 		mSoldierNum.LocalPostion(new Vector3(55.06232f, 24.20834f, -17.34638f));
-		mStoreNumFrame = base.gameObject.FindChild("MainUi_Down/StoreBtn/NumFrame").gameObject;
+		mStoreNumFrame = gameObject.FindChild("MainUi_Down/StoreBtn/NumFrame").gameObject;
 		mStoreNum = this.GetComponent<UILabel>("MainUi_Down/StoreBtn/Word_1");
 		mStoreNum.pivot = UIWidget.Pivot.Center;
 		mStoreNum.LocalPostion(new Vector3(51.74512f, 24.20834f, -17.34638f));
 		// The full-screen blocker starts disabled. ActivityGiftBtnEvent turns it on.
-		mActMaskBox = base.gameObject.AddComponent<BoxCollider>();
+		mActMaskBox = gameObject.AddComponent<BoxCollider>();
 		mActMaskBox.enabled = false;
 		mActMaskBox.size = new Vector3(700f, 1200f, 1f);
 		mActMaskBox.center = new Vector3(0f, 0f, -200f);
 		mPVPBtnPic = mPVPBtnEvent.GetComponent<UISlicedSprite>("Background");
 		mBannerTime = 0f;
 		mBannerKind = 8;
-		mAllBannerClose = false;
+		mAnyBannerOpen = false;
 		// Banner kinds are walked as 8..12 and then 15..19, which is ten kinds, so a bound of 10
 		// visits each kind at most once. Kinds 13 and 14 are skipped, and 20 wraps back to 8.
 		mBannerMaxCount = 10;
 		for (int k = 0; k < mBannerMaxCount; k++)
 		{
 			// Stops at the first open kind so the rotating banner starts on it. If no kind is
-			// open, mAllBannerClose stays false and the banner is hidden. Despite its name,
-			// mAllBannerClose is true when at least one banner is open.
+			// open, mAnyBannerOpen stays false and the banner is hidden.
 			if (TFileWeb.Self.IsOpen(mBannerKind))
 			{
-				mAllBannerClose = true;
+				mAnyBannerOpen = true;
 				ChangeBanner();
 				break;
 			}
@@ -582,7 +581,7 @@ public class MMainUI : MonoBehaviour
 				mBannerKind = 8;
 			}
 		}
-		if (!mAllBannerClose)
+		if (!mAnyBannerOpen)
 		{
 			mBannerBtn.gameObject.SetActive(false);
 		}
@@ -592,37 +591,37 @@ public class MMainUI : MonoBehaviour
 		UIEventListener tUIEventListener = jewelUISprite.gameObject.AddComponent<UIEventListener>();
 		tUIEventListener.onClick = ChgDebug;
 		// The stamina effect is optional. The callback is only hooked up when that child exists.
-		Transform tSTA = this.transform.FindChild("MainUi_Up/UpFrame/STAPlus");
+		Transform tSTA = transform.FindChild("MainUi_Up/UpFrame/STAPlus");
 		if (tSTA != null)
 		{
 			mSTAParticle = tSTA.gameObject;
 			mSTABar.onValueChange = SetSTAParticle;
 		}
-		Transform tPlayerName = this.transform.FindChild("MainUi_Up/UpFrame/PlayerName");
+		Transform tPlayerName = transform.FindChild("MainUi_Up/UpFrame/PlayerName");
 		BoxCollider tPlayerNameBox = tPlayerName.gameObject.AddComponent<BoxCollider>();
 		tPlayerNameBox.size = new Vector3(200f, 45f, 1f);
 		mPlayerIDInfoBtnEvent = tPlayerName.gameObject.AddComponent<UIButtonMessage>();
-		mPlayerIDInfoBtnEvent.target = base.gameObject;
+		mPlayerIDInfoBtnEvent.target = gameObject;
 		mPlayerIDInfoBtnEvent.functionName = "OnPlayerIDInfoEvent";
 		mFriendHeart = this.GetComponent<UISprite>("MainUi_Down/FriendBtn/Heart");
 		mRecieveFriendGreetCount = this.GetComponent<UILabel>("MainUi_Down/FriendBtn/Word_3");
 		mIsDiamondEvent = false;
 		mMoneyBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpFrame/Coin");
 		mMoneyBtnEvent.trigger = UIButtonMessage.Trigger.OnClick;
-		mMoneyBtnEvent.target = base.gameObject;
+		mMoneyBtnEvent.target = gameObject;
 		mMoneyBtnEvent.functionName = "OpenUI";
 		MItem tMItem = mMoneyBtnEvent.AddComponent<MItem>();
 		tMItem.mFuntionName = "WarPrizeBtnEvent";
 		tMItem.mLobbyState = eLobby.Trophy;
 		mDiamondBtnEvent = this.AddComponent<UIButtonMessage>("MainUi_Up/UpFrame/Jewel");
-		mDiamondBtnEvent.target = base.gameObject;
+		mDiamondBtnEvent.target = gameObject;
 		mDiamondBtnEvent.functionName = "OpenUI";
 		tMItem = mDiamondBtnEvent.AddComponent<MItem>();
 		tMItem.mFuntionName = "DiamondBtnEvent";
 		tMItem.mLobbyState = eLobby.Store;
-		BoxCollider JewelBC = this.AddComponent<BoxCollider>("MainUi_Up/UpFrame/Coin");
-		JewelBC.center = new Vector3(0f, 0f, 0f);
-		JewelBC.size = new Vector3(240f, 50f, 1f);
+		BoxCollider tCoinBox = this.AddComponent<BoxCollider>("MainUi_Up/UpFrame/Coin");
+		tCoinBox.center = new Vector3(0f, 0f, 0f);
+		tCoinBox.size = new Vector3(240f, 50f, 1f);
 		if (CSystem.cLanguage == "EN")
 		{
 			mRightTitle.LocalScale(new Vector3(30f, 30f, 1f));
@@ -683,7 +682,7 @@ public class MMainUI : MonoBehaviour
 		mBossSkillRound = GUI.TextField(new Rect(250f, 340f, 50f, 30f), mBossSkillRound);
 	}
 
-	public void ChgDebug(GameObject go)
+	public void ChgDebug(GameObject iObj)
 	{
 		if (!DefineCenter.sDebugMode)
 		{
@@ -695,7 +694,7 @@ public class MMainUI : MonoBehaviour
 	public void Update()
 	{
 		PlayerDataInit();
-		if (!mAllBannerClose)
+		if (!mAnyBannerOpen)
 		{
 			return;
 		}
@@ -868,7 +867,7 @@ public class MMainUI : MonoBehaviour
 				mGreenBar.AddChild(mStarAy[i]);
 				mStarAy[i].LocalScale(new Vector3(26.6682f, 26.6682f, 1f));
 			}
-			mStarAy[i].LocalPostion(new Vector3(-242.3618f + 29.5f * (float)i, 21.70914f, -89.89558f));
+			mStarAy[i].LocalPostion(new Vector3(-242.3618f + 29.5f * i, 21.70914f, -89.89558f));
 			mStarAy[i].SetActive(false);
 		}
 		// Keeps a copy of the current fight team. ShowNpc can then tell through TeamCompare
@@ -882,7 +881,7 @@ public class MMainUI : MonoBehaviour
 		SetOtherNum(true);
 		TMainUIManger.Self.mUI.mBlackFrame.SetActive(false);
 		mBackPicObj.SetActive(false);
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		mBackBtnEvent.gameObject.SetActive(false);
 		TMainUIManger.sLobbyState = eLobby.None;
 		if (mNowUI != null)
@@ -964,30 +963,30 @@ public class MMainUI : MonoBehaviour
 		mBannerCount = 0;
 		// The first pass only counts open kinds, so the array can be sized exactly. The second
 		// pass must walk the kinds in the same order so that k lines up with the count.
-		int ttKind = 8;
+		int tKind = 8;
 		for (int j = 0; j < mBannerMaxCount; j++)
 		{
-			if (TFileWeb.Self.IsOpen(ttKind))
+			if (TFileWeb.Self.IsOpen(tKind))
 			{
 				mBannerCount++;
 			}
-			ttKind++;
-			if (ttKind == 13)
+			tKind++;
+			if (tKind == 13)
 			{
-				ttKind = 15;
+				tKind = 15;
 			}
 		}
 		mBannerBtnEvent = new UIButtonMessage[mBannerCount];
 		int k = 0;
-		ttKind = 8;
+		tKind = 8;
 		for (int l = 0; l < mBannerMaxCount; l++)
 		{
-			if (TFileWeb.Self.IsOpen(ttKind))
+			if (TFileWeb.Self.IsOpen(tKind))
 			{
 				mBannerBtnEvent[k] = GBuild.BuildGameObject(mBannerBtn.gameObject).GetComponent<UIButtonMessage>();
 				mBannerBtnEvent[k].transform.parent = this.FindChild("MainUi_Up/UpBtn");
 				mBannerBtnEvent[k].trigger = UIButtonMessage.Trigger.OnClick;
-				mBannerBtnEvent[k].target = base.gameObject;
+				mBannerBtnEvent[k].target = gameObject;
 				mBannerBtnEvent[k].functionName = "BannerListBtnEvent";
 				// Turns the loop index back into a banner kind. Indices 0..4 map to kinds 8..12
 				// and indices 5..9 map to kinds 15..19, which skips 13 and 14 just as the rotation
@@ -1006,11 +1005,11 @@ public class MMainUI : MonoBehaviour
 				// 6 goes in the second column at y = -169.92487 - 93 = -262.92487.
 				if (k <= 4)
 				{
-					mBannerBtnEvent[k].LocalPostion(new Vector3(-276.2026f, -169.92487f - 93f * (float)k, 100.9306f));
+					mBannerBtnEvent[k].LocalPostion(new Vector3(-276.2026f, -169.92487f - 93f * k, 100.9306f));
 				}
 				else
 				{
-					mBannerBtnEvent[k].LocalPostion(new Vector3(-107.291f, -169.92487f - 93f * ((float)k - 5f), 100.9306f));
+					mBannerBtnEvent[k].LocalPostion(new Vector3(-107.291f, -169.92487f - 93f * (k - 5f), 100.9306f));
 				}
 				// The sprite is chosen by kind index l, not by slot k, so a banner keeps its
 				// picture even when earlier kinds are closed.
@@ -1061,33 +1060,33 @@ public class MMainUI : MonoBehaviour
 				}
 				k++;
 			}
-			ttKind++;
-			if (ttKind == 13)
+			tKind++;
+			if (tKind == 13)
 			{
-				ttKind = 15;
+				tKind = 15;
 			}
-			if (ttKind >= 20)
+			if (tKind >= 20)
 			{
-				ttKind = 8;
+				tKind = 8;
 			}
 		}
 		SetFriendGreetNum();
 		mInlineWebBlock = GBuild.BuildGameObject(mBlackFrame);
-		mInlineWebBlock.transform.parent = base.transform;
+		mInlineWebBlock.transform.parent = transform;
 		mInlineWebBlock.LocalPostion(new Vector3(-455f, 670f, -200f));
 		mInlineWebBlock.LocalScale(mBlackFrame.transform.localScale);
 		mCloseInlineWebBtn = GBuild.BuildGameObject(mBackBtnEvent.gameObject).GetComponent<UIButtonMessage>();
-		mCloseInlineWebBtn.transform.parent = base.transform;
+		mCloseInlineWebBtn.transform.parent = transform;
 		mCloseInlineWebBtn.LocalPostion(new Vector3(0f, -425f, -250f));
 		mCloseInlineWebBtn.LocalScale(new Vector3(1f, 1f, 1f));
 		mCloseInlineWebBtn.trigger = UIButtonMessage.Trigger.OnClick;
-		mCloseInlineWebBtn.target = base.gameObject;
+		mCloseInlineWebBtn.target = gameObject;
 		mCloseInlineWebBtn.functionName = "CloseBannerInlineWebView";
 		UISlicedSprite backSprite = mCloseInlineWebBtn.GetComponent<UISlicedSprite>("Background");
 		backSprite.LocalScale(new Vector3(135f, 90f, 1f));
 		UILabel backWord = mCloseInlineWebBtn.GetComponent<UILabel>("Word");
 		backWord.text = TUITextManager.Self.GetUIText(5);
-		mInlineWebBlock.gameObject.SetActive(false);
+		mInlineWebBlock.SetActive(false);
 		mCloseInlineWebBtn.gameObject.SetActive(false);
 		mDownloadSettingUI.NeedOpen = false;
 		// The settings object is replaced by whatever is loaded from XML. The NeedOpen flag set
@@ -1127,7 +1126,7 @@ public class MMainUI : MonoBehaviour
 		// finish callback set here applies to the same tween. This makes the ticker loop through
 		// ResetMarqueePos until StopRunMarquee disables the tween.
 		mTweenPos.callWhenFinished = "ResetMarqueePos";
-		mTweenPos.eventReceiver = base.gameObject;
+		mTweenPos.eventReceiver = gameObject;
 	}
 
 	private void ResetMarqueePos()
@@ -1162,7 +1161,7 @@ public class MMainUI : MonoBehaviour
 
 	public void UnInit()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		ReSetUI();
 	}
 
@@ -1179,7 +1178,7 @@ public class MMainUI : MonoBehaviour
 	public void Free()
 	{
 		mNowUI = null;
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public void OpenUI(GameObject iObj)
@@ -1205,10 +1204,10 @@ public class MMainUI : MonoBehaviour
 		}
 		// Every button routed here must carry an MItem. Awake adds one to each of them, and
 		// OpenDownloadSettingUI relies on the one on the Other button.
-		MItem component = iObj.GetComponent<MItem>();
+		MItem tItem = iObj.GetComponent<MItem>();
 		// Clicking the section that is already open does nothing, and so does clicking while on
 		// the welcome or gacha-room state. This keeps a section from being opened twice.
-		if (TMainUIManger.sLobbyState == component.mLobbyState || TMainUIManger.sLobbyState == eLobby.Welcome || TMainUIManger.sLobbyState == eLobby.KachaRoom)
+		if (TMainUIManger.sLobbyState == tItem.mLobbyState || TMainUIManger.sLobbyState == eLobby.Welcome || TMainUIManger.sLobbyState == eLobby.KachaRoom)
 		{
 			return;
 		}
@@ -1219,7 +1218,7 @@ public class MMainUI : MonoBehaviour
 		mGreenBar.gameObject.SetActive(true);
 		// Chat records the state it was opened from before sLobbyState is overwritten two lines
 		// below. Moving this after that line would record Chat itself.
-		if (component.mLobbyState == eLobby.Chat)
+		if (tItem.mLobbyState == eLobby.Chat)
 		{
 			TChatMgr.mLastState = TMainUIManger.sLobbyState;
 		}
@@ -1237,8 +1236,8 @@ public class MMainUI : MonoBehaviour
 		{
 			GMsgCommon.Send_PlayerAction_Msg(StatusIcon.None);
 		}
-		TMainUIManger.sLobbyState = component.mLobbyState;
-		string funName = component.mFuntionName;
+		TMainUIManger.sLobbyState = tItem.mLobbyState;
+		string funName = tItem.mFuntionName;
 		if (MNpcManager.Self != null)
 		{
 			MNpcManager.Self.Visible(false);
@@ -1249,7 +1248,7 @@ public class MMainUI : MonoBehaviour
 		if (mNowUI != null)
 		{
 			mNowUI.UnShow();
-			RetrunBack(base.gameObject, funName);
+			RetrunBack(gameObject, funName);
 		}
 		else
 		{
@@ -1322,20 +1321,19 @@ public class MMainUI : MonoBehaviour
 	private void BannerListBtnEvent(GameObject iObj)
 	{
 		// The MItem ID holds the banner kind that Init set. The URL lookup depends on it.
-		int info = iObj.GetComponent<MItem>().mID;
+		int tKind = iObj.GetComponent<MItem>().mID;
 		// An inline page opens in a web view covering the top 84% of the screen. The block and the
 		// close button are shown with it so input cannot reach the lobby underneath.
 		// CloseBannerInlineWebView hides all three together.
-		if (TFileWeb.Self.IsInlineOpen(info))
+		if (TFileWeb.Self.IsInlineOpen(tKind))
 		{
-			string text1 = TFileWeb.Self.GetWebUrl(info);
-			WebViewMgr.instance.OpenWebView(text1, 0f, 0f, 1f, 0.84f);
+			WebViewMgr.instance.OpenWebView(TFileWeb.Self.GetWebUrl(tKind), 0f, 0f, 1f, 0.84f);
 			mCloseInlineWebBtn.gameObject.SetActive(true);
-			mInlineWebBlock.gameObject.SetActive(true);
+			mInlineWebBlock.SetActive(true);
 		}
 		else
 		{
-			GEtcetraMgr.OpenWeb(TFileWeb.Self.GetWebUrl(info));
+			GEtcetraMgr.OpenWeb(TFileWeb.Self.GetWebUrl(tKind));
 		}
 		CloseBannerList();
 	}
@@ -1800,7 +1798,7 @@ public class MMainUI : MonoBehaviour
 		mNowUI = TSoldierMenuManager.Self.mUI;
 		TSoldierMenuManager.Self.Visible(true);
 		RetrunBack(null, null);
-		TMainUIManger.Self.BackBtn("ToLobby", base.gameObject, TUITextManager.Self.GetUIText(10002));
+		TMainUIManger.Self.BackBtn("ToLobby", gameObject, TUITextManager.Self.GetUIText(10002));
 		if (!GMark.Is(GManData.mPlayer.GameMark, 1))
 		{
 			TSoldierMenuManager.Self.mUI.GetComponent<UIDraggablePanel>("Frame").enabled = false;
@@ -1992,19 +1990,19 @@ public class MMainUI : MonoBehaviour
 	public void HideMainUIObj()
 	{
 		this.FindChild("MainUi_Up").gameObject.SetActive(false);
-		mAllBtn.gameObject.SetActive(false);
+		mAllBtn.SetActive(false);
 		TMainUIManger.sLobbyState = eLobby.None;
 		mGreenBar.gameObject.SetActive(false);
 		RightTopThreeBtn(false);
-		mSystemFrame.gameObject.LocalPostion(new Vector3(-17.49684f, -456.7974f, -97.67616f));
-		mSystemFrame.gameObject.SetActive(true);
+		mSystemFrame.LocalPostion(new Vector3(-17.49684f, -456.7974f, -97.67616f));
+		mSystemFrame.SetActive(true);
 	}
 
 	public void ToLobby()
 	{
 		// Player data is requested every time the lobby returns.
 		GMsgCommon.Send_GetPlayerData_Msg(4, 3, true);
-		mBackPicObj.gameObject.SetActive(false);
+		mBackPicObj.SetActive(false);
 		if (mNowUI != null)
 		{
 			mNowUI.UnShow();
@@ -2013,7 +2011,7 @@ public class MMainUI : MonoBehaviour
 		// back to idle at once.
 		if (mGreenBar.gameObject.activeSelf)
 		{
-			RetrunBack(base.gameObject, "ShowNpc");
+			RetrunBack(gameObject, "ShowNpc");
 		}
 		else
 		{
@@ -2046,16 +2044,16 @@ public class MMainUI : MonoBehaviour
 		}
 		else
 		{
-			int num = 0;
+			int tBitCount = 0;
 			// Counts the set bits in the low 8 bits of iEMK. Example: 0b00001011 shows "(+3)".
 			for (int j = 0; j < 8; j++)
 			{
 				if (GMark.Is(iEMK, j))
 				{
-					num++;
+					tBitCount++;
 				}
 			}
-			mFWPNum.text = "(+" + num + ")";
+			mFWPNum.text = "(+" + tBitCount + ")";
 			mFWPNum.gameObject.SetActive(true);
 			// iStar must not exceed mStarAy.Length, which is 10. Larger values index past the
 			// array.
@@ -2174,8 +2172,7 @@ public class MMainUI : MonoBehaviour
 			mNowTeam = new TTeamDataType2(tTeamDataType.DataAy);
 			return true;
 		}
-		int num = tTeamDataType.DataAy.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < tTeamDataType.DataAy.Length; i++)
 		{
 			if (mNowTeam.DataAy[i] != tTeamDataType.DataAy[i])
 			{
@@ -2191,15 +2188,15 @@ public class MMainUI : MonoBehaviour
 	/// </summary>
 	public void PlayerDataInit()
 	{
-		uint eXP = TPlayerStateAddData.Self.GetData(GManData.mPlayer.LV).EXP;
+		uint tLvEXP = TPlayerStateAddData.Self.GetData(GManData.mPlayer.LV).EXP;
 		// The EXP bar is the player's EXP divided by the EXP value listed for the current level.
-		mEXPBar.sliderValue = (float)GManData.mPlayer.EXP / (float)eXP;
+		mEXPBar.sliderValue = (float)GManData.mPlayer.EXP / (float)tLvEXP;
 		mSTABar.sliderValue = (float)GManData.mPlayer.Energy / (float)GManData.mPlayer.MaxEnergy;
 		mCoinNum.text = GManData.mPlayer.Money.ToString();
 		mJewelNum.text = GManData.mPlayer.KeepData.Diamond.ToString();
 		mRankNum.text = GManData.mPlayer.LV.ToString();
 		mSTANum.text = GManData.mPlayer.Energy + "/" + GManData.mPlayer.MaxEnergy;
-		mPlayerName.text = (string)GManData.mPlayer.Name;
+		mPlayerName.text = GManData.mPlayer.Name;
 		if (GManData.mPlayer.Energy >= GManData.mPlayer.MaxEnergy)
 		{
 			mTimeNum.gameObject.SetActive(false);
@@ -2451,8 +2448,8 @@ public class MMainUI : MonoBehaviour
 	public IEnumerator BossBackToLobbyProcess()
 	{
 		this.FindChild("MainUi_Up").gameObject.SetActive(true);
-		mAllBtn.gameObject.SetActive(true);
-		mSystemFrame.gameObject.LocalPostion(new Vector3(-17.49684f, -355.4789f, -97.67616f));
+		mAllBtn.SetActive(true);
+		mSystemFrame.LocalPostion(new Vector3(-17.49684f, -355.4789f, -97.67616f));
 		yield return MGameSys.Self.StartCoroutine(MLobbyMap.Self.ChangeMap(eMap.Lobby));
 		if (TCameraColorMgr.Self.GetCameraColorUI())
 		{
@@ -2467,9 +2464,9 @@ public class MMainUI : MonoBehaviour
 
 	private void OpenRestWar()
 	{
-		int mWarID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).MWarNameID;
-		int sWarID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).SWarNameID;
-		string warName = TUITextManager.Self.GetUIText(200303) + "\n" + TUITextManager.Self.GetUIText(mWarID) + "," + TUITextManager.Self.GetUIText(sWarID) + "\n";
+		int tMainWarNameID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).MWarNameID;
+		int tSecondWarNameID = TFilePushWar.Self.mData.FindData(GManData.mPlayer.NPID).SWarNameID;
+		string warName = TUITextManager.Self.GetUIText(200303) + "\n" + TUITextManager.Self.GetUIText(tMainWarNameID) + "," + TUITextManager.Self.GetUIText(tSecondWarNameID) + "\n";
 		// This NPID triggers a separate message before any reset cost is checked.
 		if (GManData.mPlayer.NPID == 40001)
 		{
@@ -2605,14 +2602,13 @@ public class MMainUI : MonoBehaviour
 		{
 			return true;
 		}
-		bool result = false;
 		// The last three bonus rows are never checked. When the table has three rows or fewer, the
 		// loop does not run and the result is false.
-		int num = TFileBonus.Self.mData.Count - 3;
-		for (int i = 0; i < num; i++)
+		int tRowCount = TFileBonus.Self.mData.Count - 3;
+		for (int i = 0; i < tRowCount; i++)
 		{
-			TFileBonusPrizeDataC tFileBonusPrizeDataC = TFileBonus.Self.mData.Items(i);
-			int bonusLevel = MAwardUI.GetBonusLevel(tFileBonusPrizeDataC);
+			TFileBonusPrizeDataC tData = TFileBonus.Self.mData.Items(i);
+			int bonusLevel = MAwardUI.GetBonusLevel(tData);
 			// A negative bonus level is skipped because there is no tier left to claim for that
 			// row.
 			if (bonusLevel < 0)
@@ -2621,10 +2617,10 @@ public class MMainUI : MonoBehaviour
 			}
 			// Each RKind compares one player stat with the required value for the current tier.
 			// The first claimable row returns true. Kind 9 and unknown kinds never count.
-			switch (tFileBonusPrizeDataC.RKind)
+			switch (tData.RKind)
 			{
 			case 1u:
-				if (GManData.mPlayer.ADay < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.ADay < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2633,7 +2629,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 2u:
-				if (GManData.mPlayer.CDay < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.CDay < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2642,7 +2638,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 3u:
-				if (GManData.mPlayer.LV < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.LV < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2651,7 +2647,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 4u:
-				if ((long)(ulong)GManData.mPlayer.KeepData.AddDia < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.KeepData.AddDia < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2660,7 +2656,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 5u:
-				if (GManData.mPlayer.NFID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.NFID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2669,7 +2665,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 6u:
-				if (GManData.mPlayer.KeepData.VIP < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.KeepData.VIP < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2678,7 +2674,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 7u:
-				if (GManData.mPlayer.NowFNum < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.NowFNum < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2687,7 +2683,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 8u:
-				if (GManData.SCollectNum() < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.SCollectNum() < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2698,7 +2694,7 @@ public class MMainUI : MonoBehaviour
 			case 9u:
 				continue;
 			case 10u:
-				if ((long)(ulong)GManData.mPlayer.Reputation < tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.Reputation < tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2707,7 +2703,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 11u:
-				if (GManData.mPlayer.NPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.NPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2716,7 +2712,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 12u:
-				if (GManData.mPlayer.SPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.SPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2725,7 +2721,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 13u:
-				if (GManData.mPlayer.HPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.HPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2734,7 +2730,7 @@ public class MMainUI : MonoBehaviour
 				}
 				continue;
 			case 14u:
-				if (GManData.mPlayer.HPID <= tFileBonusPrizeDataC.ItemAy[bonusLevel].RValue)
+				if (GManData.mPlayer.HPID <= tData.ItemAy[bonusLevel].RValue)
 				{
 				}
 				else
@@ -2750,7 +2746,7 @@ public class MMainUI : MonoBehaviour
 				continue;
 			}
 		}
-		return result;
+		return false;
 	}
 
 	public void SwitchAllBtn(bool iSwitch)
@@ -2787,21 +2783,21 @@ public class MMainUI : MonoBehaviour
 		bool result = false;
 		bool bPvP = false;
 		string tString = string.Empty;
-		int num = 0;
+		int tPower = 0;
 		for (int i = 0; i < GManData.mPlayer.TeamDataAy.Length; i++)
 		{
-			num = 0;
+			tPower = 0;
 			for (int j = 0; j < GManData.mPlayer.TeamDataAy[i].DataAy.Length; j++)
 			{
 				if (GManData.mPlayer.TeamDataAy[i].DataAy[j] != 0)
 				{
 					// Team slots hold 1-based positions in ItemAy, and 0 means an empty slot.
-					TSaveItem iData = GManData.mPlayer.ItemAy[GManData.mPlayer.TeamDataAy[i].DataAy[j] - 1];
-					TFileMonsterDataC tFileMonsterDataC = TFileMonster.Self.mMonster.FindData(iData.ID);
-					num += tFileMonsterDataC.GVR;
+					TSaveItem tItem = GManData.mPlayer.ItemAy[GManData.mPlayer.TeamDataAy[i].DataAy[j] - 1];
+					TFileMonsterDataC tMonster = TFileMonster.Self.mMonster.FindData(tItem.ID);
+					tPower += tMonster.GVR;
 				}
 			}
-			if (num > GManData.mPlayer.LeadPower)
+			if (tPower > GManData.mPlayer.LeadPower)
 			{
 				tString = tString + TUITextManager.Self.GetUIText(200229) + (i + 1) + ",";
 				result = true;
@@ -2821,47 +2817,47 @@ public class MMainUI : MonoBehaviour
 		// to the message.
 		for (int k = 0; k < 3; k++)
 		{
-			ushort[] pvPTeam;
+			ushort[] tTeam;
 			if (k == 1)
 			{
-				pvPTeam = GManData.mPlayer.PvPTeam2;
+				tTeam = GManData.mPlayer.PvPTeam2;
 			}
 			else if (k == 2)
 			{
-				pvPTeam = GManData.mPlayer.PvPTeam3;
+				tTeam = GManData.mPlayer.PvPTeam3;
 			}
 			else
 			{
-				pvPTeam = GManData.mPlayer.PvPTeam;
+				tTeam = GManData.mPlayer.PvPTeam;
 			}
-			num = 0;
-			for (int l = 0; l < pvPTeam.Length; l++)
+			tPower = 0;
+			for (int l = 0; l < tTeam.Length; l++)
 			{
-				if (pvPTeam[l] != 0)
+				if (tTeam[l] != 0)
 				{
-					TSaveItem iData2 = GManData.mPlayer.ItemAy[pvPTeam[l] - 1];
-					TFileMonsterDataC tFileMonsterDataC2 = TFileMonster.Self.mMonster.FindData(iData2.ID);
-					num += tFileMonsterDataC2.GVR;
+					TSaveItem tItem = GManData.mPlayer.ItemAy[tTeam[l] - 1];
+					TFileMonsterDataC tMonster = TFileMonster.Self.mMonster.FindData(tItem.ID);
+					tPower += tMonster.GVR;
 				}
 			}
-			if (num > GManData.mPlayer.LeadPower)
+			if (tPower > GManData.mPlayer.LeadPower)
 			{
 				tString = tString + TUITextManager.Self.GetUIText(200216) + ",";
 				result = true;
 				bPvP = true;
 			}
 		}
-		num = 0;
+		tPower = 0;
 		for (int m = 0; m < GManData.mPlayer.DBattleTeam.Length; m++)
 		{
 			if (GManData.mPlayer.DBattleTeam[m] != 0)
 			{
-				TSaveItem iData3 = GManData.mPlayer.ItemAy[GManData.mPlayer.DBattleTeam[m] - 1];
-				TFileMonsterDataC tFileMonsterDataC3 = TFileMonster.Self.mMonster.FindData(iData3.ID);
-				num += tFileMonsterDataC3.GVR;
+				TSaveItem tItem = GManData.mPlayer.ItemAy[GManData.mPlayer.DBattleTeam[m] - 1];
+				TFileMonsterDataC tMonster = TFileMonster.Self.mMonster.FindData(tItem.ID);
+				tPower += tMonster.GVR;
 			}
 		}
-		if (num > GManData.mPlayer.LeadPower)
+		if (tPower > GManData.mPlayer.LeadPower)
 		{
 			tString = tString + TUITextManager.Self.GetUIText(200217) + ",";
 			result = true;
@@ -3300,7 +3296,7 @@ public class MMainUI : MonoBehaviour
 		}
 	}
 
-	private void SetSTAParticle(float aValue)
+	private void SetSTAParticle(float iValue)
 	{
 		// The low-stamina effect shows at 15 energy or below. It is checked on every stamina-bar
 		// change, not only when the value is set.
@@ -3364,7 +3360,7 @@ public class MMainUI : MonoBehaviour
 	private void CloseBannerInlineWebView()
 	{
 		WebViewMgr.instance.CloseWebView();
-		mInlineWebBlock.gameObject.SetActive(false);
+		mInlineWebBlock.SetActive(false);
 		mCloseInlineWebBtn.gameObject.SetActive(false);
 	}
 
@@ -3396,8 +3392,8 @@ public class MMainUI : MonoBehaviour
 		TMainUIManger.sLobbyState = eLobby.War;
 		// The war ID of the source Go took chooses the YY war, and its MWN is 1-based.
 		MFindSourceUI aUI = TFindSourceManager.Self.mUI;
-		TFileYYWarDataC tFileYYWarDataC = TFileYYWar.Self.FindWar(aUI.GetMaterialData().WarID[aUI.GetWarSourceIdx()]);
-		TSecondWarManager.Self.Show(TFileYYWar.Self.mWarIDAy[0].War[tFileYYWarDataC.MWN - 1].SecondWarAy, TUITextManager.Self.GetUIText(10268), 3);
+		TFileYYWarDataC tYYWar = TFileYYWar.Self.FindWar(aUI.GetMaterialData().WarID[aUI.GetWarSourceIdx()]);
+		TSecondWarManager.Self.Show(TFileYYWar.Self.mWarIDAy[0].War[tYYWar.MWN - 1].SecondWarAy, TUITextManager.Self.GetUIText(10268), 3);
 	}
 
 	public void PowerMixProToSpecilWar()
@@ -3447,10 +3443,10 @@ public class MMainUI : MonoBehaviour
 		// Both the duration and the end point grow with the Big5 length of the text, so longer
 		// messages scroll further at a steady pace. Example: a length of 20 gives 7 + 2.2 = 9.2
 		// seconds and an end x of -323.1282 - 200 = -523.1282.
-		TweenPosition.Begin(mMarqueeText.gameObject, 7f + 0.11f * (float)big5Len, new Vector3(-323.1282f - 10f * (float)big5Len, -15.55209f, 23.01641f));
+		TweenPosition.Begin(mMarqueeText.gameObject, 7f + 0.11f * big5Len, new Vector3(-323.1282f - 10f * big5Len, -15.55209f, 23.01641f));
 		mMarqueeColor.enabled = true;
 		mMarqueeTweenPos.callWhenFinished = "FinishImportantMsg";
-		mMarqueeTweenPos.eventReceiver = base.gameObject;
+		mMarqueeTweenPos.eventReceiver = gameObject;
 	}
 
 	/// <summary>
