@@ -41,7 +41,7 @@ public static class GMsgSoldier
 		Rec(ref iMsg);
 		GManData.SetNowItemCount();
 		if (TSoldierListManager.Self != null)
-			TSoldierListManager.Self.mUI_2.SellFinish();
+			TSoldierListManager.Self.mSellUI.SellFinish();
 	}
 
 	public static void Rec_DecomposeTool_Msg(ref TNetMsg iMsg)

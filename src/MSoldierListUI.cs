@@ -57,7 +57,7 @@ public class MSoldierListUI : MBaseUI
 	{
 		mListMode = iMode;
 		mFilterUI.gameObject.SetActive(false);
-		MSoldierSellUI aSellUI = TSoldierListManager.Self.mUI_2;
+		MSoldierSellUI aSellUI = TSoldierListManager.Self.mSellUI;
 		aSellUI.mChosenList.Clear();
 		aSellUI.ShowNum();
 		TMainUIManger.Self.mUI.mNowUI = this;
@@ -78,8 +78,8 @@ public class MSoldierListUI : MBaseUI
 	public override void UnShow()
 	{
 		base.UnShow();
-		if (TSoldierListManager.Self.mUI_2.gameObject.activeSelf)
-			TSoldierListManager.Self.mUI_2.UnShow();
+		if (TSoldierListManager.Self.mSellUI.gameObject.activeSelf)
+			TSoldierListManager.Self.mSellUI.UnShow();
 	}
 
 	void ListToMenu()
@@ -188,7 +188,7 @@ public class MSoldierListUI : MBaseUI
 		iIcon.gameObject.SetActive(true);
 		iIcon.SwitchUsed(iInfo.IsUse);
 		iIcon.SwitchDarken(mListMode == eListMode.Sell && iInfo.IsUse);
-		int aChosen = TSoldierListManager.Self.mUI_2.mChosenList.IndexOf(iInfo.Serial);
+		int aChosen = TSoldierListManager.Self.mSellUI.mChosenList.IndexOf(iInfo.Serial);
 		if (!iInfo.IsUse)
 			iIcon.SwitchUseIcon(aChosen >= 0, (aChosen + 1).ToString(), false);
 		if (mSortMode == 1)
@@ -209,7 +209,7 @@ public class MSoldierListUI : MBaseUI
 		TIconInfo aInfo = System.Array.Find(TSoldierListManager.Self.mSoldierInfo, a => a.Serial == iObj.GetComponent<MSoldierIcon>().mSerial);
 		if (mListMode == eListMode.Sell || mListMode == eListMode.PowerMixToSoldierList_ChooseSub && aInfo.Serial != TSoldierPowerMixManager.Self.mMixProUI.mSerial)
 		{
-			TSoldierListManager.Self.mUI_2.Choose(aInfo);
+			TSoldierListManager.Self.mSellUI.Choose(aInfo);
 			Refresh();
 		}
 		else if (mListMode == eListMode.Normal)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The power mix of the soldier at mSerial: its name and level, the sub soldiers chosen in the list
-/// (TSoldierListManager.Self.mUI_2.mChosenList), the mix button and the material its kind needs; a
+/// (TSoldierListManager.Self.mSellUI.mChosenList), the mix button and the material its kind needs; a
 /// click on the material tells where it drops.
 /// </summary>
 public class MSoldierPowerMixProUI : MBaseUI
@@ -46,7 +46,7 @@ public class MSoldierPowerMixProUI : MBaseUI
 
 	static List<uint> SubList()
 	{
-		return TSoldierListManager.Self.mUI_2.mChosenList;
+		return TSoldierListManager.Self.mSellUI.mChosenList;
 	}
 
 	void MixToList()

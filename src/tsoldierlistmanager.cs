@@ -6,8 +6,8 @@ public class TSoldierListManager
     public static TSoldierListManager Self;
     public MSoldierListUI       mUI;
     public GameObject                mObj;
-    public MSoldierSellUI       mUI_2;
-    public GameObject                mObj_2;
+    public MSoldierSellUI       mSellUI;
+    public GameObject                mSellObj;
     public int mSerial;
     public int mSoldierCount;
     public int mSoldierCountMax;
@@ -49,7 +49,7 @@ public class TSoldierListManager
         // Both screens are unparented before the frame yield, and their bundles are freed after
         // it.
         Self.mUI.RemoveParent();
-        Self.mObj_2.transform.parent = null;
+        Self.mSellObj.transform.parent = null;
 
         yield return true;
 
@@ -57,9 +57,9 @@ public class TSoldierListManager
         GAssetDLoad.FreeBundle(CBundle.SoldierList);
         Self.mUI.Free();
 
-        GAltasManger.FreeAltasBundle(Self.mObj_2);
+        GAltasManger.FreeAltasBundle(Self.mSellObj);
         GAssetDLoad.FreeBundle(CBundle.SellSoldier);
-        Self.mUI_2.Free();
+        Self.mSellUI.Free();
 
         Self = null;
     }
@@ -83,23 +83,23 @@ public class TSoldierListManager
     IEnumerator SellSoldierFinishData(Object[] iBundle)
     {
         yield return true;
-        mObj_2 = iBundle.Build("SellSoldier", "SellSoldier");
+        mSellObj = iBundle.Build("SellSoldier", "SellSoldier");
 
-        mUI_2 = mObj_2.AddComponent<MSoldierSellUI>();
+        mSellUI = mSellObj.AddComponent<MSoldierSellUI>();
         // Shifted aside while atlases load. Init runs for both screens before both are hidden.
-        mObj_2.transform.Translate(1000, 0, 0);
-        mObj_2.SetActive(true);
-        yield return MGameSys.Self.StartCoroutine(GAltasManger.PlugBackAlta(mObj_2));
-        MGameSys.Self.Anchor2D.AddChild(mObj_2);
-        mUI_2.LocalScale(Vector3.one);
+        mSellObj.transform.Translate(1000, 0, 0);
+        mSellObj.SetActive(true);
+        yield return MGameSys.Self.StartCoroutine(GAltasManger.PlugBackAlta(mSellObj));
+        MGameSys.Self.Anchor2D.AddChild(mSellObj);
+        mSellUI.LocalScale(Vector3.one);
         // Hidden positions sit 1000 units to the right of the rest positions, on the same z.
-        mUI_2.mOrinPos = new Vector3(25, 0, -50);
-        mUI_2.HidePos = new Vector3(1025, 0, -50);
-        mUI_2.Init();
+        mSellUI.mOrinPos = new Vector3(25, 0, -50);
+        mSellUI.HidePos = new Vector3(1025, 0, -50);
+        mSellUI.Init();
 
         yield return MGameSys.DoStartCoroutine(mUI.Init());
 
-        mObj_2.SetActive(false);
+        mSellObj.SetActive(false);
         mObj.SetActive(false);
     }
 
