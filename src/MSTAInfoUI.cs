@@ -9,16 +9,16 @@ using UnityEngine;
 /// </summary>
 public class MSTAInfoUI : MBaseUI
 {
-    public GameObject aFrame;
-    public GameObject aFrame_2;
-    public GameObject aFrame_3;
+    public GameObject mFrame;
+    public GameObject mFrame_2;
+    public GameObject mFrame_3;
 
     public void Init()
     {
-        aFrame = this.FindChild( "Frame" ).gameObject;
-        GetComponent<TextMesh>( aFrame , "Word_STAPlus" ).text = TUITextManager.Self.GetUIText(10256).ToHtmlColor("#66ff00");
-        GetComponent<TextMesh>( aFrame , "Word_Total" ).text = TUITextManager.Self.GetUIText(10245).ToHtmlColor("#000000");
-        GetComponent<TextMesh>( aFrame , "UseBtn/Word" ).text = TUITextManager.Self.GetUIText(10246);
+        mFrame = this.FindChild( "Frame" ).gameObject;
+        GetComponent<TextMesh>( mFrame , "Word_STAPlus" ).text = TUITextManager.Self.GetUIText(10256).ToHtmlColor("#66ff00");
+        GetComponent<TextMesh>( mFrame , "Word_Total" ).text = TUITextManager.Self.GetUIText(10245).ToHtmlColor("#000000");
+        GetComponent<TextMesh>( mFrame , "UseBtn/Word" ).text = TUITextManager.Self.GetUIText(10246);
         UIButtonMessage uMsg=null;
         uMsg = this.AddComponent<UIButtonMessage>( "Frame/UseBtn" );
         uMsg.trigger = UIButtonMessage.Trigger.OnClick;
@@ -27,28 +27,28 @@ public class MSTAInfoUI : MBaseUI
 
         // Frame 1 shows item kind 1; GetReplyCount is keyed 1..3 here while the send and UGEAy
         // indexes are 0..2.
-        GetComponent<TextMesh>( aFrame , "Word_STAPlus_Num" ).text = TEnergyItemManager.Self.GetReplyCount(1).ToString().ToHtmlColor("#66ff00");
+        GetComponent<TextMesh>( mFrame , "Word_STAPlus_Num" ).text = TEnergyItemManager.Self.GetReplyCount(1).ToString().ToHtmlColor("#66ff00");
 
         // Clone after the first frame is fully wired so the copy carries the UIButtonMessage with
         // trigger and target set; only functionName is changed below.
-        aFrame_2 = GBuild.BuildGameObject( aFrame );
-        this.AddChild( aFrame_2.gameObject );
-        GetComponent<UISprite>(aFrame_2,"STAPic").spriteName = "STAPlusTool_0002";
-        GetComponent<TextMesh>( aFrame_2 , "Word_STAPlus_Num" ).text = TEnergyItemManager.Self.GetReplyCount(2).ToString().ToHtmlColor("#66ff00");
-        aFrame_2.LocalScale( Vector3.one );
-        aFrame_2.LocalPostion( new Vector3(-78f,174.7f,9.1f));
+        mFrame_2 = GBuild.BuildGameObject( mFrame );
+        this.AddChild( mFrame_2 );
+        GetComponent<UISprite>(mFrame_2,"STAPic").spriteName = "STAPlusTool_0002";
+        GetComponent<TextMesh>( mFrame_2 , "Word_STAPlus_Num" ).text = TEnergyItemManager.Self.GetReplyCount(2).ToString().ToHtmlColor("#66ff00");
+        mFrame_2.LocalScale( Vector3.one );
+        mFrame_2.LocalPostion( new Vector3(-78f,174.7f,9.1f));
         // Each clone must point to its own handler, otherwise all three buttons would spend the
         // first item kind.
-        UIButtonMessage uMsg2 = aFrame_2.GetComponent<UIButtonMessage>( "UseBtn" );
+        UIButtonMessage uMsg2 = mFrame_2.GetComponent<UIButtonMessage>( "UseBtn" );
         uMsg2.functionName = "STABtnEvent_2" ;
 
-        aFrame_3 = GBuild.BuildGameObject( aFrame );
-        this.AddChild( aFrame_3.gameObject );
-        GetComponent<UISprite>(aFrame_3,"STAPic").spriteName = "STAPlusTool_0003";
-        GetComponent<TextMesh>( aFrame_3 , "Word_STAPlus_Num" ).text = TEnergyItemManager.Self.GetReplyCount(3).ToString().ToHtmlColor("#66ff00");
-        aFrame_3.LocalScale( Vector3.one );
-        aFrame_3.LocalPostion( new Vector3(96f,174.7f,9.1f));
-        UIButtonMessage uMsg3 = aFrame_3.GetComponent<UIButtonMessage>( "UseBtn" );
+        mFrame_3 = GBuild.BuildGameObject( mFrame );
+        this.AddChild( mFrame_3 );
+        GetComponent<UISprite>(mFrame_3,"STAPic").spriteName = "STAPlusTool_0003";
+        GetComponent<TextMesh>( mFrame_3 , "Word_STAPlus_Num" ).text = TEnergyItemManager.Self.GetReplyCount(3).ToString().ToHtmlColor("#66ff00");
+        mFrame_3.LocalScale( Vector3.one );
+        mFrame_3.LocalPostion( new Vector3(96f,174.7f,9.1f));
+        UIButtonMessage uMsg3 = mFrame_3.GetComponent<UIButtonMessage>( "UseBtn" );
         uMsg3.functionName = "STABtnEvent_3" ;
 
         UIButtonMessage uMsgStore=null;
@@ -159,13 +159,13 @@ public class MSTAInfoUI : MBaseUI
     }
 
     /// <summary>
-    /// UpdateUGE assumes Init has run, because aFrame_2 and aFrame_3 are only created there.
+    /// UpdateUGE assumes Init has run, because mFrame_2 and mFrame_3 are only created there.
     /// </summary>
     public void UpdateUGE()
     {
-        GetComponent<TextMesh>(aFrame, "Word_Total_Num").text = GManData.mPlayer.UGEAy[0].ToString().ToHtmlColor("#000000");
-        GetComponent<TextMesh>(aFrame_2, "Word_Total_Num").text = GManData.mPlayer.UGEAy[1].ToString().ToHtmlColor("#000000");
-        GetComponent<TextMesh>(aFrame_3, "Word_Total_Num").text = GManData.mPlayer.UGEAy[2].ToString().ToHtmlColor("#000000");
+        GetComponent<TextMesh>(mFrame, "Word_Total_Num").text = GManData.mPlayer.UGEAy[0].ToString().ToHtmlColor("#000000");
+        GetComponent<TextMesh>(mFrame_2, "Word_Total_Num").text = GManData.mPlayer.UGEAy[1].ToString().ToHtmlColor("#000000");
+        GetComponent<TextMesh>(mFrame_3, "Word_Total_Num").text = GManData.mPlayer.UGEAy[2].ToString().ToHtmlColor("#000000");
         string aShowStr = TUITextManager.Self.GetUIText(10243);
         // Full-time line only appears while energy is below max; at or above max only the base
         // info text shows.
