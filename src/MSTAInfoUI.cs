@@ -173,7 +173,7 @@ public class MSTAInfoUI : MBaseUI
         {
             // One energy per 300 s. Remaining full units plus the running timer modulo 300, e.g.
             // max 10, energy 7, timer 450 s gives 300*2 + 150 = 750 s.
-            int aShowTime = 300 * (GManData.mPlayer.MaxEnergy - GManData.mPlayer.Energy - 1) + ((int)MGameSys.Self.mEngeryTime.mNowShowTime.TotalSeconds % 300);
+            int aShowTime = TEngeryTime.cEnergySecond * (GManData.mPlayer.MaxEnergy - GManData.mPlayer.Energy - 1) + ((int)MGameSys.Self.mEngeryTime.mNowShowTime.TotalSeconds % TEngeryTime.cEnergySecond);
             TDateTime serverTime = GManData.mSeverTime;
             // The seconds are added to a local copy of the server time taken above.
             serverTime.AddSeconds(aShowTime);
