@@ -22,7 +22,7 @@ public class MSettingUI : MBaseUI
     private TextMesh mText_Comfirm;
     private UIButtonMessage mBtn_Comfirm;
 
-    private sConfigSetting aTempSetting;
+    private sConfigSetting mTempSetting;
 
     /// <summary>
     /// Builds the settings panel: a fourth row is cloned from the BGM row, then each toggle pair is
@@ -302,7 +302,7 @@ public class MSettingUI : MBaseUI
     }
 
     /// <summary>
-    /// Reads the stored settings into aTempSetting, which the handlers edit until ComfirmChange
+    /// Reads the stored settings into mTempSetting, which the handlers edit until ComfirmChange
     /// writes them back.
     /// </summary>
     private void RefreshUI()
@@ -314,7 +314,7 @@ public class MSettingUI : MBaseUI
         SetBtn_WeatherEffect(TSettingManager.Self.isWeatherEffectOn());
         // This copy is taken after the toggles are drawn, so forcing quality low below changes
         // only the pending copy and the buttons, not the stored value.
-        aTempSetting = TSettingManager.Self.GetSettings();
+        mTempSetting = TSettingManager.Self.GetSettings();
 
         // When the device's default quality is not high, the high option is locked and the pending
         // choice forced low; the else branch undoes the lock because RefreshUI runs on every show.
@@ -322,7 +322,7 @@ public class MSettingUI : MBaseUI
         {
             SetBtn_HighQuality(false);
             mBtn_QualityHigh.enabled = false;
-            aTempSetting.mIsQualityHigh = false;
+            mTempSetting.mIsQualityHigh = false;
             mBtn_QualityHigh.GetComponent<UIButtonScale>().enabled = false;
             mBtn_QualityHigh.GetComponent<UIButtonOffset>().enabled = false;
             mBtn_QualityHigh.GetComponent<UIButton>().enabled = false;
@@ -409,25 +409,25 @@ public class MSettingUI : MBaseUI
     #region int signal event
     public void BgmOnEvent ()
     {
-        aTempSetting.mIsMusicOn = true;
+        mTempSetting.mIsMusicOn = true;
         SetBtn_Bgm(true);
     }
 
     public void BgmOffEvent ()
     {
-        aTempSetting.mIsMusicOn = false;
+        mTempSetting.mIsMusicOn = false;
         SetBtn_Bgm(false);
     }
 
     public void SeOnEvent ()
     {
-        aTempSetting.mIsSeOn = true;
+        mTempSetting.mIsSeOn = true;
         SetBtn_Se(true);
     }
 
     public void SeOffEvent ()
     {
-        aTempSetting.mIsSeOn = false;
+        mTempSetting.mIsSeOn = false;
         SetBtn_Se(false);
     }
 
@@ -440,13 +440,13 @@ public class MSettingUI : MBaseUI
         if (!MGameSys.Self.IsDefaultQualityHigh)
             return;
 
-        aTempSetting.mIsQualityHigh = true;
+        mTempSetting.mIsQualityHigh = true;
         SetBtn_HighQuality(true);
     }
 
     public void QualityLowEvent ()
     {
-        aTempSetting.mIsQualityHigh = false;
+        mTempSetting.mIsQualityHigh = false;
         SetBtn_HighQuality(false);
     }
 	//WeatherEffect
@@ -455,18 +455,18 @@ public class MSettingUI : MBaseUI
 		// While sIsFallDownload is set the weather effect cannot be switched on.
 		if(DefineCenter.sIsFallDownload)
 			return;
-        aTempSetting.mISWeatherEffectOn = true;
+        mTempSetting.mISWeatherEffectOn = true;
         SetBtn_WeatherEffect(true);
 		// The weather flag takes effect immediately, before confirm, unlike the other toggles;
 		// leaving without confirming puts it back.
-		PuzzleConst.IsWeatherOpen = aTempSetting.mISWeatherEffectOn;
+		PuzzleConst.IsWeatherOpen = mTempSetting.mISWeatherEffectOn;
     }
 	
 	public void WeatherEffectOffEvent()
     {
-        aTempSetting.mISWeatherEffectOn = false;
+        mTempSetting.mISWeatherEffectOn = false;
         SetBtn_WeatherEffect(false);
-		PuzzleConst.IsWeatherOpen = aTempSetting.mISWeatherEffectOn;
+		PuzzleConst.IsWeatherOpen = mTempSetting.mISWeatherEffectOn;
     }
 
     /// <summary>
@@ -475,11 +475,11 @@ public class MSettingUI : MBaseUI
     /// </summary>
     public void ComfirmChange ()
     {
-        TSettingManager.Self.SetMusic(aTempSetting.mIsMusicOn);
-        TSettingManager.Self.SetSoundEffect(aTempSetting.mIsSeOn);
-        TSettingManager.Self.SetHighQuality(aTempSetting.mIsQualityHigh);
+        TSettingManager.Self.SetMusic(mTempSetting.mIsMusicOn);
+        TSettingManager.Self.SetSoundEffect(mTempSetting.mIsSeOn);
+        TSettingManager.Self.SetHighQuality(mTempSetting.mIsQualityHigh);
 		//WeatherEffect
-		TSettingManager.Self.SetWeatherEffect(aTempSetting.mISWeatherEffectOn);
+		TSettingManager.Self.SetWeatherEffect(mTempSetting.mISWeatherEffectOn);
         TSettingManager.Self.SaveSetting();
         TSettingManager.Self.ApplySetting(false);
         SettingToCollectionMenu();
