@@ -546,15 +546,15 @@ public class MKachaLobbyUI : MBaseUI
     /// </summary>
     public void GoBtnEvent()
     {
-        bool iRare = false;
-        bool iMoney10 = false;
+        bool aRare = false;
+        bool aMoney10 = false;
 
         switch (mKind)
         { 
             case 1:
                 if (GManData.mPlayer.Edicts > 0)
                 {
-                    iRare = true;
+                    aRare = true;
                 }
                 break;
             case 5:
@@ -691,7 +691,7 @@ public class MKachaLobbyUI : MBaseUI
             case 1:
                 mGoBtnMsg.enabled = false;
 
-                if (iRare)
+                if (aRare)
                 {
                     // With 10 or more Edicts, a third button offers the ten-Edict draw (request
                     // 9).
@@ -824,10 +824,10 @@ public class MKachaLobbyUI : MBaseUI
 
                     if (GManData.mPlayer.KeepData.Diamond >= 90 && (GManData.GetMoneyGodCount() - GManData.mPlayer.GDNum2 >= 10))
                     {
-                        iMoney10 = true;
+                        aMoney10 = true;
                     }
 
-                    if (iMoney10)
+                    if (aMoney10)
                     {
                         aData.BoxType = eBoxType.ThreeBtn;
                         aData.ContentText = string.Format(TUITextManager.Self.GetUIText(200769), TUITextManager.Self.GetUIText(240400 + mKind - 10), TUITextManager.Self.GetUIText(200764));
@@ -1325,17 +1325,17 @@ public class MKachaLobbyUI : MBaseUI
         yield return new WaitForSeconds(2);
 
         // Starting the counter at 3 makes the first random pose come about 2 s in, then every 5 s.
-        // mWaitCount ends the wait after 10 s even without a touch.
+        // aWaitCount ends the wait after 10 s even without a touch.
         mTimeCount = 3;
         mTouchFlag = false;
         mScreenTouch.enabled = true;
 
-        float mWaitCount = 0;
+        float aWaitCount = 0;
 
         while (!mTouchFlag)
         {
             mTimeCount += Time.deltaTime;
-            mWaitCount += Time.deltaTime;
+            aWaitCount += Time.deltaTime;
             if (mTimeCount > 5)
             {
                 // The upper bound of the integer Random.Range is exclusive.
@@ -1345,7 +1345,7 @@ public class MKachaLobbyUI : MBaseUI
             }
             yield return true;
 
-            if (mWaitCount > 10)
+            if (aWaitCount > 10)
             {
                 mTouchFlag = true;
             }
@@ -1974,12 +1974,12 @@ public class MKachaLobbyUI : MBaseUI
         mTouchFlag = false;
         mScreenTouch.enabled = true;
 
-        float mWaitCount = 0;
+        float aWaitCount = 0;
 
         while (!mTouchFlag)
         {
             mTimeCount += Time.deltaTime;
-            mWaitCount += Time.deltaTime;
+            aWaitCount += Time.deltaTime;
             if (mTimeCount > 5)
             {
                 int aIdx = UnityEngine.Random.Range(0, mAnimAy.Length);
@@ -1988,7 +1988,7 @@ public class MKachaLobbyUI : MBaseUI
             }
             yield return true;
 
-            if (mWaitCount > 10)
+            if (aWaitCount > 10)
             {
                 mTouchFlag = true;
             }
@@ -2266,14 +2266,14 @@ public class MKachaLobbyUI : MBaseUI
         mTouchFlag = false;
         mScreenTouch.enabled = true;
 
-        float mWaitCount = 0;
+        float aWaitCount = 0;
 
         // No random poses for equipment: only the touch or the 10 s auto-continue ends the wait.
         while (!mTouchFlag)
         {
-            mWaitCount += Time.deltaTime;
+            aWaitCount += Time.deltaTime;
             yield return true;
-            if (mWaitCount > 10)
+            if (aWaitCount > 10)
             {
                 mTouchFlag = true;
             }
