@@ -20,7 +20,7 @@ public class TSoldierInfoManager
 
 	public static IEnumerator Init()
 	{
-		if (!(Self != null))
+		if (Self == null)
 		{
 			Self = new TSoldierInfoManager();
 			// Only the first Init loads the bundle, and later calls return at once.
@@ -34,7 +34,7 @@ public class TSoldierInfoManager
 		{
 			yield break;
 		}
-		((MBaseUI)Self.mUI).RemoveParent();
+		Self.mUI.RemoveParent();
 		// Detached first, then one frame passes before the atlas, bundle and panel are freed.
 		yield return true;
 		GAltasManger.FreeAltasBundle(Self.mUI.gameObject);
@@ -53,7 +53,7 @@ public class TSoldierInfoManager
 		yield return MGameSys.Self.StartCoroutine(GAltasManger.PlugBackAlta(mObj));
 		mUI = mObj.AddComponent<MSoldierInfoUI>();
 		MGameSys.Self.Anchor2D.AddChild(mUI.gameObject);
-		((MBaseUI)mUI).LocalScale(Vector3.one);
+		mUI.LocalScale(Vector3.one);
 		mUI.mOrinPos = new Vector3(0f, 0f, -168.7473f);
 		// The hide position is 1000 units to the side at the same depth, where the other panels
 		// hide in place.

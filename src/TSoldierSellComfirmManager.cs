@@ -20,7 +20,7 @@ public class TSoldierSellComfirmManager
 	public static IEnumerator Init()
 	{
 		// Calling Init again while Self is set loads nothing, so the panel is built only once.
-		if (!(Self != null))
+		if (Self == null)
 		{
 			Self = new TSoldierSellComfirmManager();
 			yield return MGameSys.Self.StartCoroutine(GAssetDLoad.LoadAsset(CBundle.SellSoldierComfirm, Self.SellSoldierComfirmFinishData));
@@ -29,11 +29,11 @@ public class TSoldierSellComfirmManager
 
 	public static IEnumerator Free()
 	{
-		if (!(Self == null))
+		if (Self != null)
 		{
 			// Waits one frame before detaching and freeing the panel.
 			yield return true;
-			((MBaseUI)Self.mUI).RemoveParent();
+			Self.mUI.RemoveParent();
 			GAltasManger.FreeAltasBundle(Self.mUI.gameObject);
 			GAssetDLoad.FreeBundle(CBundle.SellSoldierComfirm);
 			Self.mUI.Free();

@@ -20,7 +20,7 @@ public class TToolDecomposeComfirmManager
 	public static IEnumerator Init()
 	{
 		// A second Init while Self is set does nothing, so only one panel exists.
-		if (!(Self != null))
+		if (Self == null)
 		{
 			Self = new TToolDecomposeComfirmManager();
 			yield return MGameSys.Self.StartCoroutine(GAssetDLoad.LoadAsset(CBundle.Dismantle, Self.ToolDecomposeComfirmFinishData));
@@ -29,11 +29,11 @@ public class TToolDecomposeComfirmManager
 
 	public static IEnumerator Free()
 	{
-		if (!(Self == null))
+		if (Self != null)
 		{
 			// Waits one frame before freeing.
 			yield return true;
-			((MBaseUI)Self.mUI).RemoveParent();
+			Self.mUI.RemoveParent();
 			GAltasManger.FreeAltasBundle(Self.mUI.gameObject);
 			GAssetDLoad.FreeBundle(CBundle.Dismantle);
 			Self.mUI.Free();
