@@ -45,7 +45,7 @@ public class TBuyPointManager
     IEnumerator MyCardListFinishData(UnityEngine.Object[] iBundle)
     {
         yield return true;
-        GameObject aObj = Extension.Build(iBundle, "MyCardList", "MyCardList");
+        GameObject aObj = iBundle.Build("MyCardList", "MyCardList");
         mUI = aObj.AddComponent<MBuyPointUI>();
         // Kept off screen by 1000 units while the atlases are reattached, then returned.
         mUI.transform.Translate(1000, 0, 0);

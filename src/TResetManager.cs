@@ -46,7 +46,7 @@ public class TResetManager
     {
         yield return true;
 
-        GameObject aMainObj = Extension.Build(iBundle, "Reset", "Reset");
+        GameObject aMainObj = iBundle.Build("Reset", "Reset");
 
         mUI = aMainObj.AddComponent<MResetUI>();
 
@@ -58,8 +58,8 @@ public class TResetManager
         mUI.gameObject.SetActive(false);
         mUI.transform.Translate(-1000, 0, 0);
 
-        Extension.AddChild(MGameSys.Self.Anchor2D, mUI.gameObject);
-        Extension.LocalScale(mUI, Vector3.one);
+        MGameSys.Self.Anchor2D.AddChild(mUI.gameObject);
+        mUI.LocalScale(Vector3.one);
 
         mUI.mOrinPos = mUI.transform.localPosition;
         mUI.HidePos = new Vector3(46.18361f, -27.41017f, -442.9243f);

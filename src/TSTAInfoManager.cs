@@ -45,10 +45,10 @@ public class TSTAInfoManager
     }
 
 
-    IEnumerator STAInfoFinishData(UnityEngine.Object[] iBundle)
+    IEnumerator STAInfoFinishData(Object[] iBundle)
     {
         yield return true;
-        GameObject aMainObj = Extension.Build(iBundle, "STAInfo", "STAInfo");
+        GameObject aMainObj = iBundle.Build("STAInfo", "STAInfo");
         mUI = aMainObj.AddComponent<MSTAInfoUI>();
         // Built off screen, 1000 units to the right, while the atlases are reattached, then moved
         // back and hidden.

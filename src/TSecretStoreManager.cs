@@ -41,10 +41,10 @@ public class TSecretStoreManager
 
     }
 
-    IEnumerator SecretStoreFinishData(UnityEngine.Object[] iBundle)
+    IEnumerator SecretStoreFinishData(Object[] iBundle)
     {
         yield return true;
-        GameObject aMainObj = Extension.Build(iBundle, "JewelStore", "JewelStore");
+        GameObject aMainObj = iBundle.Build("JewelStore", "JewelStore");
         mUI = aMainObj.AddComponent<MSecretStoreUI>();
         // Moved off screen and made active while atlases are reattached, then hidden and moved
         // back.

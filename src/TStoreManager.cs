@@ -43,10 +43,10 @@ public class TStoreManager
 
 
 
-    IEnumerator StoreFinishData(UnityEngine.Object[] iBundle)
+    IEnumerator StoreFinishData(Object[] iBundle)
     {
         yield return true;
-        GameObject aMainObj = Extension.Build(iBundle, "Store", "Store");
+        GameObject aMainObj = iBundle.Build("Store", "Store");
         mUI = aMainObj.AddComponent<MStoreUI>();
         // Off-screen build while the atlases reattach; the panel is hidden before it moves back.
         mUI.transform.Translate(1000, 0, 0);
