@@ -30,24 +30,24 @@ public class MSettingUI : MBaseUI
     /// </summary>
     public void Init ()
     {
-        Extension.FindChild(this, "Frame/Skill").gameObject.LocalPostion(new Vector3(27.62056f, -314, 156.3515f));
-        Extension.FindChild(this, "Frame/BackBtn").gameObject.LocalPostion(new Vector3(213.7886f, -506, 156.3515f));
+        this.FindChild("Frame/Skill").gameObject.LocalPostion(new Vector3(27.62056f, -314, 156.3515f));
+        this.FindChild("Frame/BackBtn").gameObject.LocalPostion(new Vector3(213.7886f, -506, 156.3515f));
 
-        Extension.GetComponent<UISlicedSprite>(this, "Frame/InfoFrame").gameObject.LocalScale(new Vector3(502.1766f, 350, 1));
-        Extension.GetComponent<UISlicedSprite>(this, "Frame/WoodFrame").gameObject.LocalScale(new Vector3(556.2f, 535, 1));
-        Extension.GetComponent<UIButtonOffset>(this, "Frame/BackBtn").enabled = false;
+        this.GetComponent<UISlicedSprite>("Frame/InfoFrame").gameObject.LocalScale(new Vector3(502.1766f, 350, 1));
+        this.GetComponent<UISlicedSprite>("Frame/WoodFrame").gameObject.LocalScale(new Vector3(556.2f, 535, 1));
+        this.GetComponent<UIButtonOffset>("Frame/BackBtn").enabled = false;
 
 
         // The weather row is a copy of the BGM row, so its OnBtn, OffBtn and Word children exist
         // under the same names before the lookups below.
-        GameObject aObj = GBuild.BuildGameObject(Extension.FindChild(this, "Frame/BGM").gameObject);
-        aObj.transform.parent = Extension.FindChild(this, "Frame");
+        GameObject aObj = GBuild.BuildGameObject(this.FindChild("Frame/BGM").gameObject);
+        aObj.transform.parent = this.FindChild("Frame");
         aObj.name = "WeatherEffect";
         aObj.LocalPostion(new Vector3(27.62033f, -394f, 156.3517f));
         aObj.LocalScale(Vector3.one);
 
         // 設定BgmBTN
-        mBtn_BgmOn = Extension.AddComponent<UIButtonMessage>(this, "Frame/BGM/OnBtn");
+        mBtn_BgmOn = this.AddComponent<UIButtonMessage>("Frame/BGM/OnBtn");
 
         // Each button's UIButtonColor is swapped for a UIButton that takes over its tween target,
         // pressed colour and duration; the grey default against a white disabled colour is what
@@ -62,7 +62,7 @@ public class MSettingUI : MBaseUI
         nUIButton.defaultColor = Color.grey;
         Destroy(nUIButtonColor);
 
-        mBtn_BgmOff = Extension.AddComponent<UIButtonMessage>(this, "Frame/BGM/OffBtn");
+        mBtn_BgmOff = this.AddComponent<UIButtonMessage>("Frame/BGM/OffBtn");
 
         nUIButton = mBtn_BgmOff.AddComponent<UIButton>();
         nUIButtonColor = mBtn_BgmOff.GetComponent<UIButtonColor>();
@@ -76,7 +76,7 @@ public class MSettingUI : MBaseUI
 
         // 設定SeBTN
 
-        mBtn_SeOn = Extension.AddComponent<UIButtonMessage>(this, "Frame/Sort/OnBtn");
+        mBtn_SeOn = this.AddComponent<UIButtonMessage>("Frame/Sort/OnBtn");
 
         nUIButton = mBtn_SeOn.AddComponent<UIButton>();
         nUIButtonColor = mBtn_SeOn.GetComponent<UIButtonColor>();
@@ -88,7 +88,7 @@ public class MSettingUI : MBaseUI
         nUIButton.defaultColor = Color.grey;
         Destroy(nUIButtonColor);
 
-        mBtn_SeOff = Extension.AddComponent<UIButtonMessage>(this, "Frame/Sort/OffBtn");
+        mBtn_SeOff = this.AddComponent<UIButtonMessage>("Frame/Sort/OffBtn");
 
         nUIButton = mBtn_SeOff.AddComponent<UIButton>();
         nUIButtonColor = mBtn_SeOff.GetComponent<UIButtonColor>();
@@ -101,7 +101,7 @@ public class MSettingUI : MBaseUI
         Destroy(nUIButtonColor);
 
         //設定graphic
-        mBtn_QualityHigh = Extension.AddComponent<UIButtonMessage>(this, "Frame/Skill/OnBtn");
+        mBtn_QualityHigh = this.AddComponent<UIButtonMessage>("Frame/Skill/OnBtn");
 
         nUIButton = mBtn_QualityHigh.AddComponent<UIButton>();
         nUIButtonColor = mBtn_QualityHigh.GetComponent<UIButtonColor>();
@@ -113,7 +113,7 @@ public class MSettingUI : MBaseUI
         nUIButton.defaultColor = Color.grey;
         Destroy(nUIButtonColor);
 
-        mBtn_QualityLow = Extension.AddComponent<UIButtonMessage>(this, "Frame/Skill/OffBtn");
+        mBtn_QualityLow = this.AddComponent<UIButtonMessage>("Frame/Skill/OffBtn");
 
         nUIButton = mBtn_QualityLow.AddComponent<UIButton>();
         nUIButtonColor = mBtn_QualityLow.GetComponent<UIButtonColor>();
@@ -128,7 +128,7 @@ public class MSettingUI : MBaseUI
 
         //設定WeatherEffect
 
-        mBtn_WeatherEffectOn = Extension.AddComponent<UIButtonMessage>(this, "Frame/WeatherEffect/OnBtn");
+        mBtn_WeatherEffectOn = this.AddComponent<UIButtonMessage>("Frame/WeatherEffect/OnBtn");
 
         nUIButton = mBtn_WeatherEffectOn.AddComponent<UIButton>();
         nUIButtonColor = mBtn_WeatherEffectOn.GetComponent<UIButtonColor>();
@@ -140,7 +140,7 @@ public class MSettingUI : MBaseUI
         nUIButton.defaultColor = Color.grey;
         Destroy(nUIButtonColor);
 
-        mBtn_WeatherEffectOff = Extension.AddComponent<UIButtonMessage>(this, "Frame/WeatherEffect/OffBtn");
+        mBtn_WeatherEffectOff = this.AddComponent<UIButtonMessage>("Frame/WeatherEffect/OffBtn");
 
         nUIButton = mBtn_WeatherEffectOff.AddComponent<UIButton>();
         nUIButtonColor = mBtn_WeatherEffectOff.GetComponent<UIButtonColor>();
@@ -153,33 +153,33 @@ public class MSettingUI : MBaseUI
         Destroy(nUIButtonColor);
 
         // The back button doubles as confirm, so leaving through it saves the pending choices.
-        mBtn_Comfirm = Extension.AddComponent<UIButtonMessage>(this, "Frame/BackBtn");
+        mBtn_Comfirm = this.AddComponent<UIButtonMessage>("Frame/BackBtn");
 
-        mText_Bgm = Extension.GetComponent<TextMesh>(this, "Frame/BGM/Word");
+        mText_Bgm = this.GetComponent<TextMesh>("Frame/BGM/Word");
         TDynamicTextManager.Self.AddFont(mText_Bgm);
         mText_Bgm.text = TUITextManager.Self.GetUIText(200420);
 
-        mText_Se = Extension.GetComponent<TextMesh>(this, "Frame/Sort/Word");
+        mText_Se = this.GetComponent<TextMesh>("Frame/Sort/Word");
         TDynamicTextManager.Self.AddFont(mText_Se);
         mText_Se.text = TUITextManager.Self.GetUIText(200421);
 
-        mText_Quality = Extension.GetComponent<TextMesh>(this, "Frame/Skill/Word");
+        mText_Quality = this.GetComponent<TextMesh>("Frame/Skill/Word");
         TDynamicTextManager.Self.AddFont(mText_Quality);
         mText_Quality.text = TUITextManager.Self.GetUIText(200422);
 
         //WeatherEffect
-        mText_WeatherEffect = Extension.GetComponent<TextMesh>(this, "Frame/WeatherEffect/Word");
+        mText_WeatherEffect = this.GetComponent<TextMesh>("Frame/WeatherEffect/Word");
         TDynamicTextManager.Self.AddFont(mText_WeatherEffect);
         mText_WeatherEffect.text = TUITextManager.Self.GetUIText(200651);
 
-        mText_Comfirm = Extension.GetComponent<TextMesh>(this, "Frame/BackBtn/Word");
+        mText_Comfirm = this.GetComponent<TextMesh>("Frame/BackBtn/Word");
         TDynamicTextManager.Self.AddFont(mText_Comfirm);
         mText_Comfirm.text = TUITextManager.Self.GetUIText(10247);
 
-        mText_Title = Extension.GetComponent<TextMesh>(this, "Frame/Word_Title");
+        mText_Title = this.GetComponent<TextMesh>("Frame/Word_Title");
         TDynamicTextManager.Self.AddFont(mText_Title);
         // The title is the only text wrapped in an explicit black colour tag.
-        mText_Title.text = Extension.ToHtmlColor(TUITextManager.Self.GetUIText(10299), "#000000");
+        mText_Title.text = TUITextManager.Self.GetUIText(10299).ToHtmlColor("#000000");
 
         mBtn_BgmOn.trigger = UIButtonMessage.Trigger.OnClick;
         mBtn_BgmOff.trigger = UIButtonMessage.Trigger.OnClick;
@@ -226,32 +226,32 @@ public class MSettingUI : MBaseUI
         mBtn_Comfirm.functionName = "ComfirmChange";
 
         TextMesh aText;
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/BGM/OnBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/BGM/OnBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200425);
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/BGM/OffBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/BGM/OffBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200426);
 
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/Sort/OnBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/Sort/OnBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200425);
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/Sort/OffBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/Sort/OffBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200426);
 
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/Skill/OnBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/Skill/OnBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200423);
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/Skill/OffBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/Skill/OffBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200424);
 
         //WeatherEffect
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/WeatherEffect/OnBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/WeatherEffect/OnBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200425);
-        aText = Extension.GetComponent<TextMesh>(this, "Frame/WeatherEffect/OffBtn/Word");
+        aText = this.GetComponent<TextMesh>("Frame/WeatherEffect/OffBtn/Word");
         TDynamicTextManager.Self.AddFont(aText);
         aText.text = TUITextManager.Self.GetUIText(200426);
     }
@@ -327,7 +327,7 @@ public class MSettingUI : MBaseUI
             mBtn_QualityHigh.GetComponent<UIButtonOffset>().enabled = false;
             mBtn_QualityHigh.GetComponent<UIButton>().enabled = false;
 
-            TextMesh nProhibitText = Extension.GetComponent<TextMesh>(this, "Frame/Skill/OnBtn/Word");
+            TextMesh nProhibitText = this.GetComponent<TextMesh>("Frame/Skill/OnBtn/Word");
             nProhibitText.text = TUITextManager.Self.GetUIText(200427);
         }
         else
@@ -337,7 +337,7 @@ public class MSettingUI : MBaseUI
             mBtn_QualityHigh.GetComponent<UIButtonOffset>().enabled = true;
             mBtn_QualityHigh.GetComponent<UIButton>().enabled = true;
 
-            TextMesh nProhibitText = Extension.GetComponent<TextMesh>(this, "Frame/Skill/OnBtn/Word");
+            TextMesh nProhibitText = this.GetComponent<TextMesh>("Frame/Skill/OnBtn/Word");
             nProhibitText.text = TUITextManager.Self.GetUIText(200423);
         }
     }
