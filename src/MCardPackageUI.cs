@@ -17,8 +17,8 @@ public class MCardPackageUI : MBaseUI
         // Pack slots 1 to 20 are checked; an ID outside this range is never listed.
         mPackCount = 20;
 
-        mDragPanel = Extension.GetComponent<UIDraggablePanel>(this, "Frame");
-        mPackObj = Extension.FindChild(this, "Frame/Frame").gameObject;
+        mDragPanel = this.GetComponent<UIDraggablePanel>("Frame");
+        mPackObj = this.FindChild("Frame/Frame").gameObject;
 
         int aPackIndex = 0;
         for (int i = 1; i < mPackCount + 1; ++i)
@@ -37,9 +37,9 @@ public class MCardPackageUI : MBaseUI
                 aObj.name = "Pack_" + i;
                 aPackIndex++;
 
-                Extension.GetComponent<UISprite>(aObj, "Box").spriteName = "Card_" + i;
+                aObj.GetComponent<UISprite>("Box").spriteName = "Card_" + i;
 
-                UIButtonMessage aBtn = Extension.AddComponent<UIButtonMessage>(aObj, "Btn");
+                UIButtonMessage aBtn = aObj.AddComponent<UIButtonMessage>("Btn");
                 aBtn.trigger = UIButtonMessage.Trigger.OnClick;
                 aBtn.target = gameObject;
                 aBtn.functionName = "PackEvent";
@@ -48,43 +48,43 @@ public class MCardPackageUI : MBaseUI
                 aBtn.GetComponent<BoxCollider>().center = new Vector3(0, 0, -30);
                 // The item ID is the slot plus 10 (pack 3 becomes 13); PackEvent casts it to byte
                 // as the draw kind.
-                Extension.AddComponent<MItem>(aObj, "Btn").mID = i + 10;
+                aObj.AddComponent<MItem>("Btn").mID = i + 10;
 
-                TextMesh wordText = Extension.GetComponent<TextMesh>(aObj, "Word_Title");
+                TextMesh wordText = aObj.GetComponent<TextMesh>("Word_Title");
                 // Text IDs are offset by slot per field: 240000 is the title, 240100, 240200 and
                 // 240300 are notes, 240400 is the price, and 240500 is Word_1.
                 wordText.text = TUITextManager.Self.GetUIText(240000 + i).ToHtmlColor("#FFFF99");
                 TDynamicTextManager.Self.AddFont(wordText);
 
-                wordText = Extension.GetComponent<TextMesh>(aBtn, "Word");
+                wordText = aBtn.GetComponent<TextMesh>("Word");
                 wordText.text = TUITextManager.Self.GetUIText(10191).ToHtmlColor("#FFFFFF");
                 TDynamicTextManager.Self.AddFont(wordText);
 
-                wordText = Extension.GetComponent<TextMesh>(aObj, "Word_1");
+                wordText = aObj.GetComponent<TextMesh>("Word_1");
                 wordText.text = TUITextManager.Self.GetUIText(240500 + i).ToHtmlColor("#FFFFFF");
                 TDynamicTextManager.Self.AddFont(wordText);
 
-                wordText = Extension.GetComponent<TextMesh>(aObj, "Word_2");
+                wordText = aObj.GetComponent<TextMesh>("Word_2");
                 wordText.text = TUITextManager.Self.GetUIText(200515).ToHtmlColor("#FFFFFF");
                 TDynamicTextManager.Self.AddFont(wordText);
 
-                wordText = Extension.GetComponent<TextMesh>(aObj, "Word_3");
+                wordText = aObj.GetComponent<TextMesh>("Word_3");
                 wordText.text = TUITextManager.Self.GetUIText(200516).ToHtmlColor("#FFFFFF");
                 TDynamicTextManager.Self.AddFont(wordText);
 
-                TextMesh instructionText = Extension.GetComponent<TextMesh>(aObj, "Word_4");
+                TextMesh instructionText = aObj.GetComponent<TextMesh>("Word_4");
                 instructionText.text = TUITextManager.Self.GetUIText(240100 + i).ToHtmlColor("#FFFFFF");
                 TDynamicTextManager.Self.AddFont(instructionText);
 
-                instructionText = Extension.GetComponent<TextMesh>(aObj, "Word_5");
+                instructionText = aObj.GetComponent<TextMesh>("Word_5");
                 instructionText.text = TUITextManager.Self.GetUIText(240200 + i).ToHtmlColor("#FFFFFF");
                 TDynamicTextManager.Self.AddFont(instructionText);
 
-                instructionText = Extension.GetComponent<TextMesh>(aObj, "Word_6");
+                instructionText = aObj.GetComponent<TextMesh>("Word_6");
                 instructionText.text = TUITextManager.Self.GetUIText(240300 + i).ToHtmlColor("#00FFFF");
                 TDynamicTextManager.Self.AddFont(instructionText);
 
-                UILabel priceText = Extension.GetComponent<UILabel>(aObj, "Word_Price");
+                UILabel priceText = aObj.GetComponent<UILabel>("Word_Price");
                 priceText.text = TUITextManager.Self.GetUIText(240400 + i);
 
 
@@ -92,10 +92,10 @@ public class MCardPackageUI : MBaseUI
                 // show.
                 if (i == 15 || i == 20)
                 {
-                    Extension.GetComponent<UISprite>(aObj, "Pic_2").gameObject.SetActive(false);
-                    Extension.GetComponent<UISprite>(aObj, "Pic_3").gameObject.SetActive(false);
-                    Extension.GetComponent<TextMesh>(aObj, "Word_2").gameObject.SetActive(false);
-                    Extension.GetComponent<TextMesh>(aObj, "Word_3").gameObject.SetActive(false);
+                    aObj.GetComponent<UISprite>("Pic_2").gameObject.SetActive(false);
+                    aObj.GetComponent<UISprite>("Pic_3").gameObject.SetActive(false);
+                    aObj.GetComponent<TextMesh>("Word_2").gameObject.SetActive(false);
+                    aObj.GetComponent<TextMesh>("Word_3").gameObject.SetActive(false);
                 }
             }
         }
