@@ -100,13 +100,13 @@ public class MFindSourceUI : MBaseUI
         if(mMaterialData.MaterialID == 0)
             return;
 
-        bool IsGoto = false;
+        bool aIsGoto = false;
         // At most two sources are listed. A blank line separates the first entry from the second.
         for(int i = 0; i < 2; i++)
         {
             if (mMaterialData.Source[i] == 1)   //元勇武战
             {
-                IsGoto = true;
+                aIsGoto = true;
                 TFileYYWarDataC aWar = TFileYYWar.Self.FindWar(mMaterialData.WarID[i]);
                 aContent += (i + 1).ToString() + "." + TUITextManager.Self.GetUIText(10268) + "-";
                 // MWN values 1 and 2 both show the same text, and any other value adds nothing.
@@ -119,7 +119,7 @@ public class MFindSourceUI : MBaseUI
             }
             else if (mMaterialData.Source[i] == 2)  //特殊战
             {
-                IsGoto = true;
+                aIsGoto = true;
                 aContent += (i + 1).ToString() + "." + TUITextManager.Self.GetUIText(21508) + "-" + TUITextManager.Self.GetUIText(mMaterialData.WarNameID[i]);
             }
             else if (mMaterialData.Source[i] == 3)  //据点
@@ -140,7 +140,7 @@ public class MFindSourceUI : MBaseUI
         // Text is wrapped at 40 characters. The Go button shows only when a source is a war
         // (source 1 or 2).
         mContentText.text = aContent.ToNewline(40);
-        if (IsGoto)
+        if (aIsGoto)
         {
             mGoBtn.gameObject.SetActive(true);
         }
