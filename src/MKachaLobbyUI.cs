@@ -90,12 +90,12 @@ public class MKachaLobbyUI : MBaseUI
     {
         UILabel aLabel = Extension.GetComponent<UILabel>(this, "BackBtn/Word");
         aLabel.text = TUITextManager.Self.GetUIText(10009);
-		mBackBtn = Extension.FindChild(gameObject,"BackBtn").gameObject;
-        mGoBtn = Extension.FindChild(gameObject, "KachaBtn").gameObject;
+		mBackBtn = gameObject.FindChild("BackBtn").gameObject;
+        mGoBtn = gameObject.FindChild("KachaBtn").gameObject;
         // Moves the go button, its arrow and its collider to this screen's layout. The collider is
         // enlarged to 300x600 and shifted up, so taps near the button still count.
         mGoBtn.transform.localPosition = new Vector3(85, -320, 0);
-        Extension.FindChild(mGoBtn, "KachaTurnArrow").localPosition = new Vector3(-52, 4, 0); 
+        mGoBtn.FindChild("KachaTurnArrow").localPosition = new Vector3(-52, 4, 0); 
         mBackBtnMsg = mBackBtn.AddComponent<UIButtonMessage>();
         mGoBtnMsg = mGoBtn.AddComponent<UIButtonMessage>();
         mBackBtnMsg.target = gameObject;
@@ -105,11 +105,11 @@ public class MKachaLobbyUI : MBaseUI
         (mGoBtn.collider as BoxCollider).center = new Vector3(-47.4f, 200, 0);
         (mGoBtn.collider as BoxCollider).size = new Vector3(300, 600, 250);
 
-        GameObject aObj = Extension.FindChild(this, "Word_Title").gameObject;
+        GameObject aObj = this.FindChild("Word_Title").gameObject;
         mTitle = aObj.GetComponent<UILabel>();
         mTitle.pivot = UIWidget.Pivot.Center;
 
-        mTitleBg = Extension.FindChild(this, "TitleBg").gameObject;
+        mTitleBg = this.FindChild("TitleBg").gameObject;
 
         // Both button colliders get a depth of 250, so they win raycasts over the 3D scene behind
         // them.
@@ -337,7 +337,7 @@ public class MKachaLobbyUI : MBaseUI
         // by name, so they render with the editor's shaders.
         if (Application.isEditor)
         {
-            SkinnedMeshRenderer[] aRAy = Extension.FindChild(mTurnEggMachine, "j4001_k").GetComponents<SkinnedMeshRenderer>();
+            SkinnedMeshRenderer[] aRAy = mTurnEggMachine.FindChild("j4001_k").GetComponents<SkinnedMeshRenderer>();
 
             foreach (SkinnedMeshRenderer aR in aRAy)
             {
@@ -352,10 +352,10 @@ public class MKachaLobbyUI : MBaseUI
         }
 
         // Parents the machine to the lobby map and fixes its pose and its 0.1 scale there.
-        Extension.AddChild(MLobbyMap.Self.mMapObj, mTurnEggMachine);
-        Extension.LocalPostion(mTurnEggMachine.gameObject, new Vector3(-0.198423f, -0.1902745f, 0));
+        MLobbyMap.Self.mMapObj.AddChild(mTurnEggMachine);
+        mTurnEggMachine.gameObject.LocalPostion(new Vector3(-0.198423f, -0.1902745f, 0));
         mTurnEggMachine.gameObject.transform.localEulerAngles = new Vector3(23.42784f, 90, 90);
-        Extension.LocalScale(mTurnEggMachine.gameObject, new Vector3(0.1f, 0.1f, 0.1f));
+        mTurnEggMachine.gameObject.LocalScale(new Vector3(0.1f, 0.1f, 0.1f));
     }
 
     /// <summary>
@@ -369,27 +369,27 @@ public class MKachaLobbyUI : MBaseUI
     {
         mEggMats = new Material[19];
 
-        mEggMats[0] = Extension.FindChild(mTurnEggMachine,"j4001_k").renderer.materials[2];
+        mEggMats[0] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[2];
 
-        mEggMats[1] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[11];
-        mEggMats[2] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[12];
-        mEggMats[3] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[13];
-        mEggMats[4] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[14];
-        mEggMats[5] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[15];
-        mEggMats[6] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[16];
-        mEggMats[7] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[17];
-        mEggMats[8] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[18];
-        mEggMats[9] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[19];
-        mEggMats[10] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[20];
+        mEggMats[1] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[11];
+        mEggMats[2] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[12];
+        mEggMats[3] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[13];
+        mEggMats[4] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[14];
+        mEggMats[5] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[15];
+        mEggMats[6] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[16];
+        mEggMats[7] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[17];
+        mEggMats[8] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[18];
+        mEggMats[9] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[19];
+        mEggMats[10] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[20];
 
-        mEggMats[11] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[3];
-        mEggMats[12] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[4];
-        mEggMats[13] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[5];
-        mEggMats[14] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[6];
-        mEggMats[15] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[7];
-        mEggMats[16] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[8];
-        mEggMats[17] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[9];
-        mEggMats[18] = Extension.FindChild(mTurnEggMachine, "j4001_k").renderer.materials[10];
+        mEggMats[11] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[3];
+        mEggMats[12] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[4];
+        mEggMats[13] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[5];
+        mEggMats[14] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[6];
+        mEggMats[15] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[7];
+        mEggMats[16] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[8];
+        mEggMats[17] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[9];
+        mEggMats[18] = mTurnEggMachine.FindChild("j4001_k").renderer.materials[10];
 
         // Texture source table: mEggTextures[i] is the texture of material slot i+3. For example,
         // mEggTextures[0] comes from slot 3 and mEggTextures[7] from slot 10. Index 7 is read by
@@ -411,33 +411,33 @@ public class MKachaLobbyUI : MBaseUI
     void PrepareAvatars()
     {
         mCapsuleContent = new GameObject("Capsule_Content");      
-        Extension.AddChild(mTurnEggMachine,mCapsuleContent);
-        Extension.LocalPostion(mCapsuleContent, Vector3.zero);
-        Extension.LocalScale(mCapsuleContent, new Vector3(0.0001f, 0.0001f, 0.0001f));
+        mTurnEggMachine.AddChild(mCapsuleContent);
+        mCapsuleContent.LocalPostion(Vector3.zero);
+        mCapsuleContent.LocalScale(new Vector3(0.0001f, 0.0001f, 0.0001f));
         mCapsuleContent.AddComponent<TweenScale>();
         mCapsuleContent.AddComponent<TweenPosition>();
 
         GameObject aObj = new GameObject("Avatar");
-        Extension.AddChild(mCapsuleContent, aObj);
-        Extension.LocalPostion(aObj, Vector3.zero);
-        Extension.LocalScale(aObj, Vector3.one);
+        mCapsuleContent.AddChild(aObj);
+        aObj.LocalPostion(Vector3.zero);
+        aObj.LocalScale(Vector3.one);
         aObj.AddComponent<Avatar>();
         mAvatar = aObj.AddComponent<SangoAvatar>();
         // Hides the shadow that SangoAvatar adds, which would float in mid-air inside the capsule.
-        Extension.FindChild(mAvatar.gameObject,"shadow(Clone)").gameObject.SetActive(false);
+        mAvatar.gameObject.FindChild("shadow(Clone)").gameObject.SetActive(false);
 
         aObj = new GameObject("Bado");
-        Extension.AddChild(MLobbyMap.Self.mMapObj, aObj);
-        Extension.LocalPostion(aObj, Vector3.zero);
-        Extension.LocalScale(aObj, new Vector3(0.1f, 0.1f, 0.1f));
+        MLobbyMap.Self.mMapObj.AddChild(aObj);
+        aObj.LocalPostion(Vector3.zero);
+        aObj.LocalScale(new Vector3(0.1f, 0.1f, 0.1f));
         aObj.AddComponent<Avatar>();
         mBado = aObj.AddComponent<SangoAvatar>();
-        Extension.FindChild(mBado.gameObject, "shadow(Clone)").gameObject.SetActive(false);
+        mBado.gameObject.FindChild("shadow(Clone)").gameObject.SetActive(false);
         Extension.AddComponent<TweenPosition>(mBado);
 
         GameObject aEffect = Resources.Load("Puzzle/E00619_e") as GameObject;
         mEffectObj = GBuild.BuildGameObject(aEffect);
-        Extension.AddChild(mTurnEggMachine, mEffectObj);
+        mTurnEggMachine.AddChild(mEffectObj);
         mEffectObj.SetActive(false);
     }
 
@@ -453,8 +453,8 @@ public class MKachaLobbyUI : MBaseUI
         {
             mIconArray[i] = new GameObject("Icon_" + i);
             mIconArray[i].transform.parent = transform;
-            Extension.LocalScale(mIconArray[i],Vector3.one);
-            Extension.LocalPostion(mIconArray[i],Vector3.zero);
+            mIconArray[i].LocalScale(Vector3.one);
+            mIconArray[i].LocalPostion(Vector3.zero);
             mIconArray[i].AddComponent<TweenPosition>().enabled = false;
             mIconArray[i].AddComponent<TweenScale>().enabled = false;
             mIconArray[i].SetActive(false);
@@ -505,14 +505,14 @@ public class MKachaLobbyUI : MBaseUI
         // 30° apart. The reveals later move icon 0 to its own position; its turn is undone below.
         for (int i = 0; i < 10; i++)
         {
-            Extension.LocalPostion(mIconArray[0], new Vector3(0, 240, 0));
+            mIconArray[0].LocalPostion(new Vector3(0, 240, 0));
             mIconArray[0].transform.RotateAround(transform.position, Vector3.back, 30 * i - 135);
 
             mPosAy2[i] = mIconArray[0].transform.localPosition;
         }
 
-        Extension.LocalScale(mIconArray[10], new Vector3(2, 2, 2));
-        Extension.LocalPostion(mIconArray[0], new Vector3(0, 240, 0));
+        mIconArray[10].LocalScale(new Vector3(2, 2, 2));
+        mIconArray[0].LocalPostion(new Vector3(0, 240, 0));
         mIconArray[0].transform.RotateAround(transform.position,Vector3.back,180);
         mIconArray[0].transform.localRotation = Quaternion.identity;
         mPosAy1[10] = new Vector3(0, 0, 0);
@@ -528,9 +528,9 @@ public class MKachaLobbyUI : MBaseUI
     {
         GameObject aObj = new GameObject("KachaTouchScreen");
         BoxCollider aCollider = aObj.AddComponent<BoxCollider>();
-        Extension.AddChild(MGameSys.Self.Anchor2D,aObj);
-        Extension.LocalPostion(aObj,Vector3.zero);
-        Extension.LocalScale(aObj, new Vector3(660, 1000, 1));
+        MGameSys.Self.Anchor2D.AddChild(aObj);
+        aObj.LocalPostion(Vector3.zero);
+        aObj.LocalScale(new Vector3(660, 1000, 1));
         mScreenTouch = aObj.AddComponent<UIButtonMessage>();
         mScreenTouch.target = gameObject;
         mScreenTouch.functionName = "ScreenTouchEvent";
@@ -705,7 +705,7 @@ public class MKachaLobbyUI : MBaseUI
 
                     aData.TitleText = TUITextManager.Self.GetUIText(10053);
                     aData.OkEvent = OnComfirmRareKacha;
-                    aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200765), 26);
+                    aData.ContentText = TUITextManager.Self.GetUIText(200765).ToNewline(26);
 
                     MInfoBox.Self.ShowBox(aData);
                 }
@@ -719,7 +719,7 @@ public class MKachaLobbyUI : MBaseUI
                 mGoBtnMsg.enabled = false;
 
                 aData.TitleText = TUITextManager.Self.GetUIText(10053);
-                aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200124), 26);
+                aData.ContentText = TUITextManager.Self.GetUIText(200124).ToNewline(26);
 
                 aData.OkEvent = OnComfirmRareKacha10;
                 MInfoBox.Self.ShowBox(aData);
@@ -728,7 +728,7 @@ public class MKachaLobbyUI : MBaseUI
                 mGoBtnMsg.enabled = false;
 
                 aData.TitleText = TUITextManager.Self.GetUIText(10053);
-                aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200124), 26);
+                aData.ContentText = TUITextManager.Self.GetUIText(200124).ToNewline(26);
 
                 aData.OkEvent = OnComfirmRareKacha10_2;
                 MInfoBox.Self.ShowBox(aData);
@@ -738,13 +738,13 @@ public class MKachaLobbyUI : MBaseUI
                 aData.TitleText = TUITextManager.Self.GetUIText(10054);
                 if (GManData.mPlayer.FShip >= 1000)
                 {
-                    aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200125), 26);
+                    aData.ContentText = TUITextManager.Self.GetUIText(200125).ToNewline(26);
                     aData.OkEvent = OnComfirmFriendKacha10;
                     MInfoBox.Self.ShowBox(aData);
                 }
                 else
                 {
-                    aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200109), 26);
+                    aData.ContentText = TUITextManager.Self.GetUIText(200109).ToNewline(26);
                     aData.OkEvent = OnComfirmFriendKacha;
                     MInfoBox.Self.ShowBox(aData);
                 }
@@ -755,13 +755,13 @@ public class MKachaLobbyUI : MBaseUI
                 aData.TitleText = TUITextManager.Self.GetUIText(10055);
                 if (GManData.mPlayer.SMoney >= 10000)
                 {
-                    aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200126), 26);
+                    aData.ContentText = TUITextManager.Self.GetUIText(200126).ToNewline(26);
                     aData.OkEvent = OnComfirmSilverKacha10;
                     MInfoBox.Self.ShowBox(aData);
                 }
                 else
                 {
-                    aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200110), 26);
+                    aData.ContentText = TUITextManager.Self.GetUIText(200110).ToNewline(26);
                     aData.OkEvent = OnComfirmSilverKacha;
                     MInfoBox.Self.ShowBox(aData);
                 }
@@ -775,7 +775,7 @@ public class MKachaLobbyUI : MBaseUI
                     return;
                 }
                 aData.TitleText = TUITextManager.Self.GetUIText(200767);
-                aData.ContentText = Extension.ToNewline(TUITextManager.Self.GetUIText(200108), 26);
+                aData.ContentText = TUITextManager.Self.GetUIText(200108).ToNewline(26);
                 aData.OkEvent = OnComfirmDiamondKacha;
                 MInfoBox.Self.ShowBox(aData);
                 break;
@@ -1165,8 +1165,8 @@ public class MKachaLobbyUI : MBaseUI
 
         // Restarts the content from near-zero scale at the machine origin, so an earlier reveal's
         // end state does not show through.
-        Extension.LocalPostion(mCapsuleContent, Vector3.zero);
-        Extension.LocalScale(mCapsuleContent, new Vector3(0.0001f, 0.0001f, 0.0001f));
+        mCapsuleContent.LocalPostion(Vector3.zero);
+        mCapsuleContent.LocalScale(new Vector3(0.0001f, 0.0001f, 0.0001f));
         mCapsuleContent.SetActive(true);
         mEffectObj.SetActive(false);
         mAvatar.Clear();
@@ -1176,14 +1176,14 @@ public class MKachaLobbyUI : MBaseUI
         yield return MGameSys.DoStartCoroutine(mAvatar.SetNPCID(iGetID, GMark.Is(iMark, 1)));
         yield return MGameSys.DoStartCoroutine(mAvatar.SetWeapon(iGetWID, true));
 
-        Extension.LocalScale(mAvatar.mAvatar, mAvatar.mAvatar.mOrigScale);
+        mAvatar.mAvatar.LocalScale(mAvatar.mAvatar.mOrigScale);
 
         MGameSys.DoStartCoroutine(mAvatar.PlayAnim(eSangoAnim.Idle));
 
         mAvatar.mShadow.SetActive(false);
         mAvatar.SetBossParticleVisible(false);
 
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.gameObject.SetActive(true);
 
         // The helper NPC (Bado) depends on EME. The default is the same NPC as EME 3.
@@ -1210,9 +1210,9 @@ public class MKachaLobbyUI : MBaseUI
         }
         
         // Bado is re-placed after loading, because SetNPCID may rebuild the model.
-        Extension.LocalScale(mBado.oRole, mBado.mAvatar.mOrigScale);
+        mBado.oRole.LocalScale(mBado.mAvatar.mOrigScale);
         mBado.mShadow.SetActive(false);
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.transform.localRotation = Quaternion.Euler(new Vector3(47, 270, 270));
 
 
@@ -1294,7 +1294,7 @@ public class MKachaLobbyUI : MBaseUI
         // the running cutscene, so the reveal continues from the same state as an unskipped run.
         if (mSkipped)
         {
-            Extension.LocalPostion(mBado.gameObject,new Vector3(3.5f, -98.8f, 32.0f));
+            mBado.gameObject.LocalPostion(new Vector3(3.5f, -98.8f, 32.0f));
             mBado.gameObject.SetActive(false);
 
             MGameSys.Self.mCamera3D.transform.position = new Vector3(-2.447815f, -98.50779f, 38.13783f);
@@ -1314,8 +1314,8 @@ public class MKachaLobbyUI : MBaseUI
         // effect appears.
         yield return new WaitForSeconds(2.1f);
 
-        Extension.LocalPostion(mEffectObj, new Vector3(0.1022435f, 0.28f, 0.864431f));
-        Extension.LocalScale(mEffectObj, new Vector3(0.2f, 0.2f, 0.2f));
+        mEffectObj.LocalPostion(new Vector3(0.1022435f, 0.28f, 0.864431f));
+        mEffectObj.LocalScale(new Vector3(0.2f, 0.2f, 0.2f));
         mEffectObj.SetActive(true);
 
 
@@ -1487,7 +1487,7 @@ public class MKachaLobbyUI : MBaseUI
         mEffectObj.SetActive(false);
         mAvatar.Clear();
 
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.gameObject.SetActive(true);
 
         switch (aData[0].EME)
@@ -1512,9 +1512,9 @@ public class MKachaLobbyUI : MBaseUI
                 break;
         }
 
-        Extension.LocalScale(mBado.oRole, mBado.mAvatar.mOrigScale);
+        mBado.oRole.LocalScale(mBado.mAvatar.mOrigScale);
         mBado.mShadow.SetActive(false);
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.transform.localRotation = Quaternion.Euler(new Vector3(47, 270, 270));
 
         TCutsceneMgr.Self.StartCutscene(TCutsceneType.CY_Kacha_1_3);
@@ -1570,7 +1570,7 @@ public class MKachaLobbyUI : MBaseUI
 
         if (mSkipped)
         {
-            Extension.LocalPostion(mBado.gameObject, new Vector3(3.5f, -98.8f, 32.0f));
+            mBado.gameObject.LocalPostion(new Vector3(3.5f, -98.8f, 32.0f));
             mBado.gameObject.SetActive(false);
 
             MGameSys.Self.mCamera3D.transform.position = new Vector3(-2.447815f, -98.50779f, 38.13783f);
@@ -1587,7 +1587,7 @@ public class MKachaLobbyUI : MBaseUI
             // 110 apart, with rows 125 apart. For example, i=7 goes from (1110,-145) to
             // (-20,-145). The 0.00001 s duration makes each move effectively instant, and the
             // delay of i*0.25 staggers them, so the last icon appears at 2.25 s.
-            Extension.LocalPostion(mIconArray[i], new Vector3(890 + i % 5 * 110, -20 - 125 * (i / 5), 0));
+            mIconArray[i].LocalPostion(new Vector3(890 + i % 5 * 110, -20 - 125 * (i / 5), 0));
             aIconPos[i].from = new Vector3(890 + i % 5 * 110, -20 - 125 * (i / 5), 0);
             aIconPos[i].to = new Vector3(-240 + i % 5 * 110, -20 - 125 * (i / 5), 0);
             aIconPos[i].duration = 0.00001f;
@@ -1787,8 +1787,8 @@ public class MKachaLobbyUI : MBaseUI
 
         mSkipped = false;
 
-        Extension.LocalPostion(mCapsuleContent, Vector3.zero);
-        Extension.LocalScale(mCapsuleContent, new Vector3(0.0001f, 0.0001f, 0.0001f));
+        mCapsuleContent.LocalPostion(Vector3.zero);
+        mCapsuleContent.LocalScale(new Vector3(0.0001f, 0.0001f, 0.0001f));
         mCapsuleContent.SetActive(true);
         mEffectObj.SetActive(false);
         mAvatar.Clear();
@@ -1797,13 +1797,13 @@ public class MKachaLobbyUI : MBaseUI
         yield return MGameSys.DoStartCoroutine(mAvatar.SetNPCID(iGetID[10], GMark.Is(iMark[10], 1)));
         yield return MGameSys.DoStartCoroutine(mAvatar.SetWeapon(iGetWID[10], true));
 
-        Extension.LocalScale(mAvatar.mAvatar, mAvatar.mAvatar.mOrigScale);
+        mAvatar.mAvatar.LocalScale(mAvatar.mAvatar.mOrigScale);
         MGameSys.DoStartCoroutine(mAvatar.PlayAnim(eSangoAnim.Idle));
 
         mAvatar.mShadow.SetActive(false);
         mAvatar.SetBossParticleVisible(false);
 
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.gameObject.SetActive(true);
 
         switch (aData[10].EME)
@@ -1828,9 +1828,9 @@ public class MKachaLobbyUI : MBaseUI
                 break;
         }
 
-        Extension.LocalScale(mBado.oRole, mBado.mAvatar.mOrigScale);
+        mBado.oRole.LocalScale(mBado.mAvatar.mOrigScale);
         mBado.mShadow.SetActive(false);
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.transform.localRotation = Quaternion.Euler(new Vector3(47, 270, 270));
 
         TCutsceneMgr.Self.StartCutscene(TCutsceneType.CY_Kacha_1_3);
@@ -1888,7 +1888,7 @@ public class MKachaLobbyUI : MBaseUI
 
         if (mSkipped)
         {
-            Extension.LocalPostion(mBado.gameObject, new Vector3(3.5f, -98.8f, 32.0f));
+            mBado.gameObject.LocalPostion(new Vector3(3.5f, -98.8f, 32.0f));
             mBado.gameObject.SetActive(false);
 
             // This skip framing differs from the single and ten-draw reveals.
@@ -1902,7 +1902,7 @@ public class MKachaLobbyUI : MBaseUI
         // so the last one starts at 0.9 s. The featured icon 10 starts at 1.0 s at double size.
         for (int i = 0; i < 10; i++)
         {
-            Extension.LocalPostion(mIconArray[i], mPosAy1[i]);
+            mIconArray[i].LocalPostion(mPosAy1[i]);
             aIconPos[i].from = mPosAy1[i];
             aIconPos[i].to = mPosAy2[i];
             aIconPos[i].duration = 0.15f;
@@ -1920,7 +1920,7 @@ public class MKachaLobbyUI : MBaseUI
             mIconArray[i].SetActive(true);
         }
 
-        Extension.LocalPostion(mIconArray[10], mPosAy1[10]);
+        mIconArray[10].LocalPostion(mPosAy1[10]);
         aIconPos[10].from = mPosAy1[10];
         aIconPos[10].to = mPosAy2[10];
         aIconPos[10].duration = 0.15f;
@@ -1960,8 +1960,8 @@ public class MKachaLobbyUI : MBaseUI
 
         yield return new WaitForSeconds(2.1f);
 
-        Extension.LocalPostion(mEffectObj, new Vector3(0.1022435f, 0.28f, 0.864431f));
-        Extension.LocalScale(mEffectObj, new Vector3(0.2f, 0.2f, 0.2f));
+        mEffectObj.LocalPostion(new Vector3(0.1022435f, 0.28f, 0.864431f));
+        mEffectObj.LocalScale(new Vector3(0.2f, 0.2f, 0.2f));
         mEffectObj.SetActive(true);
 
         yield return new WaitForSeconds(1f);
@@ -1999,7 +1999,7 @@ public class MKachaLobbyUI : MBaseUI
         // Icons shrink away toward mPosAy3 with the same 0.1 s stagger.
         for (int i = 0; i < 10; i++)
         {
-            Extension.LocalPostion(mIconArray[i], mPosAy2[i]);
+            mIconArray[i].LocalPostion(mPosAy2[i]);
             aIconPos[i].from = mPosAy2[i];
             aIconPos[i].to = mPosAy3[i];
             aIconPos[i].duration = 0.15f;
@@ -2107,8 +2107,8 @@ public class MKachaLobbyUI : MBaseUI
 
         mSkipped = false;
 
-        Extension.LocalPostion(mCapsuleContent, Vector3.zero);
-        Extension.LocalScale(mCapsuleContent, new Vector3(0.0001f, 0.0001f, 0.0001f));
+        mCapsuleContent.LocalPostion(Vector3.zero);
+        mCapsuleContent.LocalScale(new Vector3(0.0001f, 0.0001f, 0.0001f));
         mCapsuleContent.SetActive(true);
         mEffectObj.SetActive(false);
         mAvatar.Clear();
@@ -2124,7 +2124,7 @@ public class MKachaLobbyUI : MBaseUI
 
         mAvatar.mShadow.SetActive(false);
 
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.gameObject.SetActive(true);
 
         // Status picks Bado with the same table as EME in the character reveals.
@@ -2149,9 +2149,9 @@ public class MKachaLobbyUI : MBaseUI
                 yield return MGameSys.DoStartCoroutine(mBado.SetNPCID(55));
                 break;
         }
-        Extension.LocalScale(mBado.oRole, mBado.mAvatar.mOrigScale);
+        mBado.oRole.LocalScale(mBado.mAvatar.mOrigScale);
         mBado.mShadow.SetActive(false);
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.transform.localRotation = Quaternion.Euler(new Vector3(47, 270, 270));
 
         TCutsceneMgr.Self.StartCutscene(TCutsceneType.CY_Kacha_1_3);
@@ -2223,7 +2223,7 @@ public class MKachaLobbyUI : MBaseUI
 
         if (mSkipped)
         {
-            Extension.LocalPostion(mBado.gameObject, new Vector3(3.5f, -98.8f, 32.0f));
+            mBado.gameObject.LocalPostion(new Vector3(3.5f, -98.8f, 32.0f));
             mBado.gameObject.SetActive(false);
 
             MGameSys.Self.mCamera3D.transform.position = new Vector3(-2.447815f, -98.50779f, 38.13783f);
@@ -2251,8 +2251,8 @@ public class MKachaLobbyUI : MBaseUI
 
         yield return new WaitForSeconds(2.1f);
 
-        Extension.LocalPostion(mEffectObj, new Vector3(0.1022435f, 0.28f, 0.864431f));
-        Extension.LocalScale(mEffectObj, new Vector3(0.2f, 0.2f, 0.2f));
+        mEffectObj.LocalPostion(new Vector3(0.1022435f, 0.28f, 0.864431f));
+        mEffectObj.LocalScale(new Vector3(0.2f, 0.2f, 0.2f));
         mEffectObj.SetActive(true);
         // mIconArray[0] is shown in both paths. Under cIsModelFullAnim it was not refilled by
         // SetEquipPic, so it keeps whatever it last held.
@@ -2390,15 +2390,15 @@ public class MKachaLobbyUI : MBaseUI
 
         mSkipped = false;
 
-        Extension.LocalPostion(mCapsuleContent, Vector3.zero);
-        Extension.LocalScale(mCapsuleContent, new Vector3(0.0001f, 0.0001f, 0.0001f));
+        mCapsuleContent.LocalPostion(Vector3.zero);
+        mCapsuleContent.LocalScale(new Vector3(0.0001f, 0.0001f, 0.0001f));
         // Content stays hidden: equipment batches show icons only.
         mCapsuleContent.SetActive(false);
         mEffectObj.SetActive(false);
         mAvatar.Clear();
         mAvatar.mShadow.SetActive(false);
 
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.gameObject.SetActive(true);
 
         switch (aData[0].Status)
@@ -2422,9 +2422,9 @@ public class MKachaLobbyUI : MBaseUI
                 yield return MGameSys.DoStartCoroutine(mBado.SetNPCID(55));
                 break;
         }
-        Extension.LocalScale(mBado.oRole, mBado.mAvatar.mOrigScale);
+        mBado.oRole.LocalScale(mBado.mAvatar.mOrigScale);
         mBado.mShadow.SetActive(false);
-        Extension.LocalPostion(mBado, new Vector3(0.2286675f, 0, 0));
+        mBado.LocalPostion(new Vector3(0.2286675f, 0, 0));
         mBado.transform.localRotation = Quaternion.Euler(new Vector3(47, 270, 270));
 
         TCutsceneMgr.Self.StartCutscene(TCutsceneType.CY_Kacha_1_3);
@@ -2480,7 +2480,7 @@ public class MKachaLobbyUI : MBaseUI
 
         if (mSkipped)
         {
-            Extension.LocalPostion(mBado.gameObject, new Vector3(3.5f, -98.8f, 32.0f));
+            mBado.gameObject.LocalPostion(new Vector3(3.5f, -98.8f, 32.0f));
             mBado.gameObject.SetActive(false);
 
             MGameSys.Self.mCamera3D.transform.position = new Vector3(-2.447815f, -98.50779f, 38.13783f);
@@ -2493,7 +2493,7 @@ public class MKachaLobbyUI : MBaseUI
 
         for (int i = 0; i < 10; i++)
         {
-            Extension.LocalPostion(mIconArray[i], new Vector3(890 + i % 5 * 110, -20 - 125 * (i / 5), 0));
+            mIconArray[i].LocalPostion(new Vector3(890 + i % 5 * 110, -20 - 125 * (i / 5), 0));
             aIconPos[i].from = new Vector3(890 + i % 5 * 110, -20 - 125 * (i / 5), 0);
             aIconPos[i].to = new Vector3(-240 + i % 5 * 110, -20 - 125 * (i / 5), 0);
             aIconPos[i].duration = 0.00001f;
