@@ -1,5 +1,4 @@
 using System;
-using System.Xml.Serialization;
 using UnityEngine;
 
 //  Server端處理關卡
@@ -990,7 +989,7 @@ public class GMsgWar
 
                     // The packet fields are read strictly in order: result flag, three seeds,
                     // player team, enemy team. Reading one out of order shifts every later field.
-                    mPvPResult = (iMsg.GetMsgToByte() == 0) ? false : true;
+                    mPvPResult = iMsg.GetMsgToByte() != 0;
 
                     int seed1 = iMsg.GetMsgToInt();
                     int seed2 = iMsg.GetMsgToInt();
@@ -1076,7 +1075,7 @@ public class GMsgWar
             case 1:
                 try
                 {
-                    mPvPResult = (iMsg.GetMsgToByte() == 0) ? false : true;
+                    mPvPResult = iMsg.GetMsgToByte() != 0;
 
                     int seed1 = iMsg.GetMsgToInt();
                     int seed2 = iMsg.GetMsgToInt();

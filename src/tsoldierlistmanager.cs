@@ -25,7 +25,7 @@ public class TSoldierListManager
         {
             mSoldierInfo[i].Serial = System.Convert.ToUInt32(Random.Range(1, 1000));
             mSoldierInfo[i].ID = System.Convert.ToUInt16(Random.Range(1, 3));
-            mSoldierInfo[i].IsUse = Random.Range(1, 3)==1?true:false;
+            mSoldierInfo[i].IsUse = Random.Range(1, 3) == 1;
         }
     }
 
