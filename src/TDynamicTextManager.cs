@@ -12,6 +12,12 @@ public class TDynamicTextManager
 	Font mFont;
 	string mStr;
 	
+	/// <summary>The glyph size of the text: 24 on large or high-dpi screens, else 16.</summary>
+	static int GlyphSize
+	{
+		get { return GSystem.ViewSize > 7.0f || Screen.dpi > 200 ? 24 : 16; }
+	}
+	
 	public static IEnumerator Init()
 	{
 		if(Self != null) yield break;
@@ -27,7 +33,7 @@ public class TDynamicTextManager
 		// Pre-requests capital letters at the size AddFont gives the text, so they are in the
 		// texture from the start.
 		Self.mFont.RequestCharactersInTexture("ABCDEFGHIJKLMNOPQRSTUVWXYZ"
-		,GSystem.ViewSize > 7.0f || Screen.dpi > 200 ? 24 : 16);
+		,GlyphSize);
 	}
 	
 	IEnumerator FontFinishData(UnityEngine.Object[] iBundle)
@@ -39,7 +45,7 @@ public class TDynamicTextManager
 		Self.mStr=string.Empty;
 		
 		Self.mFont.RequestCharactersInTexture("ABCDEFGHIJKLMNOPQRSTUVWXYZ"
-		,GSystem.ViewSize > 7.0f || Screen.dpi > 200 ? 24 : 16);
+		,GlyphSize);
 	}
 	
 	public static IEnumerator Free()
@@ -56,18 +62,10 @@ public class TDynamicTextManager
 		iObj.font = mFont;
 		iObj.renderer.material = mFont.material;
 		
-		// Large or high-dpi screens use a 24 pt glyph size and others use 16. characterSize is
-		// scaled so the shown size stays the same, e.g. 32 to 24 multiplies it by 1.33.
-		if(GSystem.ViewSize > 7.0f || Screen.dpi > 200)
-		{		
-			iObj.characterSize *= iObj.fontSize/24.0f;
-			iObj.fontSize = 24;
-		}
-		else
-		{
-			iObj.characterSize *= iObj.fontSize/16.0f;
-			iObj.fontSize = 16;			
-		}
+		// characterSize is scaled so the shown size stays the same, e.g. 32 to 24 multiplies it by
+		// 1.33.
+		iObj.characterSize *= iObj.fontSize/(float)GlyphSize;
+		iObj.fontSize = GlyphSize;
 	}
 	
 	public void DoOnRebuild()
@@ -86,13 +84,6 @@ public class TDynamicTextManager
 			}
 		}
 		
-		if(GSystem.ViewSize > 7.0f || Screen.dpi > 200)
-		{
-			mFont.RequestCharactersInTexture(mStr, 24, FontStyle.Normal);	
-		}
-		else
-		{
-			mFont.RequestCharactersInTexture(mStr, 16, FontStyle.Normal);
-		}
+		mFont.RequestCharactersInTexture(mStr, GlyphSize, FontStyle.Normal);
 	}
 }
